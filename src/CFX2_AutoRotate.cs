@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CFX2_AutoRotate : MonoBehaviour
+{
+	public Vector3 speed = new Vector3(0, 40, 0);
+	
+	void Update() {
+		// Speed is in degrees per second, so deltaTime keeps rotation frame-rate independent.
+		transform.Rotate(speed*Time.deltaTime);
+	}
+}

@@ -1,0 +1,73 @@
+using System;
+using UnityEngine;
+using SimpleJSON;
+
+public class GameDailyScoreManager 
+{
+
+	private LeaderBoardScoreModle[] DailyScore;
+
+	public GameDailyScoreManager()
+	{
+		DailyScore = new LeaderBoardScoreModle[7];
+	}
+	public GameDailyScoreManager(JSONNode node)
+	{
+		Debug.Log("Node count is "+node["Games"].Count);
+		DailyScore = new LeaderBoardScoreModle[7];
+		// Keys are read as "0", "1", ... up to the entry count; more than seven entries overflows
+		// the seven-slot array and throws.
+		for (int i = 0; i < node["Games"].Count; i++)
+		{
+			JSONArray Node = node["Games"][i.ToString()].AsArray;
+			DailyScore[i] = DailyScoreData(Node);
+		}
+	}
+	/// <summary>
+	/// Expects the array as [name, score, rank, unit]; a non-integer rank makes int.Parse throw.
+	/// </summary>
+	public LeaderBoardScoreModle DailyScoreData(JSONArray ScoreModel)
+	{
+		LeaderBoardScoreModle score = new LeaderBoardScoreModle();
+		string name = (string)ScoreModel[0];
+		string Score = (string)ScoreModel[1];
+		string rank = ScoreModel[2];
+		string Unit = (string)ScoreModel[3];
+		score.playerName = name;
+		score.playerScore = Score;
+		score.PlayerRank = int.Parse(rank);
+		score.Unit = Unit;
+		return score;
+	}
+
+	public JSONClass ToJsonClass()
+	{
+		JSONClass node = new JSONClass();
+		JSONClass GamesB = new JSONClass ();
+		node.Add ("Games",GamesB);
+		// Null slots are skipped, and each kept slot is keyed by its index.
+		for (int i = 0; i < LeaderBoard.DailyScore.Length; i++) {
+			if (LeaderBoard.DailyScore [i] != null) {
+				GamesB.Add (i.ToString(), NodeReturn (i));
+			}
+		}
+
+		node.Add("Date",new JSONData(GameDirector.instance.GetServerTime()));
+		Debug.Log (node);
+		return node;
+
+	}
+	/// <summary>
+	/// This field order must match the positions DailyScoreData reads.
+	/// </summary>
+	JSONArray NodeReturn(int i)
+	{
+		JSONArray array = new JSONArray();
+		array.Add (new JSONData(LeaderBoard.DailyScore[i].playerName));
+		array.Add (new JSONData(LeaderBoard.DailyScore[i].playerScore));
+		array.Add (new JSONData(LeaderBoard.DailyScore[i].PlayerRank));
+		array.Add (new JSONData(LeaderBoard.DailyScore[i].Unit));
+		return array;
+	}
+
+}

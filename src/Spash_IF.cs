@@ -1,0 +1,45 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class Spash_IF : MonoBehaviour {
+
+	public GameObject[] IF_Childs;
+
+	List<int> myList = new List<int>();
+
+	// Use this for initialization
+	void Start () {
+
+		for (int a = 0; a< IF_Childs.Length ; a++) 
+		{
+			myList.Add(a);
+		}
+		StartCoroutine(FlashIF());
+	}
+	
+	IEnumerator FlashIF()
+	{
+		// Drawing without replacement lights each child exactly once, in random order.
+		int temp = myList[Random.Range(0,myList.Count)];
+		
+		IF_Childs[temp].SetActive(true);
+		
+		myList.RemoveAt(myList.IndexOf(temp));
+
+		// With n children the reveal takes about n × 0.05 seconds before the 0.5 second pause.
+		yield return new WaitForSeconds(0.05f);
+
+		if(myList.Count != 0)
+		{
+		StartCoroutine(FlashIF());
+		}else{
+			
+			yield return new WaitForSeconds(0.5f);
+
+			
+			// Loads build index 1, so the scene order in the build settings matters.
+			Application.LoadLevel(1);
+		}
+	}
+}

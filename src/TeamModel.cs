@@ -1,0 +1,25 @@
+using UnityEngine;
+using SimpleJSON;
+
+[System.Serializable]
+public class TeamModel {
+
+	private int _id;
+	private string _name;
+	private string _initial;
+
+
+	public TeamModel(JSONNode obj)
+	{
+		_id = obj["id"].AsInt;
+		_name = (string)obj["name"];
+		_initial = (string)obj["initial"];
+
+
+	}
+
+	public int id { get { return _id; } }
+	public string initial { get { return _initial; } }
+	public string name { get { return _name; } }
+	
+}
