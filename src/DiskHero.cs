@@ -426,7 +426,7 @@ public class DiskHero : MonoBehaviour
             if (pauseHint)
             {
 				// Rotating by zero leaves the transform unchanged.
-				transform.Rotate(Vector3.up, 0);
+				transform.Rotate(Vector3.up, 0f);
             }
         }
 

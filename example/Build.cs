@@ -1,0 +1,145 @@
+// Part of the host that plays Unity's part: small helpers the scene builders share (objects, canvases, UI, bindings, prefabs).
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public static class Build
+    {
+        /// <summary>A GameObject with the given components, under parent (local values kept).</summary>
+        public static GameObject Obj(string name, Transform parent = null, params Type[] components)
+        {
+            var go = new GameObject(name);
+            if (parent != null) go.transform.SetParent(parent, false);
+            foreach (var t in components) go.AddComponent(t);
+            return go;
+        }
+
+        /// <summary>A new object named name with component T (under parent).</summary>
+        public static T Add<T>(string name, Transform parent = null) where T : Component
+        {
+            return Obj(name, parent).AddComponent<T>();
+        }
+
+        /// <summary>A UI object: its transform is a RectTransform, as in a Canvas.</summary>
+        public static GameObject UI(string name, Transform parent, params Type[] components)
+        {
+            var go = new GameObject(name, typeof(RectTransform));
+            if (parent != null) go.transform.SetParent(parent, false);
+            foreach (var t in components) go.AddComponent(t);
+            return go;
+        }
+
+        public static GameObject Inactive(GameObject go) { go.SetActive(false); return go; }
+
+        public static Canvas Canvas(string name, Transform parent = null, bool enabled = true)
+        {
+            var c = UI(name, parent).AddComponent<Canvas>();
+            c.enabled = enabled;
+            return c;
+        }
+
+        public static Text Text(Transform parent, string name, string text = "")
+        {
+            var t = UI(name, parent).AddComponent<Text>();
+            t.text = text;
+            return t;
+        }
+
+        public static Image Image(Transform parent, string name, string sprite = null)
+        {
+            var i = UI(name, parent).AddComponent<Image>();
+            if (sprite != null) i.sprite = Sprite(sprite);
+            return i;
+        }
+
+        /// <summary>A blank sprite named after its art, as missing art is.</summary>
+        public static Sprite Sprite(string name)
+        {
+            var s = (Sprite)Activator.CreateInstance(typeof(Sprite), true);
+            s.name = name;
+            return s;
+        }
+
+        /// <summary>A Button (with an Image, as Unity's has) whose onClick calls target.method(args), bound as the scene binds it.</summary>
+        public static Button Button(Transform parent, string name, object target, string method, params object[] args)
+        {
+            var go = UI(name, parent);
+            go.AddComponent<Image>();
+            var b = go.AddComponent<Button>();
+            if (method != null) Bind(b.onClick, () => target is Func<object> f ? f() : target, method, args);
+            return b;
+        }
+
+        /// <summary>A Toggle whose onValueChanged calls target.method (passing the value when the method takes a bool).</summary>
+        public static Toggle Toggle(Transform parent, string name, bool isOn, object target, string method, params object[] args)
+        {
+            var go = UI(name, parent);
+            go.AddComponent<Image>();
+            var t = go.AddComponent<Toggle>();
+            t.isOn = isOn;
+            if (method != null) Bind(t.onValueChanged, () => target is Func<object> f ? f() : target, method, args);
+            return t;
+        }
+
+        /// <summary>Binds a method by name, as a persistent listener of a scene does (the target may be resolved at call time).</summary>
+        public static void Bind(UnityEvent ev, Func<object> target, string method, params object[] args)
+        {
+            ev.AddListener(() => Call(target(), method, args, null));
+        }
+
+        public static void Bind(UnityEvent<bool> ev, Func<object> target, string method, params object[] args)
+        {
+            ev.AddListener(v => Call(target(), method, args, v));
+        }
+
+        /// <summary>Calls target.method by name (private too); a single bool parameter with no args gets the dynamic value.</summary>
+        public static void Call(object target, string method, object[] args, object dynamicArg)
+        {
+            if (target == null || (target is UnityEngine.Object o && o == null))
+                throw new NullReferenceException("listener target of " + method + " is missing");
+            args = args ?? new object[0];
+            var m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .Where(x => x.Name == method).OrderBy(x => x.GetParameters().Length)
+                .FirstOrDefault(x => x.GetParameters().Length == args.Length || (args.Length == 0 && dynamicArg != null && x.GetParameters().Length == 1));
+            if (m == null) throw new MissingMethodException(target.GetType().Name, method);
+            object[] pass = args;
+            if (args.Length == 0 && m.GetParameters().Length == 1) pass = new[] { dynamicArg };
+            try { m.Invoke(target, pass); }
+            catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+        }
+
+        static GameObject prefabs;
+
+        /// <summary>A prefab: an active template kept under an inactive holder, so it never runs but clones of it are active.</summary>
+        public static GameObject Prefab(string name, params Type[] components)
+        {
+            if (prefabs == null) { prefabs = new GameObject("[prefabs]"); prefabs.SetActive(false); }
+            var go = UI(name, prefabs.transform, components);
+            return go;
+        }
+
+        /// <summary>Called by Scenes before each build: the prefab holder belongs to one scene.</summary>
+        internal static void NewScene() { prefabs = null; }
+
+        /// <summary>Sets a field or property by name (private too) on a game component.</summary>
+        public static void Set(object target, string member, object value)
+        {
+            var t = target.GetType();
+            const BindingFlags f = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            for (; t != null; t = t.BaseType)
+            {
+                var fi = t.GetField(member, f | BindingFlags.DeclaredOnly);
+                if (fi != null) { fi.SetValue(target, value); return; }
+                var pi = t.GetProperty(member, f | BindingFlags.DeclaredOnly);
+                if (pi != null && pi.CanWrite) { pi.SetValue(target, value); return; }
+            }
+            throw new MissingMemberException(target.GetType().Name, member);
+        }
+    }
+}

@@ -1,0 +1,129 @@
+// Replaces the Google Play Games plugin's PlayGamesLeaderboard; plain stand-in for the service (the server is not rebuilt).
+namespace GooglePlayGames
+{
+    using System;
+    using System.Collections.Generic;
+    using GooglePlayGames.BasicApi;
+    using UnityEngine.SocialPlatforms;
+    using Range = UnityEngine.SocialPlatforms.Range;
+
+    /// <summary>
+    /// A board object for ILeaderboard.LoadScores: id, timeScope, range (from is 1-based), userScope
+    /// and an optional user filter. After loading, scores holds the rows and localUserScore the
+    /// player's row.
+    /// </summary>
+    public class PlayGamesLeaderboard : ILeaderboard
+    {
+        private string mId;
+        private UserScope mUserScope;
+        private Range mRange;
+        private TimeScope mTimeScope;
+        private string[] mFilteredUserIds;
+        private bool mLoading;
+
+        private IScore mLocalUserScore;
+        private uint mMaxRange;
+        private List<PlayGamesScore> mScoreList = new List<PlayGamesScore>();
+        private string mTitle;
+
+        public PlayGamesLeaderboard(string id)
+        {
+            mId = id;
+            mTimeScope = TimeScope.AllTime;
+            mUserScope = UserScope.Global;
+            mRange = new Range(1, 10);
+        }
+
+        public void SetUserFilter(string[] userIDs)
+        {
+            mFilteredUserIds = userIDs;
+        }
+
+        public void LoadScores(Action<bool> callback)
+        {
+            PlayGamesPlatform.Instance.LoadScores(this, callback);
+        }
+
+        public bool loading
+        {
+            get { return mLoading; }
+            internal set { mLoading = value; }
+        }
+
+        public string id
+        {
+            get { return mId; }
+            set { mId = value; }
+        }
+
+        public UserScope userScope
+        {
+            get { return mUserScope; }
+            set { mUserScope = value; }
+        }
+
+        public Range range
+        {
+            get { return mRange; }
+            set { mRange = value; }
+        }
+
+        public TimeScope timeScope
+        {
+            get { return mTimeScope; }
+            set { mTimeScope = value; }
+        }
+
+        public IScore localUserScore
+        {
+            get { return mLocalUserScore; }
+        }
+
+        public uint maxRange
+        {
+            get { return mMaxRange; }
+        }
+
+        public IScore[] scores
+        {
+            get { return mScoreList.ToArray(); }
+        }
+
+        public string title
+        {
+            get { return mTitle; }
+        }
+
+        public string[] userIds
+        {
+            get { return mFilteredUserIds; }
+        }
+
+        public int ScoreCount
+        {
+            get { return mScoreList.Count; }
+        }
+
+        /// <summary>Fills the board from one page of data; answers whether the data was valid.</summary>
+        internal bool SetFromData(LeaderboardScoreData data)
+        {
+            if (data.Valid)
+            {
+                mLocalUserScore = data.PlayerScore;
+                mMaxRange = (uint)data.ApproximateCount;
+                mTitle = data.Title;
+                mScoreList.Clear();
+                foreach (IScore s in data.Scores)
+                {
+                    PlayGamesScore ps = s as PlayGamesScore;
+                    if (ps != null && (mFilteredUserIds == null || mFilteredUserIds.Length == 0
+                        || Array.IndexOf(mFilteredUserIds, ps.userID) >= 0))
+                    {
+                        mScoreList.Add(ps);
+                    }
+                }
+            }
+            return data.Valid;
+        }
+    }
+}

@@ -1,0 +1,192 @@
+// Part of the Unity engine stand-in: Canvas and UnityEngine.UI (working state: texts, images, buttons, toggles with groups, scrollbars; nothing is drawn).
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine
+{
+    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
+
+    public sealed class Canvas : Behaviour
+    {
+        public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
+        public Camera worldCamera { get; set; }
+        public int sortingOrder { get; set; }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public abstract class Graphic : UIBehaviour
+    {
+        private Color m_Color = Color.white;
+        public virtual Color color { get { return m_Color; } set { m_Color = value; } }
+        public bool raycastTarget { get; set; } = true;
+        public RectTransform rectTransform { get { return GetComponent<RectTransform>(); } }
+    }
+
+    public abstract class MaskableGraphic : Graphic
+    {
+        public bool maskable { get; set; } = true;
+    }
+
+    public class Text : MaskableGraphic
+    {
+        private string m_Text = "";
+        public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
+        public int fontSize { get; set; } = 14;
+    }
+
+    public class Image : MaskableGraphic
+    {
+        public enum Type { Simple, Sliced, Tiled, Filled }
+
+        private Sprite m_Sprite;
+        private Sprite m_OverrideSprite;
+        private float m_FillAmount = 1f;
+
+        public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
+        public Sprite overrideSprite { get { return m_OverrideSprite == null ? sprite : m_OverrideSprite; } set { m_OverrideSprite = value; } }
+        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
+        public Type type { get; set; } = Type.Simple;
+        public bool preserveAspect { get; set; }
+    }
+
+    public class RawImage : MaskableGraphic
+    {
+        public Texture texture { get; set; }
+    }
+
+    public class Selectable : UIBehaviour
+    {
+        private bool m_Interactable = true;
+        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
+        public Graphic targetGraphic { get; set; }
+        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
+        public virtual bool IsInteractable() { return m_Interactable; }
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+
+        private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+
+        // A touch on the button, as the host's click does.
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (IsActive() && IsInteractable()) m_OnClick.Invoke();
+        }
+    }
+
+    public class Toggle : Selectable, IPointerClickHandler
+    {
+        public class ToggleEvent : UnityEvent<bool> { }
+
+        public Graphic graphic;
+        public ToggleEvent onValueChanged = new ToggleEvent();
+        private ToggleGroup m_Group;
+        private bool m_IsOn;
+
+        public ToggleGroup group
+        {
+            get { return m_Group; }
+            set
+            {
+                m_Group = value;
+                if (m_Group != null && m_IsOn && IsActive()) m_Group.NotifyToggleOn(this);
+            }
+        }
+
+        public bool isOn { get { return m_IsOn; } set { Set(value); } }
+
+        private void Set(bool value)
+        {
+            bool previous = m_IsOn;
+            m_IsOn = value;
+            // In an active group: turning on turns the others off; the last one stays on unless the group allows none.
+            if (m_Group != null && IsActive())
+            {
+                if (m_IsOn || (!m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff))
+                {
+                    m_IsOn = true;
+                    m_Group.NotifyToggleOn(this);
+                }
+            }
+            if (previous != m_IsOn) onValueChanged.Invoke(m_IsOn);
+        }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (IsActive() && IsInteractable()) isOn = !isOn;
+        }
+    }
+
+    public class ToggleGroup : UIBehaviour
+    {
+        private bool m_AllowSwitchOff;
+        public bool allowSwitchOff { get { return m_AllowSwitchOff; } set { m_AllowSwitchOff = value; } }
+
+        // The toggles of this group on active objects (Unity keeps the enabled ones registered).
+        private List<Toggle> Members()
+        {
+            List<Toggle> members = new List<Toggle>();
+            foreach (Toggle t in Object.FindObjectsOfType<Toggle>())
+                if (t.group == this && t.IsActive()) members.Add(t);
+            return members;
+        }
+
+        public void NotifyToggleOn(Toggle toggle)
+        {
+            foreach (Toggle t in Members())
+                if (t != toggle) t.isOn = false;
+        }
+
+        public bool AnyTogglesOn()
+        {
+            foreach (Toggle t in Members()) if (t.isOn) return true;
+            return false;
+        }
+
+        public IEnumerable<Toggle> ActiveToggles()
+        {
+            List<Toggle> on = new List<Toggle>();
+            foreach (Toggle t in Members()) if (t.isOn) on.Add(t);
+            return on;
+        }
+
+        public void SetAllTogglesOff()
+        {
+            bool old = m_AllowSwitchOff;
+            m_AllowSwitchOff = true;
+            foreach (Toggle t in Members()) t.isOn = false;
+            m_AllowSwitchOff = old;
+        }
+    }
+
+    public class Scrollbar : Selectable
+    {
+        public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
+        public class ScrollEvent : UnityEvent<float> { }
+
+        private float m_Value;
+        private float m_Size = 0.2f;
+        public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
+        public Direction direction { get; set; } = Direction.LeftToRight;
+
+        public float value
+        {
+            get { return m_Value; }
+            set
+            {
+                float v = Mathf.Clamp01(value);
+                if (v == m_Value) return;
+                m_Value = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+
+        public float size { get { return m_Size; } set { m_Size = Mathf.Clamp01(value); } }
+    }
+}

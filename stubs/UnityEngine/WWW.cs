@@ -1,0 +1,56 @@
+// Part of the Unity engine stand-in: WWW (working replacement: a real HTTP GET with HttpClient, which honours HTTP_PROXY; it completes within the frame that makes it, so game time does not depend on the wall clock).
+using System;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        private static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
+
+        private readonly object m_Lock = new object();
+        private bool m_Done;
+        private string m_Error;
+        private byte[] m_Bytes = new byte[0];
+
+        public WWW(string url)
+        {
+            this.url = url;
+            Task.Run(() => Fetch(url)).Wait();
+        }
+
+        private async Task Fetch(string address)
+        {
+            string error = null;
+            byte[] data = new byte[0];
+            try
+            {
+                using (HttpResponseMessage response = await s_Client.GetAsync(address).ConfigureAwait(false))
+                {
+                    data = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+                    if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
+                }
+            }
+            catch (Exception e)
+            {
+                error = e is TaskCanceledException ? "Request timeout" : e.GetBaseException().Message;
+            }
+            lock (m_Lock) { m_Bytes = data; m_Error = error; m_Done = true; }
+        }
+
+        public string url { get; private set; }
+        public bool isDone { get { lock (m_Lock) return m_Done; } }
+        public override bool keepWaiting { get { return !isDone; } }
+        public float progress { get { return isDone ? 1f : 0f; } }
+
+        // Null on success (and while the request runs), else the failure.
+        public string error { get { lock (m_Lock) return m_Error; } }
+        public byte[] bytes { get { lock (m_Lock) return m_Bytes; } }
+        public string text { get { return Encoding.UTF8.GetString(bytes); } }
+        public Texture2D texture { get { return new Texture2D(2, 2); } }
+
+        public void Dispose() { }
+    }
+}
