@@ -25,6 +25,14 @@ namespace Host
             if (output != null) Out = Err = output;
             Directory.CreateDirectory(dataDir);
             Engine.Reset(Path.GetFullPath(dataDir), seed);
+            Facebook.Unity.FB.ResetStandIn();
+            GooglePlayGames.PlayGamesPlatform.ResetStandIn();
+            GooglePlayGames.BasicApi.Multiplayer.RealTimeMultiplayerClient.ResetStandIn();
+            // a new run, as a new process: the game's static events have no subscribers left from the last run's objects
+            // (Engine.Reset drops them without OnDisable, where they unsubscribe)
+            foreach (var t in typeof(MultiplayerController).Assembly.GetTypes())
+                foreach (var e in t.GetEvents(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+                    t.GetField(e.Name, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)?.SetValue(null, null);
             FingerGestures.ClearHandlers();
             View.ResetPopups();
             Scenes.RegisterAll();
@@ -77,6 +85,7 @@ namespace Host
             var game = d.dataModel.games.FirstOrDefault(g => g.subgames != null && g.subgames.Count > 0 &&
                 string.Equals(g.subgames[0].sceneName, scene, StringComparison.OrdinalIgnoreCase));
             if (game != null) { d.gameSelectionManager.SelectListReset(); d.gameSelectionManager.RegisterGame(game); }
+            behindLock = true;
             Engine.LoadScene(scene);
             Frame();
             return true;
@@ -115,19 +124,20 @@ namespace Host
                     case "show": View.Show(Out); return true;
                     case "quit": Stopped = true; return false;
                     case "tap": Tap(w); break;
-                    case "swipe": Swipe(w[1]); break;
+                    case "swipe": Swipe(w[1], w.Length > 2 ? w[2] : null); break;
                     case "drag": Drag(float.Parse(w[1], Inv), float.Parse(w[2], Inv)); break;
                     case "press": Pointer(rest, true); break;
                     case "release": Pointer(rest, false); break;
                     case "click": Click(rest); break;
                     case "key": Engine.PressKey(Key(rest)); break;
                     case "fire": Engine.PressButton("Fire1"); break;
+                    case "remote": Remote(w); break;
                     default: Out.WriteLine("unknown action: " + line); return true;
                 }
             }
             catch (Exception e)
             {
-                bool parse = (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException) && "wait tap swipe drag key".Split(' ').Contains(verb);
+                bool parse = (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException) && "wait tap swipe drag key remote".Split(' ').Contains(verb);
                 if (parse) { Out.WriteLine("bad action: " + line); return true; }
                 // as Unity's EventSystem does, an exception in a listener is logged and the frame goes on
                 Err.WriteLine("exception: " + e.GetType().Name + ": " + e.Message + " (in " + line + ")");
@@ -147,7 +157,8 @@ namespace Host
             FingerGestures.RaiseTap(p);
         }
 
-        void Swipe(string dir)
+        /// <summary>`swipe DIR [left|right]`: from the centre, or from the middle of the left or right half of the screen.</summary>
+        void Swipe(string dir, string side)
         {
             FingerGestures.SwipeDirection d;
             switch (dir.ToLowerInvariant())
@@ -158,7 +169,8 @@ namespace Host
                 case "right": d = FingerGestures.SwipeDirection.Right; break;
                 default: throw new ArgumentException("swipe up|down|left|right");
             }
-            FingerGestures.RaiseSwipe(d, Center);
+            var start = side == "left" ? new Vector2(Screen.width * 0.25f, Center.y) : side == "right" ? new Vector2(Screen.width * 0.75f, Center.y) : Center;
+            FingerGestures.RaiseSwipe(d, start);
         }
 
         /// <summary>A drag from the centre by (dx, dy): finger down, one drag step, finger up.</summary>
@@ -168,6 +180,56 @@ namespace Host
             FingerGestures.RaiseFingerDown(Center);
             FingerGestures.RaiseDrag(Center + delta, delta);
             FingerGestures.RaiseFingerUp(Center + delta);
+        }
+
+        bool behindLock; // started with --scene: multiplayer may be tried (the menu keeps it locked in the lite edition)
+        readonly System.Collections.Generic.Dictionary<string, int> remoteTeams = new System.Collections.Generic.Dictionary<string, int>();
+
+        /// <summary>
+        /// `remote ...`: the real-time match. `match N` does what the menu's Play does with multiplayer on (sign-in, N opponents, this
+        /// event; only behind the lock, after --scene); the rest play the remote players and the server through the stand-in's room.
+        /// </summary>
+        void Remote(string[] w)
+        {
+            var room = GooglePlayGames.PlayGamesPlatform.Instance.RealTime;
+            string what = w.Length > 1 ? w[1].ToLowerInvariant() : "show", name = w.Length > 2 ? w[2] : null;
+            bool ok = true;
+            switch (what)
+            {
+                case "match":
+                    if (!behindLock) { Out.WriteLine("multiplayer is locked in the lite edition (try it after --scene)"); return; }
+                    var mc = MultiplayerController.Instance;
+                    mc.SignInAndStartMPGame();
+                    mc.multifunction(true);
+                    mc.setPlayer(int.Parse(w[2], Inv));
+                    mc.setGameId();
+                    mc.StartMatchMaking();
+                    break;
+                case "join":
+                    ok = room.Join(name);
+                    if (ok) remoteTeams[name] = w.Length > 3 ? int.Parse(w[3], Inv) : 1 + remoteTeams.Count % 14;
+                    break;
+                case "send":
+                    byte kind = MultiplayerController.Instance.gameId == 2 ? MultiplayerController.LongJumpUpdate : MultiplayerController.RaceUpdate;
+                    ok = remoteTeams.ContainsKey(name) && room.Send(name, MultiplayerController.UpdateMessage(kind, float.Parse(w[3], Inv), float.Parse(w[4], Inv),
+                        float.Parse(w[5], Inv), remoteTeams[name], w.Length > 6 ? float.Parse(w[6], Inv) : 1f));
+                    break;
+                case "leave": ok = room.Leave(name); break;
+                case "fail": ok = room.Fail(); break;
+                case "show":
+                    var last = room.LastSent;
+                    Out.WriteLine("room: " + room.Describe() + (last == null ? "" : "; last: " + (char)last[0] + " " +
+                        string.Join(" ", Enumerable.Range(0, 5).Select(i => BitConverter.ToSingle(last, 1 + 4 * i).ToString("0.##", Inv)))));
+                    var mp = MultiplayerController.Instance;
+                    foreach (var o in mp.opponents.Where(o => o != null))
+                        Out.WriteLine("  runner " + o.Name + " (" + o.PlayerId + "): x " + o.transform.position.x.ToString("0.##", Inv) + ", z " +
+                            o.transform.position.z.ToString("0.##", Inv) + (o.ReadyPlayer ? ", ready" : ""));
+                    foreach (var o in mp.opponentsLongJump.Where(o => o != null))
+                        Out.WriteLine("  jumper " + o.OpponentName + " (" + o.id + ")" + (o.ReadyPlayer ? ", ready" : ""));
+                    return;
+                default: throw new ArgumentException("remote match|join|send|leave|fail|show");
+            }
+            if (!ok) Out.WriteLine("room: no such player or room for: " + string.Join(" ", w));
         }
 
         static KeyCode Key(string name)

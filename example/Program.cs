@@ -9,8 +9,8 @@ namespace Host
     public static class Program
     {
         const string Usage = "usage: example [--data DIR] [--seed N] [--scene NAME] [--verbose] [actions...]\n" +
-            "actions (one per argument or per stdin line): wait S | tap [X Y|left|right] | swipe up|down|left|right | drag DX DY |\n" +
-            "  press NAME | release NAME | click NAME | key NAME | fire | show | quit";
+            "actions (one per argument or per stdin line): wait S | tap [X Y|left|right] | swipe up|down|left|right [left|right] | drag DX DY |\n" +
+            "  press NAME | release NAME | click NAME | key NAME | fire | remote match|join|send|leave|fail|show ... | show | quit";
 
         public static int Main(string[] args)
         {
@@ -67,8 +67,9 @@ namespace Host
                 int need = 0;
                 switch (w.ToLowerInvariant())
                 {
-                    case "wait": case "press": case "release": case "click": case "key": case "swipe": need = 1; break;
+                    case "wait": case "press": case "release": case "click": case "key": need = 1; break;
                     case "drag": need = 2; break;
+                    case "swipe": need = i + 2 < words.Count && (words[i + 2] == "left" || words[i + 2] == "right") ? 2 : 1; break;
                     case "tap":
                         if (i + 1 < words.Count && (words[i + 1] == "left" || words[i + 1] == "right")) need = 1;
                         else if (i + 1 < words.Count && float.TryParse(words[i + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out _)) need = 2;

@@ -13,6 +13,13 @@ namespace Host
         {
             SplashScene.Register();
             MenuScene.Register();
+            LongJumpScene.Register();
+            SwimmingScene.Register();
+            LiftingScene.Register();
+            DiskScene.Register();
+            JavelinScene.Register();
+            RaceScene.Register();
+            HurdleRaceScene.Register();
         }
 
         public static readonly List<string> Names = new List<string>();

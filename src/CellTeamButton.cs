@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using SimpleJSON;
 
 /// <summary>
 /// One team toggle of TeamListView: shows the team's flag and name, and makes the team the
@@ -49,6 +50,12 @@ public class CellTeamButton : MonoBehaviour
         {
             GameDirector.instance.SelectedTeam = cellTeam;
             GameDirector.instance.SelectAITeams();
+        }
+        else if (!toggle.isOn && toggle.group != null && !toggle.group.AnyTogglesOn())
+        {
+            // The last team switched off leaves no team: id 0 and no name, as PlayGame and
+            // TeamSelectMethod test for.
+            GameDirector.instance.SelectedTeam = new TeamModel(new JSONClass());
         }
     }
 }

@@ -353,6 +353,7 @@ public class DiskManagerNew : MonoBehaviour
                 {
                     NewRecord();
 					gameObject.GetComponent<MainGameController> ().ChangeDailyScore (DistanceCoverd,"Meter",Name);
+					GameDirector.instance.SaveGameDailyScore();
                 }
 				
                 if (foul == true) 
@@ -535,7 +536,8 @@ public class DiskManagerNew : MonoBehaviour
 	private void LevelUpCelebration()
 	{
 		gameImage.GetComponent<Image>().overrideSprite =   (Sprite)Resources.Load("NewGameUI/Counting/Levelup", typeof(Sprite));
-		gameImage.SetActive (false);
+		gameImage.SetActive (true);
+		LeanTween.scale(gameImage,Vector3.one,0.5f).setEase(LeanTweenType.easeOutBounce);
 		gameObject.GetComponent<MainGameController> ().LevelUp ();
 
 	}
@@ -559,8 +561,7 @@ public class DiskManagerNew : MonoBehaviour
 		PracticeMenuButtons [0].gameObject.SetActive (false);
 		PracticeMenuButtons [1].gameObject.SetActive (true);
 		PracticeMenuButtons [2].gameObject.SetActive (true); 
-		// The level-up sprite is assigned, but the image stays hidden. Only
-		// MainGameController.LevelUp runs here.
+		// The level-up banner shows until CelebrationEnd, and MainGameController.LevelUp runs.
 		LevelUpCelebration ();
 
 		yield return new WaitForSeconds (0.0f);
@@ -575,9 +576,9 @@ public class DiskManagerNew : MonoBehaviour
 		
 		yield return new WaitForSeconds (3f);
 		GameDirector.instance.ServerTimer.SaveTime (GameDirector.instance.gameSelectionManager.GetNextGame ().id);
-		// The practice cooldown starts here as 8:59:59, after the throw time is saved for this
+		// The practice cooldown starts here as 7:59:59, after the throw time is saved for this
 		// game id.
-		Timer.GetComponent<Timer> ().TimeStart (8, 59, 59);
+		Timer.GetComponent<Timer> ().TimeStart (7, 59, 59);
 		Debug.Log ("function called");
 
 		yield return new WaitForSeconds (1.5f);

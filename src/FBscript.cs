@@ -96,6 +96,8 @@ public class FBscript : MonoBehaviour
         if (result.Error != null)
         {
             Debug.Log(result.Error);
+            string errorMsg = "internet is not available";
+            GameDirector.instance.errorMsgPopUpCalling(errorMsg, 0);
         }
         else
         {
@@ -108,8 +110,6 @@ public class FBscript : MonoBehaviour
             }
             else
             {
-                string errorMsg = "internet is not available";
-                GameDirector.instance.errorMsgPopUpCalling(errorMsg, 0);
                 Debug.Log("FB is not logged in");
             }
             DealWithFBMenus(FB.IsLoggedIn);

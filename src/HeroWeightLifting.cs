@@ -666,14 +666,15 @@ public class HeroWeightLifting : MonoBehaviour {
 
 	/// <summary>
 	/// Re-arms itself every 0.01 s instead of looping. Bar [1] is the automatic fill and bar [0] is
-	/// the user fill. The side locks once their sum passes 1.
+	/// the user fill. The side locks once their sum reaches 1 (fill amounts are clamped to 1, so the
+	/// auto fill alone locks a side the player stopped tapping).
 	/// </summary>
 	IEnumerator LeftFillingAutobars() {
 
         yield return new WaitForSeconds(0.01f);
 
 		// While paused it keeps polling but adds nothing, so the lock time stretches by the pause.
-		if (LeftSteminaBar [1].fillAmount + LeftSteminaBar[0].fillAmount <= 1 && !LeftcanPull) {
+		if (LeftSteminaBar [1].fillAmount + LeftSteminaBar[0].fillAmount < 1 && !LeftcanPull) {
 
 			if (!gamePause) {
 
@@ -708,7 +709,7 @@ public class HeroWeightLifting : MonoBehaviour {
 
 		yield return new WaitForSeconds(0.01f);
 
-		if (RightSteminaBar [1].fillAmount + RightSteminaBar [0].fillAmount <= 1 && !RightcanPull) {
+		if (RightSteminaBar [1].fillAmount + RightSteminaBar [0].fillAmount < 1 && !RightcanPull) {
 
 			if (!gamePause) {
 				RightSteminaBar[1].fillAmount += AutoFillingBarSpeed;

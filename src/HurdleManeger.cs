@@ -347,6 +347,7 @@ public class HurdleManeger : MonoBehaviour {
 					Players [0].GetComponent<Animator> ().Play ("Win");
 					PracticeHeading.text = "Stamina Increased!";
 					PracticeStaminaImage.overrideSprite = (Sprite)Resources.Load ("NewGameUI/Practice/IncreaseStem", typeof(Sprite));
+					GetComponent<MainGameController> ().increasePlayerPower();
 					LevelUpCelebration();
 				} else {
 					GetComponent<MainGameController> ().FaceBookGameTitle = "New level achieved";
@@ -362,9 +363,9 @@ public class HurdleManeger : MonoBehaviour {
 				}
 			}
 		}
-		// Only the first finisher changes the AI win and loss history; winCheck reports whether
-		// that first finisher won.
-		if (!GameWinCheck) {
+		// Only the first finisher of a race against the AIs changes the AI win and loss history;
+		// winCheck reports whether that first finisher won.
+		if (!GameWinCheck && !GameDirector.instance.Practice && !Tutorial) {
 
 			if (nameCount == 0) {
 				GameWinCheck = true;
@@ -413,13 +414,13 @@ public class HurdleManeger : MonoBehaviour {
 	}
 	public IEnumerator endPopUpShow()
 	{
-		// Practice saves a server time and starts an 8:59:59 timer before raising player power.
+		// Practice saves a server time and starts a 7:59:59 timer; a win has already raised the
+		// player's power in setNames.
 		GetComponent<timerTwo> ().TimeStopPlayer = true;
 		yield return new WaitForSeconds (2f);
 		if (GameDirector.instance.Practice&&!Tutorial) {
 			GameDirector.instance.ServerTimer.SaveTime (GameDirector.instance.gameSelectionManager.GetNextGame().id);
-			Timer.GetComponent<Timer> ().TimeStart (8, 59, 59);
-			GetComponent<MainGameController> ().increasePlayerPower();
+			Timer.GetComponent<Timer> ().TimeStart (7, 59, 59);
 			yield return new WaitForSeconds (2f);
 			CelebrationEnd ();
 			GameRank.enabled = false;

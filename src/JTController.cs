@@ -471,6 +471,7 @@ public class JTController : MonoBehaviour
                 {
                     NewRecord();
                     gameObject.GetComponent<MainGameController>().ChangeDailyScore(DistanceCoverd, "Meter", Name);
+                    GameDirector.instance.SaveGameDailyScore();
                 }
                 if (foul)
                 {
@@ -691,10 +692,10 @@ public class JTController : MonoBehaviour
     public IEnumerator PracticePopUpshow()
     {
         yield return new WaitForSeconds(3);
-        // Saves the time and starts a timer of 8:59:59 before the practice menu opens, so the next
+        // Saves the time and starts a timer of 7:59:59 before the practice menu opens, so the next
         // practice waits on that timer.
         GameDirector.instance.ServerTimer.SaveTime(GameDirector.instance.gameSelectionManager.GetNextGame().id);
-        Timer.GetComponent<Timer>().TimeStart(8, 59, 59);
+        Timer.GetComponent<Timer>().TimeStart(7, 59, 59);
         Debug.Log("function called");
         
         yield return new WaitForSeconds(1.5f);
@@ -712,7 +713,7 @@ public class JTController : MonoBehaviour
             // This branch saves the time under the fixed id 3, not the current game's id as
             // PracticePopUpshow does.
             GameDirector.instance.ServerTimer.SaveTime(3);
-            Timer.GetComponent<Timer>().TimeStart(8, 59, 59);
+            Timer.GetComponent<Timer>().TimeStart(7, 59, 59);
             GetComponent<MainGameController>().increasePlayerPower();
             yield return new WaitForSeconds(1.5f);
             EndCanvas.enabled = false;

@@ -43,9 +43,9 @@ public class LeaderBoard : MonoBehaviour
     public static event Action<List<LeaderBoardScoreModle>,int> ListComplete;
     /// <summary>
     /// Set false when a top-score load starts and true once its user lookup finishes; other code
-    /// can poll it to know the list is ready.
+    /// can poll it to know the list is ready. No load is pending at the start.
     /// </summary>
-    public static bool Response = false;
+    public static bool Response = true;
 
     /// <summary>
     /// Top-score requests ask for at most this many rows; a missing own entry can make a list one
@@ -582,8 +582,9 @@ public class LeaderBoard : MonoBehaviour
             userIds.Add(score.userID);
         }
         // One object is shared per request; with one row requested it holds the single daily
-        // leader, and stays with empty fields if none was found.
+        // leader, and keeps the score "0" (no record, as the event scenes read it) if none was found.
         LeaderBoardScoreModle Object = new LeaderBoardScoreModle();
+        Object.playerScore = "0";
         Social.LoadUsers(userIds.ToArray(), (users) =>
         {
             int rank = 1;
@@ -606,8 +607,7 @@ public class LeaderBoard : MonoBehaviour
                     }
                 }
             }
-            // The entry is stored even when no score was returned, so a slot can hold an object
-            // with empty name and score.
+            // The entry is stored even when no score was returned, with an empty name and score "0".
             if (data.Id == RACE_ID)
             {
                 Debug.Log("New List Count 0 = " + Object.playerName);

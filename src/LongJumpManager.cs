@@ -545,6 +545,7 @@ public class LongJumpManager : MonoBehaviour
 					{
 						NewRecord ();
 						gameObject.GetComponent<MainGameController>().ChangeDailyScore(DistanceCoverd,"Meter",Name);
+						GameDirector.instance.SaveGameDailyScore();
 					}
 				}
 
@@ -554,7 +555,7 @@ public class LongJumpManager : MonoBehaviour
 					FoulRafree.GetComponent<Animator>().Play("Whistle");
 					gameImage.overrideSprite = (Sprite)Resources.Load("NewGameUI/Counting/foul",typeof(Sprite));
 					gameImage.enabled=true;
-					GameAnalytics.NewDesignEvent ("GUI:javlin:foul", 1f);
+					GameAnalytics.NewDesignEvent ("GUI:Long Jump:foul", 1f);
 					gameStart = false;
 					StartCoroutine ("PlayWhistle");
 				}
@@ -576,6 +577,16 @@ public class LongJumpManager : MonoBehaviour
 
 				StartCoroutine ("CallingScoreBoared");
 
+				// updating game data (before the ranking below, so the third jump counts)
+				if (foul == true)
+				{
+					GameDirector.instance.HeroTurnInfo[GameDirector.instance.Turn] = new ScoreModel (GameDirector.instance.gameSelectionManager.GetNextGame().id, 1, Name, System.Math.Round (scoreLJ, 2), 0);
+				}
+				else
+				{
+					GameDirector.instance.HeroTurnInfo[GameDirector.instance.Turn] = new ScoreModel (GameDirector.instance.gameSelectionManager.GetNextGame().id, 1, Name, System.Math.Round (scoreLJ, 2), players[0].transform.position.x);
+				}
+
 				// Turn counts completed jumps. While it is 0 or 1 the scene reloads for another
 				// jump, and on the third jump (Turn 2) the field is ranked.
 				if (GameDirector.instance.Turn < 2)
@@ -585,9 +596,6 @@ public class LongJumpManager : MonoBehaviour
 				}
 				else
 				{
-					// The current jump is written to HeroTurnInfo only further down, so
-					// GetHeroScores reads slot 2 before this jump is stored. The ranking must stay
-					// before that write if that is relied on.
 					GetHeroScores ();
 					for (int i = 0; i < 3; i++)
 					{
@@ -595,16 +603,6 @@ public class LongJumpManager : MonoBehaviour
 					}
 					sortArray (p_info);
 					StartCoroutine ("GameComplete");
-				}
-
-				// updating game data
-				if (foul == true)
-				{
-					GameDirector.instance.HeroTurnInfo[GameDirector.instance.Turn] = new ScoreModel (GameDirector.instance.gameSelectionManager.GetNextGame().id, 1, Name, System.Math.Round (scoreLJ, 2), 0);
-				}
-				else
-				{
-					GameDirector.instance.HeroTurnInfo[GameDirector.instance.Turn] = new ScoreModel (GameDirector.instance.gameSelectionManager.GetNextGame().id, 1, Name, System.Math.Round (scoreLJ, 2), players[0].transform.position.x);
 				}
 				GameDirector.instance.Turn += 1;
 			}
@@ -622,7 +620,7 @@ public class LongJumpManager : MonoBehaviour
 						FoulRafree.GetComponent<Animator>().Play("Whistle");
 						gameImage.overrideSprite = (Sprite)Resources.Load("NewGameUI/Counting/foul",typeof(Sprite));
 						gameImage.enabled=true;
-						GameAnalytics.NewDesignEvent ("GUI:javlin:foul", 1f);
+						GameAnalytics.NewDesignEvent ("GUI:Long Jump:foul", 1f);
 						gameStart = false;
 						StartCoroutine ("PlayWhistle");
 					}
@@ -730,9 +728,9 @@ public class LongJumpManager : MonoBehaviour
 	{
 		yield return new WaitForSeconds (3);
 		GameDirector.instance.ServerTimer.SaveTime(GameDirector.instance.gameSelectionManager.GetNextGame().id);
-		// Starts a countdown of 8:59:59 after saving the server time for this event. Practice
+		// Starts a countdown of 7:59:59 after saving the server time for this event. Practice
 		// presumably cannot be retried until it ends.
-		Timer.GetComponent<Timer>().TimeStart (8, 59, 59);
+		Timer.GetComponent<Timer>().TimeStart (7, 59, 59);
 		Debug.Log ("function called");
 
 		yield return new WaitForSeconds (1.5f);
@@ -750,7 +748,7 @@ public class LongJumpManager : MonoBehaviour
 		if (GameDirector.instance.Practice && Tutorial == false)
 		{
 			GameDirector.instance.ServerTimer.SaveTime(GameDirector.instance.gameSelectionManager.GetNextGame().id);
-			Timer.GetComponent<Timer>().TimeStart (8, 59, 59);
+			Timer.GetComponent<Timer>().TimeStart (7, 59, 59);
 			
 			GetComponent<MainGameController>().increasePlayerPower ();
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using GooglePlayGames.BasicApi.Multiplayer;
@@ -9,7 +10,7 @@ using GooglePlayGames.BasicApi.Multiplayer;
 /// Google Play sign-in and the real-time match, on the "GooglePlayService" object. It is kept
 /// across scene loads.
 /// </summary>
-public class MultiplayerController : MonoBehaviour
+public class MultiplayerController : MonoBehaviour, RealTimeMultiplayerListener
 {
     public static MultiplayerController Instance;
 
@@ -26,6 +27,12 @@ public class MultiplayerController : MonoBehaviour
     // Wanted opponents (1 to 3) and the event of the match.
     public int opponentCount = 1;
     public int gameId;
+
+    // An update message: its kind (race or long jump), then x, z, speed, team id and ready as floats.
+    public const byte RaceUpdate = (byte)'U';
+    public const byte LongJumpUpdate = (byte)'L';
+    // AllPlayersReadyDone is raised once per match.
+    private bool allPlayersReady;
 
     // The platform is set up once per run, even if this object is made again.
     private static bool platformReady;
@@ -85,6 +92,11 @@ public class MultiplayerController : MonoBehaviour
             signingIn = false;
             status = success ? "Signed in" : "Sign-in failed";
             Debug.Log("Google Play sign-in: " + success);
+            // Signed in, the day's best of every event comes from the boards.
+            if (success)
+            {
+                GameDirector.instance.leaderBoard.SetDailyScoreBoardWorld();
+            }
         }, silent);
     }
 
@@ -130,31 +142,148 @@ public class MultiplayerController : MonoBehaviour
 
     public string GetMyParticipantId()
     {
-        return PlayGamesPlatform.Instance.localUser.id;
+        return PlayGamesPlatform.Instance.RealTime.GetSelf().ParticipantId;
     }
 
-    // The real-time match (room, matchmaking and messages) comes with a later issue; until then
-    // there is no room, so these do nothing.
+    // A quick match of opponentCount remote players for this event; the event's scene loads once
+    // the room connects.
     public void StartMatchMaking()
     {
-        Debug.Log("Matchmaking for game " + gameId + " with " + opponentCount + " opponents is not available yet");
+        status = "Finding opponents";
+        readyPlayerList = new List<string>();
+        allPlayersReady = false;
+        PlayGamesPlatform.Instance.RealTime.CreateQuickGame((uint)opponentCount, (uint)opponentCount, (uint)gameId, this);
     }
 
     public void leaveRoom()
     {
         readyPlayerList.Clear();
+        PlayGamesPlatform.Instance.RealTime.LeaveRoom();
     }
 
+    // Everyone in the room, the local player too.
     public List<Participant> GetAllPlayers()
     {
-        return new List<Participant>();
+        return PlayGamesPlatform.Instance.RealTime.GetConnectedParticipants();
     }
 
+    // The local player is ready once its event is running, which is when it sends updates.
     public void SendMyUpdate(float x, float z, float speed)
     {
+        PlayGamesPlatform.Instance.RealTime.SendMessageToAll(false, UpdateMessage(RaceUpdate, x, z, speed, GameDirector.instance.SelectedTeam.id, 1f));
     }
 
     public void SendMyUpdateLongJump(float x, float z, float speed)
     {
+        PlayGamesPlatform.Instance.RealTime.SendMessageToAll(false, UpdateMessage(LongJumpUpdate, x, z, speed, GameDirector.instance.SelectedTeam.id, 1f));
+    }
+
+    // Also what a remote player's game sends (the host plays remote players with it).
+    public static byte[] UpdateMessage(byte kind, float x, float z, float speed, float teamId, float ready)
+    {
+        byte[] data = new byte[21];
+        data[0] = kind;
+        float[] values = { x, z, speed, teamId, ready };
+        for (int i = 0; i < values.Length; i++)
+        {
+            BitConverter.GetBytes(values[i]).CopyTo(data, 1 + i * 4);
+        }
+        return data;
+    }
+
+    // ---------- RealTimeMultiplayerListener ----------
+
+    public void OnRoomSetupProgress(float percent)
+    {
+        status = "Finding opponents " + (int)percent + "%";
+    }
+
+    public void OnRoomConnected(bool success)
+    {
+        if (success)
+        {
+            status = "Connected";
+            SceneManager.LoadScene(GameDirector.instance.gameSelectionManager.GetNextGame().subgames[0].sceneName);
+        }
+        else
+        {
+            status = "Could not join a room";
+            if (joiningRoomError != null)
+            {
+                joiningRoomError();
+            }
+        }
+    }
+
+    public void OnLeftRoom()
+    {
+        status = "";
+    }
+
+    public void OnParticipantLeft(Participant participant)
+    {
+        Debug.Log(participant.DisplayName + " left the room");
+        readyPlayerList.Remove(participant.ParticipantId);
+    }
+
+    public void OnPeersConnected(string[] participantIds)
+    {
+    }
+
+    public void OnPeersDisconnected(string[] participantIds)
+    {
+    }
+
+    // An update reaches the opponent with the sender's id; once every opponent is ready, the race
+    // starts.
+    public void OnRealTimeMessageReceived(bool isReliable, string senderId, byte[] data)
+    {
+        float x = BitConverter.ToSingle(data, 1);
+        float z = BitConverter.ToSingle(data, 5);
+        float speed = BitConverter.ToSingle(data, 9);
+        float teamId = BitConverter.ToSingle(data, 13);
+        float ready = BitConverter.ToSingle(data, 17);
+        int count = 0;
+        bool senderReady = false;
+        if (data[0] == RaceUpdate)
+        {
+            count = opponents.Count;
+            foreach (OpponentController opponent in opponents)
+            {
+                if (opponent.GetSenderId() == senderId)
+                {
+                    opponent.SetPlayerInformation(x, z, speed, teamId, ready);
+                    senderReady = opponent.ReadyPlayer;
+                }
+            }
+        }
+        else if (data[0] == LongJumpUpdate)
+        {
+            count = opponentsLongJump.Count;
+            foreach (opponentLongJumpScript opponent in opponentsLongJump)
+            {
+                if (opponent.GetSenderId() == senderId)
+                {
+                    opponent.SetPlayerInformation(x, z, speed, teamId, ready);
+                    senderReady = opponent.ReadyPlayer;
+                }
+            }
+        }
+        if (senderReady && !readyPlayerList.Contains(senderId))
+        {
+            readyPlayerList.Add(senderId);
+        }
+        else if (!senderReady)
+        {
+            readyPlayerList.Remove(senderId);
+        }
+        if (!allPlayersReady && count > 0 && readyPlayerList.Count == count)
+        {
+            allPlayersReady = true;
+            if (AllPlayersReadyDone != null)
+            {
+                AllPlayersReadyDone();
+            }
+        }
     }
 }

@@ -19,8 +19,8 @@ public class PlayerScores {
 	}
 
     /// <summary>
-    /// Scans ranks 1 to 5, for example gid 2 at rank 3 uses the keys "23Scores" and "23Names". A
-    /// missing key reads as 0, so only a score above 0 fills an empty slot.
+    /// Scans ranks 1 to 5, for example gid 2 at rank 3 uses the keys "23Scores" and "23Names". The
+    /// scores are race times, so lower is better; a missing key reads as 0, an empty slot.
     /// </summary>
     public void SaveScorePrefs(int gid,float Score, string Name) {
         string nameKey;
@@ -32,7 +32,7 @@ public class PlayerScores {
             prevScore= PlayerPrefs.GetFloat(scoreKey);
             // The first slot the score beats is overwritten and the method stops. Lower entries
             // are not shifted down, and a score that beats none of the five is dropped.
-            if(Score> prevScore) {
+            if(prevScore <= 0 || Score < prevScore) {
                 PlayerPrefs.SetFloat(scoreKey,Score);
                 PlayerPrefs.SetString(nameKey,Name);
                 return;

@@ -79,12 +79,12 @@ public class ServerTimer
         {
             return "00/00/00";
         }
-        else if (difference.Seconds > 0)
+        else if (difference.TotalSeconds >= 1)
         {
-            // Hours left start from 8: after 2h10m5s this gives "6/49/54".
-            counthour = 8 - difference.Hours;
+            // What is left of the 8 hours: after 2h10m5s this gives "5/49/55".
+            counthour = 7 - difference.Hours;
             countmin = 59 - difference.Minutes;
-            countsec = 59 - difference.Seconds;
+            countsec = 60 - difference.Seconds;
             Debug.Log("count hours is " + counthour);
             return "" + counthour + "/" + countmin + "/" + countsec;
 

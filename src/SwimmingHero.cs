@@ -218,9 +218,6 @@ public class SwimmingHero : MonoBehaviour {
     /// </summary>
     void Start()
     {
-        // The matching unsubscribe is in OnDisable; Start and OnDisable are not symmetric, so a
-        // disable followed by re-enable leaves the handler detached.
-        man.GameStart += HandleGameStart;
         StartCoroutine(jumpPower());
         progressBar.GetComponent<RectTransform>().localScale = new Vector3(0f, 1f, 1f);
         // for continous call outs
@@ -277,6 +274,12 @@ public class SwimmingHero : MonoBehaviour {
             anim.Play("Idle_2");
         }
         Tutorial = man.GetComponent<MainGameController>().TutorialCheck();
+    }
+    // Subscribed in OnEnable to match the unsubscribe in OnDisable, so a pause (disable, then
+    // re-enable) keeps the whistle.
+    void OnEnable()
+    {
+        man.GameStart += HandleGameStart;
     }
     void OnDisable()
     {

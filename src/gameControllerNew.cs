@@ -127,16 +127,19 @@ public class gameControllerNew : MonoBehaviour
         GameDirector.instance.PracticeCheck(false);
         Time.timeScale = 1f;
         MenuHeroObj = GameObject.Find("Hero");
-        // Another scene sets this flag to open the scoreboard on return. scoreCard clears it.
+        // Another scene sets this flag to open the scoreboard on return. scoreCard clears it. The
+        // sign-in is read first, as OnGUI has not run yet.
+        GmailIsLogin = MultiplayerController.Instance.IsAuthenticated();
         if (PlayerPrefs.GetInt("gameScoreCard") == 1)
         {
             scoreCard();
         }
 
+        // The end screen's profile button sets this flag to open the profile on return.
         if (PlayerPrefs.GetInt("Profile_Go") == 1)
         {
             PlayerPrefs.SetInt("Profile_Go", 0);
-
+            profile();
         }
         // The original button positions are saved so that disableButton can put them back after
         // iTween has moved them.
@@ -212,7 +215,7 @@ public class gameControllerNew : MonoBehaviour
         else
         {
             FBscript.instance.FBlogin();
-
+            StartCoroutine("InvitePeople");
         }
     }
 
@@ -409,15 +412,14 @@ public class gameControllerNew : MonoBehaviour
 
         add.SetActive(true);
 
-        // Adds a listener without removing the previous ones, so each call stacks another Practice
-        // call on the same button. One tap then runs every event id registered so far.
+        // Old listeners are cleared first so that the button practises only this event.
+        PracticeButton.gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
         PracticeButton.gameObject.GetComponent<Button>().onClick.AddListener(() => Practice(gameId));
     }
 
     /// <summary>
     /// DateDiffrence must return "h/m/s". The event counts as on cooldown when hours are 8 or less
-    /// and seconds are above zero. A difference ending in exactly 0 seconds reads as free. A string
-    /// with fewer than three parts throws.
+    /// and some time is left ("00/00/00" is free). A string with fewer than three parts throws.
     /// </summary>
     public bool PracticeState(int GameId)
     {
@@ -427,7 +429,7 @@ public class gameControllerNew : MonoBehaviour
         int min = int.Parse(array[1]);
         int sec = int.Parse(array[2]);
 
-        if (hr <= 8 && sec > 0)
+        if (hr <= 8 && hr + min + sec > 0)
         {
             return true;
         }

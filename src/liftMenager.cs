@@ -590,7 +590,7 @@ public class liftMenager : MonoBehaviour
     public IEnumerator TutorialFailed()
     {
         gameImage.transform.localScale = Vector3.zero;
-        gameImage.GetComponent<Image>().overrideSprite = gameStartImages[4];
+        gameImage.GetComponent<Image>().overrideSprite = gameStartImages[3];
         gameImage.SetActive(true);
         LeanTween.scale(gameImage, Vector3.one, 0.5f).setEase(LeanTweenType.easeOutBack).setIgnoreTimeScale(true);
         yield return new WaitForSeconds(2);
@@ -807,7 +807,7 @@ public class liftMenager : MonoBehaviour
                 if (!win)
                 {
                     gameImage.transform.localScale = Vector3.zero;
-                    gameImage.GetComponent<Image>().overrideSprite = gameStartImages[4];
+                    gameImage.GetComponent<Image>().overrideSprite = gameStartImages[3];
                     gameImage.SetActive(true);
                     LeanTween.scale(gameImage, Vector3.one, 0.5f).setEase(LeanTweenType.easeOutBack).setIgnoreTimeScale(true);
                     iTween.ValueTo(gameImage, iTween.Hash("from", TutorialCompleteImage.color.a, "to", 0f, "onupdate", "alphaUpdateGameImage",
@@ -824,6 +824,7 @@ public class liftMenager : MonoBehaviour
                     {
                         NewRecord();
                         gameObject.GetComponent<MainGameController>().ChangeDailyScore((float)turnPlayerScore, "KG", Name);
+                        GameDirector.instance.SaveGameDailyScore();
 
                     }
                 }
@@ -901,7 +902,7 @@ public class liftMenager : MonoBehaviour
     }
     private void CelebrationEnd()
     {
-        gameImage.SetActive(true);
+        gameImage.SetActive(false);
     }
 
     public IEnumerator LosePractice()
@@ -939,7 +940,7 @@ public class liftMenager : MonoBehaviour
     {
         yield return new WaitForSeconds(3);
         GameDirector.instance.ServerTimer.SaveTime(GameDirector.instance.gameSelectionManager.GetNextGame().id);
-        Timer.GetComponent<Timer>().TimeStart(8, 59, 59);
+        Timer.GetComponent<Timer>().TimeStart(7, 59, 59);
         Debug.Log("function called");
         yield return new WaitForSeconds(1.5f);
         CelebrationEnd();

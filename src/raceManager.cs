@@ -162,6 +162,8 @@ public class raceManager : MonoBehaviour
 		TeamSelectionCanvas.enabled = true;
 		yield return new WaitForSeconds(3);
 		TeamSelectionCanvas.enabled = false;
+		// In multiplayer the race starts once every player is ready (AllPlayersReadyDone), once.
+		if (!MultiplayerController.Instance.multiCheck)
 		StartRacePlease();
 	}
 
@@ -334,6 +336,7 @@ public class raceManager : MonoBehaviour
 						Players [0].GetComponent<Animator> ().Play ("Win");
 						PracticeHeading.text = "Stamina Increased!";
 						PracticeStaminaImage.overrideSprite = Resources.Load ("NewGameUI/Practice/IncreaseStem", typeof(Sprite)) as Sprite;
+						GetComponent<MainGameController> ().increasePlayerPower ();
 						LevelUpCelebration ();
 					}
 					else {
@@ -351,9 +354,9 @@ public class raceManager : MonoBehaviour
 			}
 			
 		}
-		// Only the first finisher updates the AI win/loss streaks. winCheck is false from AIs, so
-		// an AI winning records an AI win and resets its loss count.
-		if(GameWinCheck == false)
+		// Only the first finisher of a race against the AIs updates the AI win/loss streaks.
+		// winCheck is false from AIs, so an AI winning records an AI win and resets its loss count.
+		if(GameWinCheck == false && GameDirector.instance.Practice == false && !Tutorial)
 		{
 			if(nameCount == 0)
 			{
@@ -419,14 +422,13 @@ public class raceManager : MonoBehaviour
 		yield return new WaitForSeconds(1);
 		yield return new WaitForSeconds(3);
 		GameRank.enabled = false;
-		// Practice saves a server time and starts an 8:59:59 countdown before the practice canvas
+		// Practice saves a server time and starts the 8-hour countdown before the practice canvas
 		// is shown.
 		if (GameDirector.instance.Practice && !Tutorial) {
 			GameDirector.instance.ServerTimer.SaveTime(GameDirector.instance.gameSelectionManager.GetNextGame().id);
-			Timer.GetComponent<Timer> ().TimeStart (8, 59, 59);
+			Timer.GetComponent<Timer> ().TimeStart (7, 59, 59);
 			GetComponent<timerTwo> ().startTime = false;
 			Debug.Log ("function called");
-			GetComponent<MainGameController> ().increasePlayerPower ();
 			yield return new WaitForSeconds (1.5f);
 			CelebrationEnd ();
 			endPopUp.enabled = false;

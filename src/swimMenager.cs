@@ -100,7 +100,7 @@ public class swimMenager : MonoBehaviour
 				}
 				else
 				{
-					StartCoroutine("ScoreBoardStartShowing");
+					StartCoroutine("TeamSelectedCanvas");
 				}
 			}
 			else
@@ -409,14 +409,14 @@ public class swimMenager : MonoBehaviour
 				}
 			}
 		}
-		// Runs on every call, so each finisher updates the AI records for that game id. A true
-		// winCheck counts as an AI loss.
-		if (winCheck)
+		// Only the first finisher updates the AI records for that game id: the hero first (a true
+		// winCheck) counts as an AI loss, an AI first as an AI win.
+		if (c == 1 && winCheck)
 		{
 			GameDirector.instance.AIRecords.AILostHistory(GameDirector.instance.gameSelectionManager.GetNextGame().id, 1);
 			GameDirector.instance.AIRecords.AIWinReset(GameDirector.instance.gameSelectionManager.GetNextGame().id);
 		}
-		else
+		else if (c == 1)
 		{
 			GameDirector.instance.AIRecords.AIWinHistory(GameDirector.instance.gameSelectionManager.GetNextGame().id, 1);
 			GameDirector.instance.AIRecords.AILostReset(GameDirector.instance.gameSelectionManager.GetNextGame().id);
@@ -428,7 +428,7 @@ public class swimMenager : MonoBehaviour
 		if (GameDirector.instance.Practice == true && Tutorial == false)
 		{
 			GameDirector.instance.ServerTimer.SaveTime(GameDirector.instance.gameSelectionManager.GetNextGame().id);
-			this.Timer.GetComponent<Timer>().TimeStart(8, 59, 59);
+			this.Timer.GetComponent<Timer>().TimeStart(7, 59, 59);
 
 			yield return new WaitForSeconds(2f);
 			GameBG = GameObject.Find("backgroundsound").GetComponent<AudioSource>();

@@ -86,6 +86,9 @@ namespace Host
             gc.GmailButtons = new[] { Build.Button(s, "GmailSignOut", gc, "googleSignOut"), Build.Button(s, "GmailSignIn", gc, "googleSignIn") };
             gc.SettingMenuButtons = new[] { gc.muteButton.gameObject }.Concat(gc.FacebookButtons.Select(b => b.gameObject))
                 .Concat(gc.GmailButtons.Select(b => b.gameObject)).ToArray();
+            // The settings button sits in a corner; its buttons stand in a column above it, where the slide takes them.
+            gc.SettingButton.transform.position = new Vector3(1200, 60, 0);
+            for (int k = 0; k < gc.SettingMenuButtons.Length; k++) gc.SettingMenuButtons[k].transform.position = new Vector3(1200, 160 + 100 * k, 0);
             foreach (var b in gc.SettingMenuButtons) b.SetActive(false);
         }
 
@@ -186,6 +189,7 @@ namespace Host
             var list = Build.UI("TeamList", s);
             var view = list.AddComponent<TeamListView>();
             view.toggleGroup = list.AddComponent<ToggleGroup>();
+            view.toggleGroup.allowSwitchOff = true; // the chosen team can be switched off again, leaving none
             view.HorizontalSpacing = 179;
             view.FirstCellTransform = (RectTransform)Build.UI("FirstCell", s).transform;
             var cell = Build.Prefab("TeamCell", typeof(Image), typeof(Toggle), typeof(CellTeamButton));
@@ -205,6 +209,7 @@ namespace Host
             bars.FirstCellTransform = (RectTransform)Build.UI("FirstBar", s).transform;
             bars.vertivalSpacing = -60; bars.HorizontalSpacing = 23;
             bars.SkillPrefab = Build.Prefab("SkillBar", typeof(Image)).GetComponent<Image>();
+            bars.SkillPrefab.sprite = Build.Sprite("NewGameUI/Profile_Screen/bar");
             gc.SkillBarImage = bars.SkillPrefab;
             bars.SkillIconPrefab = Build.Prefab("SkillIcon", typeof(Image)).GetComponent<Image>();
             bars.SkillButtonPrefab = Build.Prefab("SkillButton", typeof(Image), typeof(Button)).GetComponent<Button>();
@@ -217,6 +222,9 @@ namespace Host
             var add = Build.Inactive(Build.UI("SkillsPopUp", s)).transform;
             gc.add = add.gameObject;
             gc.PracticeButton = Build.Button(add, "PracticeButton", gc, null);
+            // One skills button per event opens the popup (skills(i)); the lite edition's locked events have theirs locked.
+            for (int i = 0; i < GameNames().Length; i++)
+                Build.Button(s, "skills" + i, gc, "skills", i).interactable = !(GameDirector.instance.LiteVersion && i >= 2);
             Build.Button(add, "skillClose", gc, "skillClose");
         }
 

@@ -38,6 +38,8 @@ namespace Host
             fb.DialogUsername = Build.Text(fb.fbCanvas.transform, "DialogUsername").gameObject;
             fb.DialogProfilePic = Build.Image(fb.fbCanvas.transform, "DialogProfilePic").gameObject;
             Build.Button(fb.fbCanvas.transform, "CloseLogingCanvas", fb, "CloseLogingCanvas");
+            // The welcome's challenge: an app request to friends who play (ShareWithUsers).
+            Build.Button(fb.fbCanvas.transform, "ShareWithUsers", fb, "ShareWithUsers");
         }
     }
 }

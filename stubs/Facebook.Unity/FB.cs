@@ -51,7 +51,7 @@ namespace Facebook.Unity
             get { return sInitialized && sLoggedIn; }
         }
 
-        /// <summary>Test hook: back to "not initialized" (the session file stays).</summary>
+        /// <summary>The host's fresh start of the app: back to "not initialized" (the session file stays).</summary>
         internal static void ResetStandIn()
         {
             sInitialized = false;

@@ -4,6 +4,7 @@ namespace GooglePlayGames
     using System;
     using System.Collections.Generic;
     using GooglePlayGames.BasicApi;
+    using GooglePlayGames.OurUtils;
     using UnityEngine;
     using UnityEngine.SocialPlatforms;
 
@@ -16,7 +17,8 @@ namespace GooglePlayGames
     ///   for the board's time span.
     /// - Achievements are kept in gpgs_achievements.txt; ShowAchievementsUI logs them.
     /// - Signed out, reports call back false and LoadScores calls back an invalid, empty page.
-    /// Every callback is called synchronously, before the call returns.
+    /// Sign-in, reports and achievements call back before the call returns; the loads of scores
+    /// and users call back on the next frame, as the service answers later (PlayGamesHelperObject).
     /// </summary>
     public class PlayGamesPlatform : ISocialPlatform
     {
@@ -83,6 +85,12 @@ namespace GooglePlayGames
         public ILocalUser localUser
         {
             get { return mLocalUser; }
+        }
+
+        /// <summary>Real-time multiplayer (see RealTimeMultiplayerClient).</summary>
+        public GooglePlayGames.BasicApi.Multiplayer.RealTimeMultiplayerClient RealTime
+        {
+            get { return GooglePlayGames.BasicApi.Multiplayer.RealTimeMultiplayerClient.Instance; }
         }
 
         // ---------- sign-in ----------
@@ -191,7 +199,8 @@ namespace GooglePlayGames
             }
             if (callback != null)
             {
-                callback(users.ToArray());
+                IUserProfile[] result = users.ToArray();
+                PlayGamesHelperObject.RunOnGameThread(() => callback(result));
             }
         }
 
@@ -340,7 +349,7 @@ namespace GooglePlayGames
             LeaderboardScoreData data = MakePage(leaderboardId, start, 1, rowCount, collection, timeSpan, null);
             if (callback != null)
             {
-                callback(data);
+                PlayGamesHelperObject.RunOnGameThread(() => callback(data));
             }
         }
 
@@ -358,7 +367,7 @@ namespace GooglePlayGames
             bool ok = pgl != null ? pgl.SetFromData(data) : data.Valid;
             if (callback != null)
             {
-                callback(ok);
+                PlayGamesHelperObject.RunOnGameThread(() => callback(ok));
             }
         }
 

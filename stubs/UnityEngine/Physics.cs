@@ -378,7 +378,11 @@ namespace UnityEngine
                 rb.transform.position += d * best;
                 d *= 1f - best;
                 d -= bestN * Mathf.Min(0f, Vector3.Dot(d, bestN));
-                v -= bestN * Mathf.Min(0f, Vector3.Dot(v, bestN));
+                float vn = Mathf.Min(0f, Vector3.Dot(v, bestN));
+                v -= bestN * vn;
+                // Friction as Unity's default material (0.6): the contact's normal impulse slows the sliding along the surface.
+                Vector3 vt = v - bestN * Vector3.Dot(v, bestN);
+                if (vt.magnitude > 0f) v -= vt * Mathf.Min(1f, -0.6f * vn / vt.magnitude);
             }
             if (own.Count == 0 && d != Vector3.zero) rb.transform.position += d;
             rb.velocity = v;

@@ -1,5 +1,6 @@
-// Part of the Unity engine stand-in: WWW (working replacement: a real HTTP GET with HttpClient, which honours HTTP_PROXY; it completes within the frame that makes it, so game time does not depend on the wall clock).
+// Part of the Unity engine stand-in: WWW (working replacement: a real HTTP GET with HttpClient, through HTTP_PROXY when it is set; it completes within the frame that makes it, so game time does not depend on the wall clock).
 using System;
+using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -8,7 +9,14 @@ namespace UnityEngine
 {
     public class WWW : CustomYieldInstruction, IDisposable
     {
-        private static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
+        // HTTP_PROXY is read at each request, so a run can switch it (HttpClient's default proxy reads it once).
+        private static HttpClient Client()
+        {
+            string proxy = Environment.GetEnvironmentVariable("HTTP_PROXY") ?? Environment.GetEnvironmentVariable("http_proxy");
+            HttpClientHandler handler = new HttpClientHandler { UseProxy = !string.IsNullOrEmpty(proxy) };
+            if (handler.UseProxy) handler.Proxy = new WebProxy(proxy);
+            return new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(5) };
+        }
 
         private readonly object m_Lock = new object();
         private bool m_Done;
@@ -27,7 +35,8 @@ namespace UnityEngine
             byte[] data = new byte[0];
             try
             {
-                using (HttpResponseMessage response = await s_Client.GetAsync(address).ConfigureAwait(false))
+                using (HttpClient client = Client())
+                using (HttpResponseMessage response = await client.GetAsync(address).ConfigureAwait(false))
                 {
                     data = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
                     if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;

@@ -1,4 +1,4 @@
-// Replaces the Google Play Games plugin's Multiplayer.Participant; plain stand-in for the service (the server is not rebuilt; real-time rooms come later).
+// Replaces the Google Play Games plugin's Multiplayer.Participant; plain stand-in for the service (the server is not rebuilt).
 namespace GooglePlayGames.BasicApi.Multiplayer
 {
     using System;

@@ -1,0 +1,177 @@
+// Part of the host that plays Unity's part: the builder of scene "Disk" (discus throw, the live set DiskManagerNew/DiskHeroNew/DiskNew).
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public static class DiskScene
+    {
+        public static void Register() { Scenes.Add("Disk", -1, Make); }
+
+        static void Make()
+        {
+            var cam = Build.Obj("Main Camera", null, typeof(Camera));
+            cam.tag = "MainCamera";
+
+            // The manager: its name is looked up by the hero and the disc.
+            var manager = Build.Obj("_manager");
+            var mc = manager.AddComponent<MainGameController>();
+            var man = manager.AddComponent<DiskManagerNew>();
+            man.MainCam = cam.GetComponent<Camera>();
+            man.CamTransforms = new Transform[4];
+            for (int i = 0; i < 4; i++) man.CamTransforms[i] = Build.Obj("CamTransform" + i).transform;
+            man.CamTransforms[1].position = new Vector3(6f, 3f, -10f);
+            man.CamTransforms[2].position = new Vector3(4f, 3f, -6f);
+            man.CamTransforms[3].position = new Vector3(0f, 8f, -20f);
+
+            // The hero (faces -x), its hand holding the disc, its placeholder clips and their events.
+            var hero = Build.Obj("Player", null, typeof(Animator), typeof(DiskHeroNew), typeof(DiskInputHandlerNew));
+            var dh = hero.GetComponent<DiskHeroNew>();
+            var anim = hero.GetComponent<Animator>();
+            anim.AddClip("FirstLeft", "Take 0010", 1.5f, false, (0.5f, "RightSwipeAllow"), (1.2f, "CheckRightSwipe"));
+            anim.AddClip("Right", "Take 0011", 1.5f, false, (0.4f, "CanSwipeLeftAgain"), (1.2f, "ThrowOrIdle"));
+            anim.AddClip("Throw", "Take 0012", 2f, false, (0.3f, "ThrowingStart"), (1.4f, "ThrowEnd"));
+            anim.AddClip("Idle", "Idle", 1f, true);
+            anim.Play("Idle");
+            var hand = Build.Obj("Hand", hero.transform);
+            hand.transform.localPosition = new Vector3(0f, 1.5f, 0f);
+            var disc = Build.Obj("Disc", hand.transform, typeof(BoxCollider), typeof(DiskNew));
+            disc.GetComponent<BoxCollider>().size = new Vector3(0.2f, 0.05f, 0.2f);
+            var dn = disc.GetComponent<DiskNew>();
+            dn.AirTrail = Build.Inactive(Build.Obj("AirTrail", null, typeof(ParticleSystem))).GetComponent<ParticleSystem>();
+            dn.Dust = Build.Inactive(Build.Obj("Dust", null, typeof(ParticleSystem))).GetComponent<ParticleSystem>();
+            dh.man = man;
+            dh.Disk = disc;
+            dh.AirTrail = dn.AirTrail;
+            dh.faceDirection = Build.Obj("faceDirection", hero.transform);
+            mc.Player = hero;
+            mc.MainCamera = cam;
+            man.DiscPosition = disc;
+
+            // The field: the distance starts at the circle's edge; the circle and behind it are foul, the sector is ground.
+            Box("ScoresStart", "ScoresStart", new Vector3(-1.5f, 0f, -50f), new Vector3(-1.2f, 50f, 50f), true);
+            Box("Ground", "ground", new Vector3(-300f, -1f, -100f), new Vector3(-1.5f, 0f, 100f), false);
+            Box("Circle", "Faul", new Vector3(-1.5f, -1f, -100f), new Vector3(50f, 0f, 100f), false);
+
+            // The HUD: countdown image, speed bar, angle bar, swipe hints.
+            var hud = Build.Canvas("HUDCanvas");
+            man.gameImage = Build.Inactive(Build.Image(hud.transform, "gameImage").gameObject);
+            man.gameStartImages = new[] { Build.Sprite("Counting/Ready"), Build.Sprite("Counting/Go"), Build.Sprite("Counting/Foul"), Build.Sprite("Counting/Throw"), Build.Sprite("Counting/NewRecord") };
+            man.BarContainer = Build.Image(hud.transform, "BarContainer");
+            man.BarContainer.gameObject.SetActive(false);
+            dh.Bar = Build.Image(man.BarContainer.transform, "Bar");
+            man.AngleBarContainer = Build.Image(hud.transform, "AngleBarContainer");
+            man.AngleBarTransforms = new[] { Build.UI("AngleBarOut", hud.transform).transform, Build.UI("AngleBarIn", hud.transform).transform };
+            dh.AngleText = Build.Text(man.AngleBarContainer.transform, "AngleText");
+            dh.NewTestAngle = Build.UI("NewTestAngle", man.AngleBarContainer.transform).GetComponent<RectTransform>();
+            dh.SwipeImages = new[] { Build.Inactive(Build.Image(hud.transform, "SwipeLeft", "Swipe/Left").gameObject).GetComponent<Image>(),
+                Build.Inactive(Build.Image(hud.transform, "SwipeRight", "Swipe/Right").gameObject).GetComponent<Image>() };
+            dh.AnimationBarContainer = Build.Inactive(Build.Image(hud.transform, "AnimationBarContainer").gameObject).GetComponent<Image>();
+            dh.AnimationBarGlow = Build.Inactive(Build.Image(dh.AnimationBarContainer.transform, "AnimationBarGlow").gameObject).GetComponent<Image>();
+            dh.AnimationBarBar = Build.Image(dh.AnimationBarContainer.transform, "AnimationBarBar");
+            man.TutorialCompleteImage = Build.Inactive(Build.Image(hud.transform, "TutorialCompleteImage").gameObject).GetComponent<Image>();
+            Build.Button(hud.transform, "pause", man, "pause");
+
+            // The team screen of the first turn (MainGameController fills its flags, initials and names), and the daily best.
+            man.PlayerSelectedCanvas = Build.Canvas("PlayerSelectedCanvas", null, false);
+            var teams = man.PlayerSelectedCanvas.transform;
+            mc.TitleOfGame = Build.Text(teams, "TitleOfGame");
+            mc.PopupFlags = new Image[4]; mc.TeamInitials = new Text[4]; mc.PlayerNames = new Text[4]; mc.PlayersMaterials = new GameObject[4];
+            for (int i = 0; i < 4; i++)
+            {
+                mc.PopupFlags[i] = Build.Image(teams, "PopupFlag" + i);
+                mc.TeamInitials[i] = Build.Text(teams, "TeamInitial" + i);
+                mc.PlayerNames[i] = Build.Text(teams, "PlayerName" + i);
+                mc.PlayersMaterials[i] = Build.Obj("PlayerMaterial" + i, null, typeof(MeshRenderer));
+            }
+            mc.DailyScore = Build.Inactive(Build.UI("DailyScore", hud.transform));
+            mc.dailyScoreUserName = Build.Text(mc.DailyScore.transform, "dailyScoreUserName");
+            mc.dailyScoreScores = Build.Text(mc.DailyScore.transform, "dailyScoreScores");
+
+            // The scoreboard of the later turns.
+            var board = Build.Inactive(Build.UI("ScoreBoard", hud.transform));
+            man.ScoreBoard = board;
+            man.HeroTurnScors = new Text[3];
+            man.MarkFlags = new GameObject[3];
+            for (int i = 0; i < 3; i++)
+            {
+                man.HeroTurnScors[i] = Build.Text(board.transform, "HeroTurnScore" + i, "-");
+                man.MarkFlags[i] = Build.Inactive(Build.Obj("MarkFlag" + i));
+            }
+            man.FoulRafree = Build.Obj("FoulRafree", null, typeof(Animator));
+            man.Sounds = new[] { Build.Obj("Sound0", manager.transform, typeof(AudioSource)), Build.Obj("Sound1", manager.transform, typeof(AudioSource)) };
+
+            // The end board and its buttons.
+            var end = Build.Canvas("EndCanvas", null, false);
+            man.EndCanvas = end;
+            mc.EndingCanvas = end;
+            man.Names = new Text[4]; man.Scores = new Text[4]; man.endMenuScoreImages = new GameObject[4];
+            for (int i = 0; i < 4; i++)
+            {
+                man.endMenuScoreImages[i] = Build.Image(end.transform, "ScoreRow" + i, "New_Base/ai_Score").gameObject;
+                man.Names[i] = Build.Text(man.endMenuScoreImages[i].transform, "Name" + i);
+                man.Scores[i] = Build.Text(man.endMenuScoreImages[i].transform, "Score" + i);
+            }
+            mc.next = Build.Inactive(Build.Button(end.transform, "next", mc, "nextButtonPressed").gameObject);
+            mc.board = Build.Button(end.transform, "board", mc, "ScoreBoard").gameObject;
+            Build.Button(end.transform, "ReStartButton", mc, "restart");
+            Build.Button(end.transform, "menu", mc, "menu");
+            mc.FaceBookButtons = new[] { Build.Button(end.transform, "ShareOnFb", mc, "ShareOnFb"), Build.Button(end.transform, "FaceBookLogIn", mc, "FaceBookLogIn") };
+            mc.Loading = Build.Canvas("Loading", null, false);
+            man.LoadingCanvas = mc.Loading;
+
+            // Pause.
+            man.PauseCanvas = Build.Canvas("PauseCanvas", null, false);
+            man.PausePlateForm = Build.UI("PausePlateForm", man.PauseCanvas.transform);
+            man.PauseTransforms = new Transform[3];
+            for (int i = 0; i < 3; i++) man.PauseTransforms[i] = Build.UI("PauseTransform" + i, man.PauseCanvas.transform).transform;
+            Build.Button(man.PausePlateForm.transform, "pauseClose", man, "pauseClose");
+            Build.Button(man.PausePlateForm.transform, "restart", mc, "restart");
+            Build.Button(man.PausePlateForm.transform, "menu", mc, "menu");
+
+            // Practice: the challenge, then the result with the cooldown timer.
+            mc.ChallengeCanvas = Build.Canvas("ChallengeCanvas", null, false);
+            mc.ChallengeText = Build.Text(mc.ChallengeCanvas.transform, "ChallengeText");
+            mc.UnitUI = Build.Text(mc.ChallengeCanvas.transform, "UnitUI", "M");
+            Build.Button(mc.ChallengeCanvas.transform, "PracticeChallengeoff", mc, "PracticeChallengeoff");
+            man.Practice = Build.Canvas("PracticeCanvas", null, false);
+            man.PracticeHeading = Build.Text(man.Practice.transform, "PracticeHeading");
+            man.PracticeStaminaImage = Build.Image(man.Practice.transform, "PracticeStaminaImage");
+            man.Timer = Build.UI("Timer", man.Practice.transform, typeof(Text), typeof(Timer));
+            man.Timer.GetComponent<Timer>().GameId = 6;
+            man.Timer.GetComponent<Timer>().inGame = true;
+            man.PracticeMenuButtons = new[] { Build.Button(man.Practice.transform, "menu", mc, "menu"),
+                Build.Button(man.Practice.transform, "menu", mc, "menu"), Build.Button(man.Practice.transform, "ShareOnFb", mc, "ShareOnFb") };
+            mc.GlowImage = Build.Inactive(Build.Image(man.Practice.transform, "GlowImage").gameObject);
+            mc.Total_Image = Build.Image(man.Practice.transform, "Total_Image");
+            mc.Total_Power = Build.Text(man.Practice.transform, "Total_Power");
+
+            // Tutorial: the opening message, the referee's hints, the completion screen.
+            man.TutorialCanvas = Build.Canvas("TutorialCanvas", null, false);
+            Build.Text(man.TutorialCanvas.transform, "TutorialMessage", "Discus Throw tutorial");
+            Build.Button(man.TutorialCanvas.transform, "TutorialMassageEnd", man, "TutorialMassageEnd");
+            dh.TutorialReferee = Build.Inactive(Build.Image(hud.transform, "TutorialReferee", "Tutorial/Referee").gameObject).GetComponent<Image>();
+            dh.TutorialRefereeTransforms = new[] { Build.UI("RefereeOut", hud.transform).transform, Build.UI("RefereeIn", hud.transform).transform };
+            dh.TutorialBox = Build.Inactive(Build.Image(hud.transform, "TutorialBox").gameObject).GetComponent<Image>();
+            dh.TutorialText = Build.Text(dh.TutorialBox.transform, "TutorialText");
+            dh.TutorialTapToContinue = Build.Text(hud.transform, "TutorialTapToContinue", "Tap to continue");
+            dh.TutorialTapToContinue.gameObject.SetActive(false);
+            dh.TutorialMsgImages = new[] { Build.Inactive(Build.Image(hud.transform, "TutorialMsg0", "Tutorial/Swipe").gameObject).GetComponent<Image>(),
+                Build.Inactive(Build.Image(hud.transform, "TutorialMsg1", "Tutorial/Angle").gameObject).GetComponent<Image>() };
+            man.TutorialCompleteCanvas = Build.Canvas("TutorialCompleteCanvas", null, false);
+            man.ContinueTutorial = Build.Button(man.TutorialCompleteCanvas.transform, "ContinueTutorial", man, "StartResetCoroutine");
+        }
+
+        /// <summary>A static box of the field, in world space, tagged as the scripts look it up.</summary>
+        static GameObject Box(string name, string tag, Vector3 min, Vector3 max, bool trigger)
+        {
+            var go = Build.Obj(name);
+            go.tag = tag;
+            go.transform.position = (min + max) * 0.5f;
+            var b = go.AddComponent<BoxCollider>();
+            b.size = max - min;
+            b.isTrigger = trigger;
+            return go;
+        }
+    }
+}

@@ -1,0 +1,169 @@
+// Part of the host that plays Unity's part: the builder of scene "javlin" (event 3, the javelin: three throws, the scene reloading between turns).
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public static class JavelinScene
+    {
+        public static void Register() { Scenes.Add("javlin", -1, Make); }
+
+        // The run-up goes toward -x from x = 0 (the hero turned y = 90, so its local back is world -x); 335 units make 10 m.
+        static void Make()
+        {
+            Build.Obj("EventSystem", null, typeof(UnityEngine.EventSystems.EventSystem));
+            var manager = Build.Obj("GameManager", null, typeof(MainGameController), typeof(JTController));
+            var mgc = manager.GetComponent<MainGameController>();
+            var jt = manager.GetComponent<JTController>();
+
+            // Cameras: [0] follows the run-up, [1] follows the javelin.
+            var follow = Build.Obj("Main Camera", null, typeof(Camera), typeof(cameraFollow));
+            follow.tag = "MainCamera";
+            follow.GetComponent<cameraFollow>().cameraJavlin = true;
+            follow.GetComponent<cameraFollow>().CamTransforms = Build.Obj("CamStart");
+            var javCam = Build.Obj("JavCamera", null, typeof(Camera), typeof(JavCam));
+            jt.cams = new[] { follow.GetComponent<Camera>(), javCam.GetComponent<Camera>() };
+
+            // The hero, with the javelin in its hand; the rivals only exist for pause (they never throw).
+            var hero = Build.Obj("Player", null, typeof(Animator), typeof(heroJavelinThrow), typeof(InputJT));
+            hero.transform.eulerAngles = new Vector3(0f, 90f, 0f);
+            var box = hero.AddComponent<BoxCollider>();
+            box.center = new Vector3(0f, 50f, 0f);
+            box.size = new Vector3(20f, 100f, 20f);
+            hero.AddComponent<Rigidbody>().isKinematic = true;
+            var h = hero.GetComponent<heroJavelinThrow>();
+            h.man = jt;
+            h.cams = jt.cams;
+            h.cameraEffect = jt.cams[0];
+            h.hand = Build.Obj("hand", hero.transform);
+            h.hand.transform.localPosition = new Vector3(0f, 90f, 0f);
+            var javelin = Build.Obj("Javelin", h.hand.transform, typeof(BoxCollider), typeof(JavScript));
+            // Long along its local z (world x while held) and as long as the hero is deep, so the hero gets its enters from both boxes in one step.
+            javelin.GetComponent<BoxCollider>().size = new Vector3(2f, 2f, 20f);
+            h.javilin = new[] { javelin };
+            jt.JavelinPosition = javelin;
+            jt.players = new GameObject[4];
+            jt.players[0] = hero;
+            for (int i = 1; i < 4; i++) jt.players[i] = Build.Inactive(Build.Obj("AI" + i, null, typeof(JavlinAIScript)));
+            var js = javelin.GetComponent<JavScript>();
+            js.man = jt;
+            js.javCamera = javCam.GetComponent<JavCam>();
+            js.Players = jt.players;
+            mgc.Player = hero;
+
+            // Trigger slabs, wide in z: the angle area, the foul line (tall, so every throw passes it), the start of the measure, the landing field.
+            Slab("AngleSetArea", -900f, -800f, 0f, 300f);
+            Slab("Faul", -1300f, -1270f, 0f, 10000f);
+            Slab("ScoresStart", -1300f, -1290f, 0f, 10000f);
+            Slab("end", -30000f, -1300f, -1000f, 0f);
+
+            // The music kept across loads (faded at the end) and the end music it looks up by name.
+            var bg = Build.Obj("backgroundsound", null, typeof(AudioSource), typeof(BGSoundDontDestroy));
+            bg.GetComponent<BGSoundDontDestroy>().EndMenuSound = Build.Add<AudioSource>("Endsound");
+            jt.FoulRafree = Build.Obj("FoulRafree", null, typeof(Animator));
+            jt.Timer = Build.UI("Timer", null, typeof(Text), typeof(Timer));
+            jt.Timer.GetComponent<Timer>().GameId = 3;
+            jt.Timer.GetComponent<Timer>().inGame = true;
+            mgc.PlayersMaterials = new GameObject[4];
+            for (int i = 0; i < 4; i++) mgc.PlayersMaterials[i] = Build.Obj("Material" + i, null, typeof(MeshRenderer));
+            jt.MarkFlags = new GameObject[3];
+            for (int i = 0; i < 3; i++) jt.MarkFlags[i] = Build.Inactive(Build.Obj("MarkFlag" + i));
+
+            // The game's HUD: speed bar, angle meter, timer, hints, the turn board, the result image and pause.
+            var hud = Build.Canvas("GameCanvas").transform;
+            h.barContainer = Build.UI("barContainer", hud);
+            h.progressBar = Build.Image(h.barContainer.transform, "progressBar").gameObject;
+            h.angleContainer = Build.UI("angleContainer", hud);
+            h.NewTestAngle = Build.UI("NewTestAngle", h.angleContainer.transform).GetComponent<RectTransform>();
+            h.AngleText = Build.Text(h.angleContainer.transform, "AngleText");
+            h.TimerContainer = Build.UI("TimerContainer", hud);
+            h.TimerBar = Build.Image(h.TimerContainer.transform, "TimerBar").gameObject;
+            h.TimerBar.GetComponent<Image>().fillAmount = 0f;
+            h.hintText = Build.Text(hud, "hintText").gameObject;
+            h.Tap_Image = Build.Inactive(Build.Image(hud, "Tap_Image", "tap").gameObject);
+            h.TutorialTapToContinue = Build.Inactive(Build.Text(hud, "TutorialTapToContinue", "Tap to continue").gameObject).GetComponent<Text>();
+            h.TutorialRefaree = Build.Inactive(Build.Image(hud, "TutorialRefaree", "referee").gameObject).GetComponent<Image>();
+            h.TutorialBox = Build.Inactive(Build.Image(hud, "TutorialBox").gameObject).GetComponent<Image>();
+            h.TutorialText = Build.Text(h.TutorialBox.transform, "TutorialText");
+            jt.gameImage = Build.Image(hud, "gameImage");
+            jt.gameImage.enabled = false;
+            jt.ScoreBoard = Build.Inactive(Build.UI("ScoreBoard", hud));
+            jt.HeroTurnScors = new Text[3];
+            for (int i = 0; i < 3; i++) jt.HeroTurnScors[i] = Build.Text(jt.ScoreBoard.transform, "Turn" + (i + 1));
+            mgc.DailyScore = Build.UI("DailyScore", hud);
+            mgc.dailyScoreUserName = Build.Text(mgc.DailyScore.transform, "dailyScoreUserName");
+            mgc.dailyScoreScores = Build.Text(mgc.DailyScore.transform, "dailyScoreScores");
+            Build.Button(hud, "pause", jt, "pause");
+
+            var pause = Build.Canvas("PauseCanvas", null, false);
+            jt.PauseCanvas = pause;
+            jt.PauseMenu = Build.UI("PauseMenu", pause.transform);
+            Build.Button(jt.PauseMenu.transform, "pauseClose", jt, "pauseClose");
+            Build.Button(jt.PauseMenu.transform, "restart", mgc, "restart");
+            Build.Button(jt.PauseMenu.transform, "menu", mgc, "menu");
+
+            // The intro: the four teams.
+            jt.SelectedTeamCanvas = Build.Canvas("TeamSelectedCanvas", null, false);
+            mgc.PopupFlags = new Image[4];
+            mgc.TeamInitials = new Text[4];
+            mgc.PlayerNames = new Text[4];
+            for (int i = 0; i < 4; i++)
+            {
+                mgc.PopupFlags[i] = Build.Image(jt.SelectedTeamCanvas.transform, "Flag" + i);
+                mgc.TeamInitials[i] = Build.Text(jt.SelectedTeamCanvas.transform, "Initial" + i);
+                mgc.PlayerNames[i] = Build.Text(jt.SelectedTeamCanvas.transform, "Name" + i);
+            }
+
+            // The end board: the best throw ranked against the rivals, and its buttons.
+            var end = Build.Canvas("EndCanvas", null, false);
+            jt.EndCanvas = mgc.EndingCanvas = end;
+            jt.Names = new Text[4];
+            jt.Scores = new Text[4];
+            jt.endMenuScoreImages = new GameObject[4];
+            for (int i = 0; i < 4; i++)
+            {
+                jt.endMenuScoreImages[i] = Build.Image(end.transform, "Row" + (i + 1)).gameObject;
+                jt.Names[i] = Build.Text(jt.endMenuScoreImages[i].transform, "Name");
+                jt.Scores[i] = Build.Text(jt.endMenuScoreImages[i].transform, "Score");
+            }
+            mgc.next = Build.Inactive(Build.Button(end.transform, "nextButtonPressed", mgc, "nextButtonPressed").gameObject);
+            mgc.board = Build.Button(end.transform, "ScoreBoard", mgc, "ScoreBoard").gameObject;
+            Build.Button(end.transform, "restart", mgc, "restart");
+            Build.Button(end.transform, "menu", mgc, "menu");
+            Build.Button(end.transform, "ShareOnFb", mgc, "ShareOnFb");
+            mgc.FaceBookButtons = new[] { Build.Button(end.transform, "FaceBookShare", mgc, "ShareOnFb"), Build.Button(end.transform, "FaceBookLogIn", mgc, "FaceBookLogIn") };
+            mgc.Loading = jt.Loading = Build.Canvas("Loading", null, false);
+
+            // Practice: the challenge (PracticeChallengeoff starts the round) and the result with its cooldown.
+            mgc.ChallengeCanvas = Build.Canvas("ChallengeCanvas", null, false);
+            mgc.ChallengeText = Build.Text(mgc.ChallengeCanvas.transform, "ChallengeText");
+            mgc.UnitUI = Build.Text(mgc.ChallengeCanvas.transform, "UnitUI", "M");
+            Build.Button(mgc.ChallengeCanvas.transform, "PracticeChallengeoff", mgc, "PracticeChallengeoff");
+            jt.Practice = Build.Canvas("PracticeCanvas", null, false);
+            jt.PracticeHeading = Build.Text(jt.Practice.transform, "PracticeHeading");
+            jt.PracticeStaminaImage = Build.Image(jt.Practice.transform, "PracticeStaminaImage");
+            jt.PracticeMenuButtons = new[] { Build.Button(jt.Practice.transform, "menu", mgc, "menu"), Build.Button(jt.Practice.transform, "ScoreBoard", mgc, "ScoreBoard"), Build.Button(jt.Practice.transform, "ShareOnFb", mgc, "ShareOnFb") };
+            jt.Timer.transform.SetParent(jt.Practice.transform, false);
+
+            // The tutorial: its message (TutorialMassageEnd starts the run-up) and the closing banner.
+            jt.TutorialCanvas = Build.Canvas("TutorialCanvas", null, false);
+            Build.Text(jt.TutorialCanvas.transform, "TutorialMassage", "Tap rapidly to run, then tap to throw");
+            Build.Button(jt.TutorialCanvas.transform, "TutorialMassageEnd", jt, "TutorialMassageEnd");
+            jt.TutorialCompleteCanvas = Build.Canvas("TutorialCompleteCanvas", null, false);
+            jt.TutorialCompleteImage = Build.Inactive(Build.Image(jt.TutorialCompleteCanvas.transform, "TutorialCompleteImage", "TutorialComplete").gameObject).GetComponent<Image>();
+            jt.ContinueTutorial = Build.Button(jt.TutorialCompleteCanvas.transform, "ContinueTutorial", null, null);
+            jt.LinesTutorial = new[] { Build.Image(jt.TutorialCompleteCanvas.transform, "Line0"), Build.Image(jt.TutorialCompleteCanvas.transform, "Line1") };
+            jt.msgsTutorial = new[] { Build.UI("Msg0", jt.TutorialCompleteCanvas.transform), Build.UI("Msg1", jt.TutorialCompleteCanvas.transform) };
+        }
+
+        static void Slab(string tag, float x0, float x1, float y0, float y1)
+        {
+            var go = Build.Obj(tag);
+            go.tag = tag;
+            go.transform.position = new Vector3((x0 + x1) / 2f, (y0 + y1) / 2f, 0f);
+            var c = go.AddComponent<BoxCollider>();
+            c.size = new Vector3(x1 - x0, y1 - y0, 10000f);
+            c.isTrigger = true;
+        }
+    }
+}

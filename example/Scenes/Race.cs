@@ -1,0 +1,190 @@
+// Part of the host that plays Unity's part: the builder of scene "Race" (event 0, the 100 m sprint against three AI runners).
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public static class RaceScene
+    {
+        public static void Register() { Scenes.Add("Race", -1, Make); }
+
+        // The start line is x = 0; the runners face +x (rotated y = 270), one lane each.
+        public const float Finish = 200f;
+
+        static void Make()
+        {
+            var cam = Build.Obj("Main Camera", null, typeof(Camera));
+            cam.tag = "MainCamera";
+            Build.Obj("EventSystem", null, typeof(UnityEngine.EventSystems.EventSystem));
+            var manager = new GameObject("_manager");
+
+            // The runners first: their Start runs before the manager's (playerRunRace sets GameStop, AI subscribes to the gun).
+            var hero = Runner("Hero", 0f);
+            var run = hero.AddComponent<playerRunRace>();
+            var ais = new GameObject[3];
+            for (int i = 0; i < 3; i++)
+            {
+                ais[i] = Runner("AI" + (i + 1), 2f * (i + 1));
+                var ai = ais[i].AddComponent<AI>();
+                ai.AI1 = i == 0; ai.AI2 = i == 1; ai.AI3 = i == 2;
+            }
+
+            // Multiplayer: the AI runners wait inactive; a single game turns them on, a match spawns a remote runner per opponent
+            // from the prefab (a runner's model: no run script). Made before the race manager, whose Start hides the AIs in practice.
+            var multi = Build.Obj("MultiplayerManager").AddComponent<MultiplayerGameManager>();
+            multi.Players = ais;
+            foreach (var a in ais) a.SetActive(false);
+            multi.opponentPrefab = Build.Prefab("Opponent", typeof(Animator), typeof(SkinnedMeshRenderer));
+            var rm = manager.AddComponent<raceManager>();
+            var gc = manager.AddComponent<MainGameController>();
+            var timer = manager.AddComponent<timerTwo>();
+            var esc = manager.AddComponent<enemySpeedController>();
+            var input = manager.AddComponent<RaceInputHandler>();
+            run.man = rm;
+            foreach (var a in ais) a.GetComponent<AI>().man = rm;
+            input.player = run;
+            esc.HundredMeterRace = true; esc.AI = ais; esc.hero = hero;
+            rm.Players = new[] { hero, ais[0], ais[1], ais[2] };
+            rm.mainCamera = cam;
+            rm.rafree = Build.Obj("rafree", null, typeof(Animator));
+            rm.FoulRafree = Build.Obj("FoulRafree", null, typeof(Animator));
+            gc.Player = hero; gc.MainCamera = cam;
+            gc.PlayersMaterials = rm.Players;
+
+            // The finish across all lanes (thicker than a frame's step), the swipe zone before it, the ribbon and the sounds.
+            Trigger("FinishLine", "end", Finish + 2f, 6f);
+            Trigger("SpeedUpZone", "SpeedUp", Finish - 40f, 6f);
+            Build.Obj("ribben").transform.position = new Vector3(Finish, 0, 3f);
+            var end = Build.Obj("Endsound", null, typeof(AudioSource));
+            var bg = Build.Obj("backgroundsound", null, typeof(AudioSource), typeof(BGSoundDontDestroy));
+            bg.GetComponent<BGSoundDontDestroy>().EndMenuSound = end.GetComponent<AudioSource>();
+
+            Screens(rm, run, gc, timer, "TeamSelectionCanvas", 0);
+        }
+
+        /// <summary>The HUD and the canvases both race managers share (fields of the same names), with their buttons bound as the scene binds them.</summary>
+        internal static void Screens(MonoBehaviour man, MonoBehaviour run, MainGameController gc, timerTwo timer, string teamCanvas, int gameId)
+        {
+            // The hero's HUD: the tap hint and the tutorial dialog (its "tap to continue" starts hidden).
+            var hud = Build.Canvas("HUD").transform;
+            Build.Set(run, "hintText", Build.Text(hud, "hintText").gameObject);
+            var box = Build.Inactive(Build.Image(hud, "TutorialBox").gameObject).GetComponent<Image>();
+            Build.Set(run, "TutorialBox", box);
+            Build.Set(run, "TutorialText", Build.Text(box.transform, "TutorialText"));
+            var tapToContinue = Build.Text(hud, "TutorialTapToContinue", "Tap to continue");
+            tapToContinue.gameObject.SetActive(false);
+            Build.Set(run, "TutorialTapToContinue", tapToContinue);
+            timer.timeText = Build.Text(hud, "TimeText");
+            Build.Set(man, "raceStartText", Build.Text(hud, "raceStartText"));
+            Build.Set(man, "gameImage", Build.Image(hud, "gameImage").gameObject);
+            var startImages = new Sprite[6];
+            Build.Set(man, "gameStartImages", startImages);
+            string[] art = { "Ready", "Go", "Set", "Foul", "LevelUp", "NewRecord" };
+            for (int i = 0; i < 6; i++) startImages[i] = Build.Sprite("NewGameUI/GameStart/" + art[i]);
+            var rank = Build.Image(hud, "GameRank");
+            rank.enabled = false;
+            Build.Set(man, "GameRank", rank);
+            Build.Button(hud, "pause", man, "pause");
+            var timerObj = Build.Text(hud, "PracticeTimer").gameObject;
+            var practiceTimer = timerObj.AddComponent<Timer>();
+            practiceTimer.GameId = gameId; practiceTimer.inGame = true;
+            Build.Set(man, "Timer", timerObj);
+
+            // The canvases, all hidden at the start, with their buttons bound as the scene binds them.
+            var teams = Build.Canvas("TeamSelectionCanvas", null, false);
+            Build.Set(man, teamCanvas, teams);
+            Build.Button(teams.transform, "startGame", man, "startGame");
+            var tutorial = Build.Canvas("TutorialCanvas", null, false);
+            Build.Set(man, "TutorialCanvas", tutorial);
+            Build.Text(tutorial.transform, "TutorialMessage", "Tap fast to run. Wait for the gun.");
+            Build.Button(tutorial.transform, "TutorialMassageEnd", man, "TutorialMassageEnd");
+            var tutorialDone = Build.Canvas("TutorialCompleteCanvas", null, false);
+            Build.Set(man, "TutorialCompleteCanvas", tutorialDone);
+            Build.Set(man, "TutorialCompleteImage", Build.Inactive(Build.Image(tutorialDone.transform, "TutorialCompleteImage", "NewGameUI/Tutorial/Complete").gameObject).GetComponent<Image>());
+            Build.Set(man, "ContinueTutorial", Build.Button(tutorialDone.transform, "ContinueTutorial", man, "StartResetCoroutine"));
+
+            var pause = Build.Canvas("Pause", null, false);
+            Build.Set(man, "Pause", pause);
+            var pauseMenu = Build.UI("PauseMenu", pause.transform);
+            Build.Set(man, "PauseMenu", pauseMenu);
+            Build.Button(pauseMenu.transform, "pauseClose", man, "pauseClose");
+            Build.Button(pauseMenu.transform, "ReStartButton", gc, "restart");
+            Build.Button(pauseMenu.transform, "menu", gc, "menu");
+
+            var endPopUp = Build.Canvas("EndPopUp", null, false);
+            Build.Set(man, "endPopUp", endPopUp); gc.EndingCanvas = endPopUp;
+            var menu = Build.UI("endPopUpMenu", endPopUp.transform).transform;
+            Build.Set(man, "endPopUpMenu", menu.gameObject);
+            var names = new Text[4]; var scores = new Text[4]; var places = new GameObject[4];
+            Build.Set(man, "Names", names); Build.Set(man, "Scores", scores); Build.Set(man, "endMenuScoreImages", places);
+            gc.PopupFlags = new Image[4]; gc.TeamInitials = new Text[4]; gc.PlayerNames = new Text[4];
+            // The teams (the player's first), then the places in finish order.
+            for (int i = 0; i < 4; i++)
+            {
+                var team = Build.UI("Team" + i, menu);
+                gc.PopupFlags[i] = Build.Image(team.transform, "Flag" + i);
+                gc.TeamInitials[i] = Build.Text(team.transform, "Initial" + i);
+                gc.PlayerNames[i] = Build.Text(team.transform, "PlayerName" + i);
+            }
+            for (int i = 0; i < 4; i++)
+            {
+                var row = Build.Image(menu, "Place" + i, "NewGameUI/New_Base/base");
+                places[i] = row.gameObject;
+                names[i] = Build.Text(row.transform, "Name" + i);
+                scores[i] = Build.Text(row.transform, "Score" + i);
+            }
+            gc.TitleOfGame = Build.Text(menu, "TitleOfGame");
+            gc.next = Build.Inactive(Build.Button(menu, "nextButtonPressed", gc, "nextButtonPressed").gameObject);
+            gc.board = Build.Button(menu, "ScoreBoard", gc, "ScoreBoard").gameObject;
+            Build.Button(menu, "restart", gc, "restart");
+            Build.Button(menu, "menu", gc, "menu");
+            Build.Button(menu, "ShareOnFb", gc, "ShareOnFb");
+            gc.FaceBookButtons = new[] { Build.Button(menu, "ShareOnFbLoggedIn", gc, "ShareOnFb"), Build.Button(menu, "FaceBookLogIn", gc, "FaceBookLogIn") };
+            Build.Bind(gc.FaceBookButtons[1].onClick, () => gc, "CheckLoginAfterTime"); // then the share button replaces it
+            gc.DailyScore = Build.UI("DailyScore", hud);
+            gc.dailyScoreUserName = Build.Text(gc.DailyScore.transform, "dailyScoreUserName");
+            gc.dailyScoreScores = Build.Text(gc.DailyScore.transform, "dailyScoreScores");
+
+            var foul = Build.Canvas("Foul", null, false);
+            Build.Set(man, "Foul", foul);
+            Build.Text(foul.transform, "FoulText", "False start!");
+            Build.Button(foul.transform, "restart", gc, "restart");
+            Build.Button(foul.transform, "menu", gc, "menu");
+
+            // Practice: the challenge first, then the result with retry (0), menu (1) and share (2).
+            var challenge = Build.Canvas("ChallengeCanvas", null, false);
+            gc.ChallengeCanvas = challenge;
+            gc.ChallengeText = Build.Text(challenge.transform, "ChallengeText");
+            gc.UnitUI = Build.Text(challenge.transform, "UnitUI", "Sec");
+            gc.Total_Power = Build.Text(challenge.transform, "Total_Power");
+            gc.Total_Image = Build.Image(challenge.transform, "Total_Image");
+            Build.Button(challenge.transform, "PracticeChallengeoff", gc, "PracticeChallengeoff");
+            var practice = Build.Canvas("Practice", null, false);
+            Build.Set(man, "Practice", practice);
+            Build.Set(man, "PracticeHeading", Build.Text(practice.transform, "PracticeHeading"));
+            Build.Set(man, "PracticeStaminaImage", Build.Image(practice.transform, "PracticeStaminaImage"));
+            Build.Set(man, "PracticeMenuButtons", new[] { Build.Button(practice.transform, "restart", gc, "restart"), Build.Button(practice.transform, "menu", gc, "menu"), Build.Button(practice.transform, "ShareOnFb", gc, "ShareOnFb") });
+            timerObj.transform.SetParent(practice.transform, false);
+            var loading = Build.Canvas("Loading", null, false);
+            Build.Set(man, "Loading", loading); gc.Loading = loading;
+        }
+
+        static GameObject Runner(string name, float z)
+        {
+            var go = Build.Obj(name, null, typeof(Animator), typeof(BoxCollider), typeof(SkinnedMeshRenderer));
+            go.transform.position = new Vector3(0f, 0f, z);
+            go.transform.rotation = Quaternion.Euler(0f, 270f, 0f);
+            return go;
+        }
+
+        static void Trigger(string name, string tag, float x, float depth)
+        {
+            var go = Build.Obj(name, null, typeof(BoxCollider));
+            go.tag = tag;
+            go.transform.position = new Vector3(x, 0f, 3f);
+            var box = go.GetComponent<BoxCollider>();
+            box.isTrigger = true;
+            box.size = new Vector3(depth, 4f, 10f);
+        }
+    }
+}

@@ -1,0 +1,179 @@
+// Part of the host that plays Unity's part: the builder of scene "swimming" (event 4), a two-lap race against three AI swimmers.
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public static class SwimmingScene
+    {
+        public static void Register() { Scenes.Add("swimming", -1, Make); }
+
+        // The pool runs along -x from the start wall: blocks at x=0, the paddle zone (SpeedUp) and the turn area (AngleSetArea) at the far end.
+        const float Length = 2000f, Lane = 10f;
+
+        static void Make()
+        {
+            var man = Build.Obj("SwimManager", null, typeof(swimMenager), typeof(MainGameController), typeof(timerTwo));
+            var sm = man.GetComponent<swimMenager>();
+            var mgc = man.GetComponent<MainGameController>();
+            var hud = Build.Canvas("HUD").transform;
+            man.GetComponent<timerTwo>().timeText = Build.Text(hud, "Time");
+
+            // Music kept across loads and faded out at the end, and the end-screen music.
+            var bg = Build.Obj("backgroundsound", null, typeof(AudioSource), typeof(BGSoundDontDestroy));
+            bg.GetComponent<AudioSource>().volume = 1f;
+            bg.GetComponent<BGSoundDontDestroy>().EndMenuSound = Build.Add<AudioSource>("Endsound");
+
+            // Pool: water surface, the start blocks, the end wall for the AI and the hero's finish trigger in front of it.
+            Box("Water", new Vector3(-Length / 2f, -5f, 1.5f * Lane), new Vector3(Length + 100f, 10f, 5f * Lane), false);
+            for (int i = 0; i < 4; i++) Box("Block" + i, new Vector3(0f, 0.5f, i * Lane), new Vector3(2f, 1f, 2f), false);
+            Box("RaceEnd", new Vector3(25f, 0f, 1.5f * Lane), new Vector3(10f, 20f, 5f * Lane), false);
+            var endCheck = Box("RaceEndHero", new Vector3(12f, 0f, 1.5f * Lane), new Vector3(14f, 20f, 5f * Lane), true);
+            Box("SpeedUp", new Vector3(-Length + 125f, 0f, 1.5f * Lane), new Vector3(100f, 20f, 5f * Lane), true).tag = "SpeedUp";
+            Box("AngleSetArea", new Vector3(-Length + 25f, 0f, 1.5f * Lane), new Vector3(50f, 20f, 5f * Lane), true).tag = "AngleSetArea";
+
+            // Camera following the hero, and the end-of-race view.
+            var cam = Build.Obj("Main Camera", null, typeof(Camera), typeof(cameraFollow));
+            cam.tag = "MainCamera";
+            var follow = cam.GetComponent<cameraFollow>();
+            follow.cameraSwimming = true;
+            follow.CamTransforms = Build.Obj("EndCamPos", null, typeof(Camera));
+            mgc.MainCamera = cam;
+
+            // The hero (facing +x, so its local back is the way out) and the three AI swimmers.
+            var hero = Swimmer("HeroSwimmer", 0, typeof(SwimmingHero), typeof(SwimmingInputHandler));
+            var sh = hero.GetComponent<SwimmingHero>();
+            sh.man = sm;
+            sh.cam = follow;
+            sh.endCheck = endCheck;
+            sh.progressBar = Build.Image(hud, "ProgressBar").gameObject;
+            var box = Build.UI("DiveBar", hud, typeof(Scrollbar));
+            sh.Box = box;
+            sh.lapText = Build.Text(hud, "Lap");
+            sh.TapImage = Build.Inactive(Build.Image(hud, "TapImage", "Tap").gameObject);
+            sh.SwipeUpObj = new[] { Build.Inactive(Build.Image(hud, "SwipeLeft", "SwipeDown").gameObject), Build.Inactive(Build.Image(hud, "SwipeRight", "SwipeDown").gameObject) };
+            var tut = Build.Canvas("TutorialHelp", hud).transform;
+            sh.TutorialReferee = Build.Inactive(Build.Image(tut, "TutorialReferee", "Referee").gameObject).GetComponent<Image>();
+            sh.TutorialRefereeTransforms = new[] { Build.UI("RefereeOut", tut).transform, Build.UI("RefereeIn", tut).transform };
+            sh.TutorialBox = Build.Inactive(Build.Image(tut, "TutorialBox").gameObject).GetComponent<Image>();
+            sh.TutorialText = Build.Text(sh.TutorialBox.transform, "TutorialText");
+            sh.TutorialTapToContinue = Build.Text(tut, "TutorialTapToContinue", "Tap to continue");
+            sh.TutorialTapToContinue.gameObject.SetActive(false);
+            mgc.Player = hero;
+
+            sm.hero = hero;
+            sm.swimmingHeroScript = sh;
+            sm.players = new GameObject[4];
+            sm.players[0] = hero;
+            for (int i = 1; i < 4; i++)
+            {
+                var ai = Swimmer("AI " + i, i, typeof(SwimmingAI)).GetComponent<SwimmingAI>();
+                ai.AI1 = i == 1; ai.AI2 = i == 2; ai.AI3 = i == 3;
+                ai.man = sm;
+                sm.players[i] = ai.gameObject;
+            }
+            sm.FlagImages = sm.players.Select((p, i) => Build.Inactive(Build.Obj("Flag" + i, p.transform, typeof(SpriteRenderer))).GetComponent<SpriteRenderer>()).ToArray();
+            sm.Breathing = sm.players.Select((p, i) => Build.Inactive(Build.Obj("Breathing" + i, p.transform, typeof(ParticleSystem))).GetComponent<ParticleSystem>()).ToArray();
+            mgc.PlayersMaterials = sm.players.Select((p, i) => Build.Obj("Body" + i, p.transform, typeof(MeshRenderer))).ToArray();
+            sm.rafree = Build.Obj("Referee", null, typeof(Animator));
+
+            // Start: the team screen, the countdown image and the rank image.
+            sm.SelectedTeamsCanvas = Build.Canvas("SelectedTeams", null, false);
+            mgc.TitleOfGame = Build.Text(sm.SelectedTeamsCanvas.transform, "TitleOfGame");
+            mgc.PopupFlags = Enumerable.Range(0, 4).Select(i => Build.Image(sm.SelectedTeamsCanvas.transform, "Flag" + i)).ToArray();
+            mgc.TeamInitials = Enumerable.Range(0, 4).Select(i => Build.Text(sm.SelectedTeamsCanvas.transform, "Initial" + i)).ToArray();
+            mgc.PlayerNames = Enumerable.Range(0, 4).Select(i => Build.Text(sm.SelectedTeamsCanvas.transform, "Name" + i)).ToArray();
+            mgc.Total_Image = Build.Image(sm.SelectedTeamsCanvas.transform, "PowerBar");
+            mgc.Total_Power = Build.Text(sm.SelectedTeamsCanvas.transform, "Power");
+            sm.gameImage = Build.Image(hud, "GameImage").gameObject;
+            sm.gameStartImages = new[] { "Ready", "Go", "Set", "FalseStart", "NewRecord" }.Select(n => Build.Sprite("NewGameUI/Counting/" + n)).ToArray();
+            sm.raceStartText = Build.Text(hud, "RaceStartText");
+            sm.GameRank = Build.Image(hud, "GameRank");
+            sm.GameRank.enabled = false;
+            mgc.DailyScore = Build.Inactive(Build.UI("DailyScore", hud));
+            mgc.dailyScoreUserName = Build.Text(mgc.DailyScore.transform, "DailyName");
+            mgc.dailyScoreScores = Build.Text(mgc.DailyScore.transform, "DailyScore");
+            mgc.GlowImage = Build.Inactive(Build.Image(hud, "GlowImage").gameObject);
+            Build.Button(hud, "PauseButton", sm, "pause");
+
+            // Pause.
+            sm.Pause = Build.Canvas("Pause", null, false);
+            sm.PauseMenu = Build.UI("PauseMenu", sm.Pause.transform);
+            Build.Button(sm.PauseMenu.transform, "Resume", sm, "pauseClose");
+            Build.Button(sm.PauseMenu.transform, "Restart", mgc, "restart");
+            Build.Button(sm.PauseMenu.transform, "Menu", mgc, "menu");
+
+            // The end popup: places, names and times, and its buttons.
+            sm.raceEnd = Build.Canvas("RaceEnd", null, false);
+            mgc.EndingCanvas = sm.raceEnd;
+            sm.endPopUpMenu = Build.UI("EndPopUp", sm.raceEnd.transform);
+            var end = sm.endPopUpMenu.transform;
+            sm.endMenuScoreImages = Enumerable.Range(0, 4).Select(i => Build.Image(end, "Place" + (i + 1)).gameObject).ToArray();
+            sm.Names = sm.endMenuScoreImages.Select((p, i) => Build.Text(p.transform, "Name")).ToArray();
+            sm.Scores = sm.endMenuScoreImages.Select((p, i) => Build.Text(p.transform, "Score")).ToArray();
+            Build.Button(end, "ReStartButton", mgc, "restart");
+            Build.Button(end, "Menu", mgc, "menu");
+            mgc.board = Build.Button(end, "ScoreBoard", mgc, "ScoreBoard").gameObject;
+            mgc.next = Build.Inactive(Build.Button(end, "Next", mgc, "nextButtonPressed").gameObject);
+            mgc.FaceBookButtons = new[] { Build.Button(end, "Share", mgc, "ShareOnFb"), Build.Button(end, "FBLogin", mgc, "FaceBookLogIn") };
+
+            // False start.
+            sm.foul = Build.Canvas("FoulPopUp", null, false);
+            Build.Text(sm.foul.transform, "FoulText", "False start!");
+            Build.Button(sm.foul.transform, "Restart", mgc, "restart");
+            Build.Button(sm.foul.transform, "Menu", mgc, "menu");
+
+            // Practice: the challenge (before the start) and the result.
+            mgc.ChallengeCanvas = Build.Canvas("Challenge", null, false);
+            mgc.ChallengeText = Build.Text(mgc.ChallengeCanvas.transform, "ChallengeText");
+            mgc.UnitUI = Build.Text(mgc.ChallengeCanvas.transform, "Unit", "Sec");
+            Build.Button(mgc.ChallengeCanvas.transform, "Start", mgc, "PracticeChallengeoff");
+            sm.Practice = Build.Canvas("PracticeEnd", null, false);
+            sm.PracticeHeading = Build.Text(sm.Practice.transform, "PracticeHeading");
+            sm.PracticeStaminaImage = Build.Image(sm.Practice.transform, "Stamina");
+            var timer = Build.Text(sm.Practice.transform, "Timer").gameObject.AddComponent<Timer>();
+            timer.GameId = 4;
+            timer.inGame = true;
+            sm.Timer = timer.gameObject;
+            sm.PracticeMenuButtons = new[] { Build.Button(sm.Practice.transform, "TryAgain", mgc, "restart"), Build.Button(sm.Practice.transform, "Share", mgc, "ShareOnFb"),
+                Build.Button(sm.Practice.transform, "Continue", mgc, "menu") };
+            Build.Button(sm.Practice.transform, "Menu", mgc, "menu");
+            sm.Loading = mgc.Loading = Build.Canvas("Loading", null, false);
+
+            // Tutorial: the opening message and the completion screen.
+            sm.TutorialCanvas = Build.Canvas("TutorialStart", null, false);
+            Build.Text(sm.TutorialCanvas.transform, "TutorialMessage", "Swimming: dive at the whistle, then swipe down left and right.");
+            Build.Button(sm.TutorialCanvas.transform, "Play", sm, "TutorialMassageEnd");
+            sm.TutorialCompleteCanvas = Build.Canvas("TutorialComplete", null, false);
+            sm.TutorialCompleteImage = Build.Inactive(Build.Image(sm.TutorialCompleteCanvas.transform, "TutorialCompleteImage", "TutorialComplete").gameObject).GetComponent<Image>();
+            sm.ContinueTutorial = Build.Button(sm.TutorialCompleteCanvas.transform, "Continue", mgc, "restart");
+        }
+
+        static GameObject Box(string name, Vector3 pos, Vector3 size, bool trigger)
+        {
+            var go = Build.Obj(name, null, typeof(BoxCollider));
+            go.transform.position = pos;
+            var c = go.GetComponent<BoxCollider>();
+            c.size = size;
+            c.isTrigger = trigger;
+            return go;
+        }
+
+        /// <summary>A swimmer on its start block in lane i: yawed 90 degrees, with body, head and physics as the scripts use them.</summary>
+        static GameObject Swimmer(string name, int lane, params System.Type[] scripts)
+        {
+            var go = Build.Obj(name, null, typeof(Animator), typeof(Rigidbody), typeof(SphereCollider), typeof(BoxCollider));
+            go.transform.position = new Vector3(0f, 1f, lane * Lane);
+            go.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
+            // The head sphere: the scripts move its centre 0.17 down during the stroke, which stays within its contact depth on the water.
+            go.GetComponent<SphereCollider>().center = new Vector3(0f, 0.5f, 0.03f);
+            go.GetComponent<SphereCollider>().radius = 0.8f;
+            go.GetComponent<BoxCollider>().center = new Vector3(0f, 0.5f, 0f);
+            // The water's drag: the dive's glide fades within a second.
+            go.GetComponent<Rigidbody>().drag = 3f;
+            foreach (var s in scripts) go.AddComponent(s);
+            return go;
+        }
+    }
+}

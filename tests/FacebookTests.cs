@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Facebook.Unity;
+using GooglePlayGames;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class FacebookTests
+    {
+        /// <summary>The game's Debug.Log lines while the action runs (the stand-in logs each Facebook call).</summary>
+        static List<string> Logs(Action action)
+        {
+            var logs = new List<string>();
+            Action<string, LogType> hook = (msg, type) => logs.Add(msg);
+            Engine.Logged += hook;
+            try { action(); }
+            finally { Engine.Logged -= hook; }
+            return logs;
+        }
+
+        [Fact]
+        public void LoginFromTheMenuWelcomesByFirstNameThenLogsOut()
+        {
+            Environment.SetEnvironmentVariable("FB_FIRST_NAME", "Ayesha");
+            try
+            {
+                using (var game = new Game().Start())
+                {
+                    game.Do("click Setting", "click FBLogin", "wait 2");
+                    var shown = game.Show();
+                    Assert.Contains("canvas FBCanvas: texts \"Ayesha\"", shown);
+                    Assert.Contains("FBLogout", shown);
+                    Assert.NotNull(FBscript.instance.DialogProfilePic.GetComponent<UnityEngine.UI.Image>().sprite);
+                    game.Do("click CloseLogingCanvas", "click FBLogout", "wait 1");
+                    shown = game.Show();
+                    Assert.DoesNotContain("FBCanvas", shown);
+                    Assert.Contains("FBLogin", shown);
+                    Assert.False(FBscript.instance.IsLoggedIn);
+                }
+            }
+            finally { Environment.SetEnvironmentVariable("FB_FIRST_NAME", null); }
+        }
+
+        [Fact]
+        public void CancelledLoginShowsNoInternetMessage()
+        {
+            using (var game = new Game().Start())
+            {
+                game.Do("click errorMsgPopUpClose", "click Setting", "wait 1");
+                int seen = game.Output.ToString().Length;
+                FB.NextLoginCancelled = true;
+                game.Do("click FBLogin", "wait 2");
+                Assert.DoesNotContain("internet is not available", game.Output.ToString().Substring(seen));
+                Assert.Contains("FBLogin", game.Show());
+            }
+        }
+
+        [Fact]
+        public void ShareFromTheRaceEndScreenLogsInFirst()
+        {
+            using (var game = new Game().StartIn("Race"))
+            {
+                var logs = Logs(() =>
+                {
+                    UnityEngine.Object.FindObjectOfType<MainGameController>().ShareOnFb();
+                    game.Do("wait 3");
+                });
+                int login = logs.FindIndex(l => l.StartsWith("[FB] Logged in"));
+                int share = logs.FindIndex(l => l.StartsWith("[FB] Feed shared") && l.Contains("blockyolyampics/0.png"));
+                Assert.True(login >= 0 && share > login, string.Join("\n", logs));
+            }
+        }
+
+        [Fact]
+        public void InviteLogsInFirstAndTheWelcomeSendsAnAppRequest()
+        {
+            using (var game = new Game().Start())
+            {
+                var logs = Logs(() => game.Do("click InviteOnFB", "wait 2", "click ShareWithUsers"));
+                Assert.Contains(logs, l => l.StartsWith("[FB] App invite sent") && l.Contains("Invite.jpg"));
+                Assert.Contains(logs, l => l.StartsWith("[FB] App request") && l.Contains("app_users"));
+            }
+        }
+
+        [Fact]
+        public void LoginAndShareUnlockTheirAchievements()
+        {
+            try
+            {
+                using (var game = new Game().StartIn("Race"))
+                {
+                    MultiplayerController.Instance.SignInAndStartMPGame();
+                    UnityEngine.Object.FindObjectOfType<MainGameController>().ShareOnFb();
+                    game.Do("wait 3");
+                    var rows = File.ReadAllLines(Path.Combine(game.Data, "gpgs_achievements.txt"))
+                        .Select(l => l.Split('\t')).ToDictionary(r => r[0]);
+                    Assert.Equal("1", rows["ACHIEVEMENT_ID_LOGIN"][1]);
+                    Assert.Equal("1", rows["ACHIEVEMENT_ID_SHARE"][1]);
+                    Assert.Equal("1", rows["ACHIEVEMENT_ID_SHARE_COUNT"][2]);
+                }
+            }
+            finally { PlayGamesPlatform.ResetStandIn(); }
+        }
+    }
+}

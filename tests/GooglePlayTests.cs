@@ -1,0 +1,184 @@
+// Issue 4: Google Play sign-in, connectivity, leaderboards, daily best and achievements, through the host.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using GooglePlayGames;
+using Host;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class GooglePlayTests
+    {
+        /// <summary>Online: HTTP_PROXY points WWW at a listener on this machine that answers 200.</summary>
+        sealed class Online : IDisposable
+        {
+            readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+
+            public Online()
+            {
+                listener.Start();
+                new Thread(Serve) { IsBackground = true }.Start();
+                Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+            }
+
+            void Serve()
+            {
+                try
+                {
+                    while (true)
+                        using (var client = listener.AcceptTcpClient())
+                        {
+                            var stream = client.GetStream();
+                            stream.Read(new byte[8192], 0, 8192);
+                            var reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\nConnection: close\r\n\r\nok");
+                            stream.Write(reply, 0, reply.Length);
+                        }
+                }
+                catch (Exception) { }
+            }
+
+            public void Dispose()
+            {
+                Environment.SetEnvironmentVariable("HTTP_PROXY", null);
+                listener.Stop();
+                NewRun();
+            }
+        }
+
+        /// <summary>What a new process starts with: LeaderBoard's static caches empty.</summary>
+        static void NewRun()
+        {
+            LeaderBoard.Race = new List<LeaderBoardScoreModle>(); LeaderBoard.HurdleRace = new List<LeaderBoardScoreModle>();
+            LeaderBoard.LongJump = new List<LeaderBoardScoreModle>(); LeaderBoard.JavelinThrow = new List<LeaderBoardScoreModle>();
+            LeaderBoard.Swimming = new List<LeaderBoardScoreModle>(); LeaderBoard.Lifting = new List<LeaderBoardScoreModle>();
+            LeaderBoard.Discuss = new List<LeaderBoardScoreModle>();
+            LeaderBoard.DailyScore = new LeaderBoardScoreModle[7];
+            LeaderBoard.UserRecord = new LeaderBoardScoreModle[7];
+            LeaderBoard.Response = true;
+        }
+
+        static void OtherPlayer(Game game, string board, string id, string name, long value)
+        {
+            File.AppendAllText(Path.Combine(game.Data, "gpgs_scores.txt"),
+                string.Join("\t", board, id, name, value, DateTime.Now.ToString("yyyy-MM-dd")) + "\n");
+        }
+
+        static string[] Rows()
+        {
+            return UnityEngine.Object.FindObjectOfType<gameControllerNew>().LeaderBoardScoreTransform.Cast<Transform>().Select(r => r.GetComponent<LeaderBoardButtonScript>())
+                .Select(r => r.PosstionOfPlayer.text + " " + r.Name.text + " " + r.Score.text).ToArray();
+        }
+
+        [Fact]
+        public void SignsInSilentlyOnlineAndOutOffline()
+        {
+            using (var game = new Game())
+            {
+                game.Start();
+                Assert.Contains("popup: internet is not available", game.Output.ToString());
+                game.Do("click errorMsgPopUpClose");
+                Application.LoadLevel("menu");
+                game.Do("wait 1");
+                Assert.Single(game.Output.ToString().Split('\n').Where(l => l.StartsWith("popup: internet")));
+                Assert.False(MultiplayerController.Instance.IsAuthenticated());
+
+                using (new Online())
+                {
+                    game.Restart().Start().Do("click googleSignIn");
+                    Assert.True(MultiplayerController.Instance.IsAuthenticated());
+                    Assert.Contains("googleSignOut", game.Show());
+
+                    game.Restart().Start();
+                    Assert.True(MultiplayerController.Instance.IsAuthenticated());
+                    game.Do("click googleSignOut");
+                    Assert.False(MultiplayerController.Instance.IsAuthenticated());
+                    game.Restart().Start();
+                    Assert.False(MultiplayerController.Instance.IsAuthenticated());
+                }
+            }
+        }
+
+        [Fact]
+        public void WorldBoardRanksScoresWithTheOwnRowAlsoInTheNextRun()
+        {
+            using (var online = new Online())
+            using (var game = new Game())
+            {
+                Directory.CreateDirectory(game.Data);
+                OtherPlayer(game, "YOUR_RACE_LEADERBOARD_ID", "p1", "Usain Bolt", 10);
+                OtherPlayer(game, "YOUR_RACE_LEADERBOARD_ID", "p2", "Slow", 20);
+                game.Start().Do("click googleSignIn");
+                GameDirector.instance.ScoreSaveOnLeaderBoard(12.4f, "LEADERBOARD_ID", 0);
+                game.Do("click scoreCard", "wait 3");
+                Assert.Equal(new[] { "1 Usain Bo... 10", "2 Player 12", "3 Slow 20" }, Rows());
+                Assert.Contains("row_user", game.Show());
+
+                // Back from an event's scoreboard button.
+                PlayerPrefs.SetInt("gameScoreCard", 1);
+                Application.LoadLevel("menu");
+                game.Do("wait 3");
+                Assert.Equal(new[] { "1 Usain Bo... 10", "2 Player 12", "3 Slow 20" }, Rows());
+
+                NewRun();
+                game.Restart().Start().Do("click scoreCard", "wait 3");
+                Assert.Equal(new[] { "1 Usain Bo... 10", "2 Player 12", "3 Slow 20" }, Rows());
+            }
+        }
+
+        [Fact]
+        public void DailyBestShowsInTheEventAndComesBackFromTheFile()
+        {
+            using (var game = new Game())
+            {
+                using (new Online())
+                {
+                    Directory.CreateDirectory(game.Data);
+                    OtherPlayer(game, "YOUR_RACE_LEADERBOARD_ID", "p1", "Usain Bolt", 11);
+                    game.Start().Do("click googleSignIn", "wait 1");
+                    PlayerPrefs.SetInt("Race", 1);
+                    game.Do("click PlayGame", "click MultiSelect0", "click PlayButton", "click Game0", "click playSelectedGames", "wait 1");
+                    Assert.Contains("\"Usain Bo...\", \"11 <color=#62B1FF>Sec</color>\"", game.Show());
+
+                    // A better time, as the race's end screen records it.
+                    UnityEngine.Object.FindObjectOfType<MainGameController>().ChangeDailyScore(9.5f, "Sec", "Me");
+                    GameDirector.instance.SaveGameDailyScore();
+                }
+
+                // Offline next run: the record comes from scoreboard.json.
+                NewRun();
+                game.Restart().Start();
+                Assert.Equal("9.5", LeaderBoard.DailyScore[0].playerScore);
+                NewRun();
+            }
+        }
+
+        [Fact]
+        public void AchievementsUnlockIncrementAndList()
+        {
+            using (var online = new Online())
+            using (var game = new Game())
+            {
+                game.Start().Do("click showAchievment");
+                Assert.Contains("popup: Login To Gmail.", game.Output.ToString());
+
+                game.Do("click errorMsgPopUpClose", "click googleSignIn");
+                GameDirector.instance.achievementComplete("ACHIEVEMENT_ID_LOGIN");
+                GameDirector.instance.incrementalAchievment("ACHIEVEMENT_ID_SHARE_COUNT", 1);
+                GameDirector.instance.incrementalAchievment("ACHIEVEMENT_ID_SHARE_COUNT", 1);
+                game.Player.Verbose = true;
+                game.Do("click showAchievment");
+                var output = game.Output.ToString();
+                Assert.Contains("ACHIEVEMENT_ID_LOGIN: unlocked", output);
+                Assert.Contains("ACHIEVEMENT_ID_SHARE_COUNT: locked, steps 2", output);
+            }
+        }
+    }
+}

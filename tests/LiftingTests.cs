@@ -1,0 +1,204 @@
+using System;
+using System.Linq;
+using GooglePlayGames;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    // Weight lifting (event 5), locked in the lite edition: every test begins behind the lock, in scene "lifting".
+    public class LiftingTests
+    {
+        static HeroWeightLifting Hero { get { return UnityEngine.Object.FindObjectOfType<HeroWeightLifting>(); } }
+        static liftMenager Manager { get { return UnityEngine.Object.FindObjectOfType<liftMenager>(); } }
+
+        /// <summary>The scene with the tutorial already played (PlayerPrefs[game name] = 1), as on a second visit.</summary>
+        static Game Started()
+        {
+            var game = new Game();
+            PlayerPrefs.SetInt("Weight Lifting", 1);
+            return game.StartIn("lifting");
+        }
+
+        static void Until(Game game, Func<bool> done, float seconds = 30f)
+        {
+            for (int i = 0; i < seconds * 60 && !done(); i++) game.Player.Frame();
+            Assert.True(done(), game.Output.ToString());
+        }
+
+        /// <summary>Taps both halves of the screen, pairs times, a pair every gap seconds.</summary>
+        static void Taps(Game game, int pairs, float gap)
+        {
+            for (int i = 0; i < pairs; i++) game.Do("tap right", "tap left", "wait " + gap);
+        }
+
+        /// <summary>From the weight screen: adds steps of 2.5 kg (holding +), presses Play, waits for the bars to start with a first tap.</summary>
+        static void Begin(Game game, int steps)
+        {
+            Until(game, () => Manager.WieghtCanvas.enabled);
+            if (steps > 0) game.Do("press AddWeight", "wait " + (0.3f * (steps - 1) + 0.1f), "release AddWeight");
+            game.Do("click Play");
+            Until(game, () => Hero.GameStart);
+            game.Do("tap");
+            Until(game, () => Hero.HeroLiftingBarBool, 2f);
+        }
+
+        /// <summary>Fills both bars until they lock, swipes up once the prompt shows, and keeps tapping through the judges' lights.</summary>
+        static void Lift(Game game, int steps)
+        {
+            Begin(game, steps);
+            while (!(Hero.LeftcanPull && Hero.RightcanPull)) Taps(game, 1, 0.1f);
+            Until(game, () => Hero.SwipeUpObj.activeSelf, 3f);
+            game.Do("swipe up");
+            while (!Hero.win && !Hero.losing) Taps(game, 1, 0.2f);
+            Assert.True(Hero.win, game.Output.ToString());
+        }
+
+        [Fact]
+        public void ThreeLiftsScoreTheirWeightsThenTheBoardRanksTheBestAndPostsIt()
+        {
+            using (var game = Started())
+            {
+                PlayGamesPlatform.Instance.Authenticate(ok => { });
+                var d = GameDirector.instance;
+                int[] steps = { 2, 1, 2 }; // 125, then 127.5 and 132.5 kg: each turn starts at the last good lift
+                for (int turn = 0; turn < 3; turn++)
+                {
+                    Lift(game, steps[turn]);
+                    Until(game, () => d.Turn == turn + 1, 5f);
+                    Assert.Equal(Manager.totalWeight, d.HeroTurnInfo[turn].PlayerScore);
+                }
+                Assert.Equal(new double[] { 125, 127.5, 132.5 }, d.HeroTurnInfo.Take(3).Select(s => s.PlayerScore));
+                Until(game, () => Manager.EndCanvas.enabled, 8f);
+                var end = game.Show().Split('\n').First(l => l.Contains("canvas EndCanvas"));
+                Assert.Contains("\"132.5\"", end);
+                var scores = Manager.Scores.Select(s => double.Parse(s.text)).ToArray();
+                Assert.Equal(scores.OrderByDescending(x => x), scores);
+                Assert.Equal("132.5", LeaderBoard.DailyScore[5].playerScore);
+                long posted = -1;
+                PlayGamesPlatform.Instance.LoadScores(d.leaderBoard.LeaderBoardId(5), s => posted = s.Length > 0 ? s[0].value : -2);
+                game.Player.Wait(0.5f);
+                Assert.Equal(132L, posted);
+            }
+        }
+
+        [Fact]
+        public void AFailedLiftEndsTheTurnThroughTheClipsWhetherTappingStopsOrTheBarsLockEmpty()
+        {
+            using (var game = Started())
+            {
+                var d = GameDirector.instance;
+                // Tapping stops while the bar is held: the user bars fall under 0.3, the rod drops, "Losing" calls CompleteTurn.
+                Begin(game, 0);
+                while (!(Hero.LeftcanPull && Hero.RightcanPull)) Taps(game, 1, 0.1f);
+                Until(game, () => Hero.SwipeUpObj.activeSelf, 3f);
+                game.Do("swipe up");
+                Until(game, () => d.Turn == 1, 10f);
+                Assert.Equal(0, d.HeroTurnInfo[0].PlayerScore);
+                Assert.Equal("Counting/Failed", Manager.gameImage.GetComponent<Image>().overrideSprite.name);
+                Until(game, () => Manager.ScoreBoard.activeSelf && Hero.rod.GetComponent<Rigidbody>().isKinematic, 6f); // the next turn's scene
+
+                // No taps after the first: the weight's own fill locks both bars, the swipe is NotAbleToLift, EndTurn ends it.
+                Begin(game, 0);
+                Until(game, () => Hero.SwipeUpObj.activeSelf, 40f);
+                Assert.Equal(0f, Hero.LeftSteminaBar[0].fillAmount);
+                game.Do("swipe up");
+                Until(game, () => d.Turn == 2, 6f);
+                Assert.Equal(0, d.HeroTurnInfo[1].PlayerScore);
+                Assert.Equal("0", Manager.HeroTurnScors[1].text);
+            }
+        }
+
+        [Fact]
+        public void PracticeLiftAtTheChallengeWeightRaisesTheSkillAndStartsTheCooldown()
+        {
+            using (var game = Started())
+            {
+                var d = GameDirector.instance;
+                // Practice as the profile's practice button starts it: the flag, then the event's scene.
+                d.PracticeCheck(true);
+                UnityEngine.SceneManagement.SceneManager.LoadScene("lifting");
+                game.Do("wait 0.5");
+                Assert.Contains("canvas ChallengeCanvas: texts \"130\"", game.Show());
+                float skill = d.GameStateManager.GetGameSkill(d.SelectedTeam.id, 5).skillValue;
+                game.Do("click PracticeChallengeoff");
+                Until(game, () => Hero.GameStart);
+                Assert.Equal(130f, Manager.totalWeight);
+                game.Do("tap");
+                Until(game, () => Hero.HeroLiftingBarBool, 2f);
+                while (!(Hero.LeftcanPull && Hero.RightcanPull)) Taps(game, 1, 0.1f);
+                Until(game, () => Hero.SwipeUpObj.activeSelf, 3f);
+                game.Do("swipe up");
+                while (!Hero.win && !Hero.losing) Taps(game, 1, 0.2f);
+                Until(game, () => Manager.gameImage.activeSelf && Manager.gameImage.GetComponent<Image>().overrideSprite.name == "NewGameUI/Counting/Levelup", 5f);
+                Until(game, () => Manager.Practice.enabled, 8f);
+                Assert.Contains("\"Stamina Increased!\"", game.Show());
+                Assert.False(Manager.gameImage.activeSelf); // the level-up image is gone with the practice board
+                Assert.Equal(skill + 0.3f, d.GameStateManager.GetGameSkill(d.SelectedTeam.id, 5).skillValue, 3);
+                Assert.NotEqual("", PlayerPrefs.GetString("LastPlayedTime_5", ""));
+            }
+        }
+
+        [Fact]
+        public void TutorialGuidesALiftThenMarksItDoneAndReloadsTheEvent()
+        {
+            using (var game = new Game().StartIn("lifting"))
+            {
+                game.Do("wait 0.5", "click TutorialMassageEnd");
+                Until(game, () => Manager.WieghtCanvas.enabled, 1f);
+                game.Do("click Play");
+                Until(game, () => Hero.TutorialTapToContinue.gameObject.activeSelf, 10f);
+                game.Do("tap", "wait 1.5", "tap");
+                Until(game, () => Hero.HeroLiftingBarBool, 2f);
+                while (!(Hero.LeftcanPull && Hero.RightcanPull)) Taps(game, 1, 0.1f);
+                Until(game, () => Hero.TutorialTapToContinue.gameObject.activeSelf, 5f);
+                Assert.Contains("Swipe up after the bars get locked.", game.Show());
+                game.Do("tap");
+                Until(game, () => Hero.SwipeUpObj.activeSelf, 2f);
+                game.Do("swipe up");
+                Until(game, () => Hero.TutorialTapToContinue.gameObject.activeSelf, 5f);
+                game.Do("tap");
+                while (!Hero.win && !Hero.losing) Taps(game, 1, 0.2f);
+                Assert.True(Hero.win);
+                Until(game, () => Manager.PlayerSelectedCanvas.enabled, 10f); // reloaded, no longer the tutorial
+                Assert.Equal(1, PlayerPrefs.GetInt("Weight Lifting"));
+                Assert.Equal(0, GameDirector.instance.Turn);
+            }
+        }
+
+        [Fact]
+        public void PauseFreezesTheLiftAndTheEndBoardLeadsToTheScoreBoard()
+        {
+            using (var game = Started())
+            {
+                Begin(game, 0);
+                Taps(game, 3, 0.1f);
+                game.Do("click pause");
+                Assert.Equal(0f, Time.timeScale);
+                float auto = Hero.LeftSteminaBar[1].fillAmount;
+                game.Do("wait 1");
+                Assert.Equal(auto, Hero.LeftSteminaBar[1].fillAmount);
+                Assert.Contains("canvas PauseCanvas", game.Show());
+                game.Do("click pauseClose", "wait 1");
+                Assert.Equal(1f, Time.timeScale);
+                Assert.True(Hero.LeftSteminaBar[1].fillAmount > auto);
+                Assert.DoesNotContain("canvas PauseCanvas", game.Show());
+
+                // The third turn, after two failed ones: its end board's "board" button opens the menu's score card.
+                var d = GameDirector.instance;
+                for (int i = 0; i < 2; i++) d.HeroTurnInfo[i] = new ScoreModel(5, 1, "Hero", 0, 0);
+                d.Turn = 2;
+                UnityEngine.SceneManagement.SceneManager.LoadScene("lifting");
+                Begin(game, 0);
+                Until(game, () => Hero.SwipeUpObj.activeSelf, 40f);
+                game.Do("swipe up");
+                Until(game, () => Manager.EndCanvas.enabled, 15f);
+                game.Do("click board", "wait 1");
+                Assert.Equal("menu", Engine.SceneName);
+                Assert.Contains("canvas ScoreBoard", game.Show());
+                Assert.Equal(0, d.Turn);
+            }
+        }
+    }
+}

@@ -1,0 +1,168 @@
+using System;
+using System.Linq;
+using GooglePlayGames;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class LongJumpTests
+    {
+        static HeroLongJumpScript Hero { get { return UnityEngine.Object.FindObjectOfType<HeroLongJumpScript>(); } }
+
+        /// <summary>Behind the lite lock, with the tutorial already done (as after a first play).</summary>
+        static Game Begin(bool tutorialDone = true)
+        {
+            var game = new Game();
+            if (tutorialDone) PlayerPrefs.SetInt("Long Jump", 1);
+            return game.StartIn("Long Jump");
+        }
+
+        /// <summary>Taps the run-up (closing any tutorial prompt), then, in slow motion, takes off as the sweep passes angle (no take-off: runs through).</summary>
+        static void Jump(Game game, float angle = 44f)
+        {
+            var h = Hero;
+            for (int i = 0; i < 600 && !h.canJump && !h.foul; i++)
+            {
+                if (h.TutorialTapToContinue.gameObject.activeSelf || !h.SlowMo) game.Do("tap");
+                // fast up to top speed, then slower, so the bar stays out of the red
+                game.Player.Wait(h.animation_count < h.maxSpeed ? 0.1f : 0.2f);
+            }
+            if (angle > 0f)
+            {
+                Assert.True(h.canJump, game.Output.ToString());
+                for (int i = 0; i < 300 && !(h.amount >= angle && !h.angleMoving); i++) game.Player.Frame();
+                game.Do("tap");
+            }
+            for (int i = 0; i < 600 && !h.functionCalled; i++) game.Player.Frame();
+            game.Player.Wait(2.1f); // the turn board
+        }
+
+        /// <summary>Waits for the reload (3 s after the landing) and skips the next scene's board with a tap.</summary>
+        static void NextTurn(Game game)
+        {
+            game.Player.Wait(1.5f);
+            game.Do("tap");
+            game.Player.Wait(0.2f);
+        }
+
+        [Fact]
+        public void ThreeJumpsShowEachDistanceThenRankTheBestAndSaveIt()
+        {
+            using (var game = Begin())
+            {
+                PlayGamesPlatform.Instance.Authenticate(ok => { });
+                game.Player.Wait(3.2f);
+                var d = GameDirector.instance;
+                for (int turn = 0; turn < 3; turn++)
+                {
+                    Jump(game, turn == 2 ? 44f : 30f);
+                    Assert.Equal(turn + 1, d.Turn);
+                    Assert.True(d.HeroTurnInfo[turn].PlayerScore > 2, game.Output.ToString());
+                    Assert.Contains("\"" + d.HeroTurnInfo[turn].PlayerScore + "\"", game.Show());
+                    if (turn < 2) NextTurn(game);
+                }
+                game.Player.Wait(6);
+                var best = d.HeroTurnInfo.Max(s => s.PlayerScore);
+                var show = game.Show();
+                Assert.Contains("canvas EndCanvas", show);
+                Assert.Contains("\"" + Math.Round(best, 1) + "\"", show);
+                Assert.Equal(Math.Round(d.HeroTurnInfo.Max(s => s.PlayerScore), 2), Math.Round(double.Parse(LeaderBoard.DailyScore[2].playerScore), 2));
+                long posted = -1;
+                PlayGamesPlatform.Instance.LoadScores(d.leaderBoard.LeaderBoardId(2), scores => posted = scores.Length > 0 ? scores[0].value : -2);
+                game.Player.Wait(0.5f);
+                Assert.Equal((long)Math.Round(best, 1), posted);
+            }
+        }
+
+        [Fact]
+        public void RunningOverTheLineIsAFoul()
+        {
+            using (var game = Begin())
+            {
+                game.Do("tap");
+                Jump(game, 0f);
+                var d = GameDirector.instance;
+                Assert.True(Hero.foul);
+                Assert.Equal(1, d.Turn);
+                Assert.Equal(0, d.HeroTurnInfo[0].PlayerScore);
+                var show = game.Show();
+                Assert.Contains("NewGameUI/Counting/foul", show);
+                Assert.Contains("\"0\"", show);
+                Assert.DoesNotContain("exception", game.Output.ToString());
+            }
+        }
+
+        [Fact]
+        public void PracticeBeatsTheChallengeDistanceAndRaisesTheSkill()
+        {
+            using (var game = Begin())
+            {
+                var d = GameDirector.instance;
+                d.GameStateManager.UpdateGameSkill(2, 1.5f); // five practice wins: level 5, an 8 m challenge
+                d.PracticeCheck(true);
+                Engine.LoadScene("Long Jump");
+                game.Player.Wait(0.2f);
+                float skill = d.GameStateManager.GetGameSkill(d.SelectedTeam.id, 2).skillValue;
+                Assert.Contains("canvas ChallengeCanvas: texts \"8\"", game.Show());
+                game.Do("click PracticeChallengeoff");
+                Jump(game, 44f);
+                Assert.True(Hero.coverdDistance >= 8f, Hero.coverdDistance.ToString());
+                game.Player.Wait(5);
+                Assert.Contains("\"Stamina Increased!\"", game.Show());
+                Assert.Equal(skill + 0.3f, d.GameStateManager.GetGameSkill(d.SelectedTeam.id, 2).skillValue, 3);
+                Assert.True(d.ServerTimer.GetTime(2) < DateTime.Now.AddSeconds(1));
+            }
+        }
+
+        [Fact]
+        public void TutorialJumpCompletesTheTutorial()
+        {
+            using (var game = Begin(false))
+            {
+                Assert.Contains("canvas TutorialCanvas", game.Show());
+                game.Do("click TutorialMassageEnd");
+                Jump(game, 44f);
+                game.Player.Wait(4);
+                Assert.Equal(1, PlayerPrefs.GetInt("Long Jump"));
+                Assert.True(2 == game.Output.ToString().Split('\n').Count(l => l.StartsWith("scene: Long Jump")), game.Show() + game.Output);
+                Assert.Contains("canvas PlayerSelectedCanvas", game.Show() + game.Output);
+            }
+        }
+
+        [Fact]
+        public void PauseStopsTheRunAndTheEndScreenButtonsLeave()
+        {
+            using (var game = Begin())
+            {
+                game.Player.Wait(3.2f);
+                for (int i = 0; i < 10; i++) game.Do("tap", "wait 0.1");
+                game.Do("click pause");
+                float x = Hero.transform.position.x;
+                game.Do("wait 2", "tap", "tap");
+                Assert.Equal(0f, Time.timeScale);
+                Assert.Equal(x, Hero.transform.position.x);
+                Assert.Contains("canvas PauseCanvas", game.Show());
+                game.Do("click pauseClose", "wait 0.5");
+                Assert.Equal(1f, Time.timeScale);
+                Assert.True(Hero.enabled);
+                Assert.DoesNotContain("canvas PauseCanvas", game.Show());
+
+                GameDirector.instance.Turn = 2;
+                GameDirector.instance.HeroTurnInfo[0] = GameDirector.instance.HeroTurnInfo[1] = new ScoreModel(2, 1, "hero", 5.5, 0);
+                Jump(game, 44f);
+                game.Player.Wait(6);
+                Assert.Contains("canvas EndCanvas", game.Show());
+                game.Do("click ReStartButton", "wait 0.1");
+                Assert.Equal(0, GameDirector.instance.Turn);
+                Assert.Contains("canvas PlayerSelectedCanvas", game.Show());
+                GameDirector.instance.Turn = 2;
+                Jump(game, 44f);
+                game.Player.Wait(6);
+                game.Do("click ScoreBoard", "wait 0.1");
+                Assert.Equal("menu", Engine.SceneName);
+                Assert.Contains("canvas ScoreBoard", game.Show());
+            }
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using System.Linq;
+using GooglePlayGames;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Real-time matches, begun behind the lite lock (--scene, then the host's `remote match`, as the menu's Play would).</summary>
+    public class MultiplayerTests
+    {
+        static MultiplayerController Mp { get { return MultiplayerController.Instance; } }
+
+        [Fact]
+        public void RaceOpponentsTakeTheirLanesMoveByTheirUpdatesAndTheGunWaitsForAllReady()
+        {
+            using (var game = new Game().StartIn("Race"))
+            {
+                game.Do("remote match 2", "remote join Ana", "remote join Bo", "wait 0.5");
+                Assert.Equal(new[] { "Ana", "Bo" }, Mp.opponents.Select(o => o.Name));
+                Assert.Equal(new[] { -1f, 1f }, Mp.opponents.Select(o => o.transform.position.z));
+                var timer = Object.FindObjectOfType<timerTwo>();
+
+                // Bo is not ready: the team canvas passes and no gun fires.
+                game.Do("remote send Ana 700 -1 3 1", "remote send Bo 725.24 1 0 0", "wait 7");
+                Assert.False(timer.startTime);
+                Assert.True(Mp.opponents[0].transform.position.x == 700f && Mp.opponents[0].ReadyPlayer);
+
+                game.Do("remote send Bo 725.24 1 0 1", "wait 6");
+                Assert.True(timer.startTime, game.Output.ToString());
+                Assert.Equal((byte)'U', PlayGamesPlatform.Instance.RealTime.LastSent[0]);
+            }
+        }
+
+        [Fact]
+        public void LongJumpOpponentsAreSetUpTakeTheirUpdatesAndTheHeroSendsItsJump()
+        {
+            using (var game = new Game().StartIn("Long Jump"))
+            {
+                PlayerPrefs.SetInt("Long Jump", 1); // the tutorial done, for the match's scene
+                game.Do("remote match 1", "remote join Ana", "wait 0.5", "remote send Ana 1500 -24 0 1", "wait 3.2");
+                var ana = Mp.opponentsLongJump.Single();
+                Assert.True(ana.OpponentName == "Ana" && ana.id == 2 && ana.ReadyPlayer);
+                var h = GameObject.Find("HeroMulti").GetComponent<HeroLongJumpScript>();
+                for (int i = 0; i < 600 && !h.canJump && !h.foul; i++)
+                {
+                    if (h.TutorialTapToContinue.gameObject.activeSelf || !h.SlowMo) game.Do("tap");
+                    game.Player.Wait(h.animation_count < h.maxSpeed ? 0.1f : 0.2f);
+                }
+                Assert.Null(PlayGamesPlatform.Instance.RealTime.LastSent);
+                for (int i = 0; i < 300 && !(h.amount >= 40f && !h.angleMoving); i++) game.Player.Frame();
+                game.Do("tap");
+                Assert.Equal((byte)'L', PlayGamesPlatform.Instance.RealTime.LastSent[0]);
+            }
+        }
+
+        [Fact]
+        public void AFailedMatchSendsTheMenuBackAndAnExitLeavesTheRoom()
+        {
+            using (var game = new Game().StartIn("menu"))
+            {
+                game.Do("wait 1", "remote match 1", "remote fail", "wait 0.2");
+                Assert.Contains("canvas GameSelect", game.Show());
+                Assert.False(PlayGamesPlatform.Instance.RealTime.InRoom);
+            }
+            using (var game = new Game().StartIn("Race"))
+            {
+                game.Do("remote match 1", "remote join Ana", "wait 0.5", "click pause", "click menu", "wait 0.5");
+                Assert.False(PlayGamesPlatform.Instance.RealTime.InRoom);
+                Assert.Contains("scene: menu", game.Output.ToString());
+            }
+        }
+    }
+}

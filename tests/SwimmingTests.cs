@@ -1,0 +1,122 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class SwimmingTests
+    {
+        const int SwimmingId = 4;
+
+        /// <summary>The event behind the lite lock, with its tutorial already done.</summary>
+        static Game Race()
+        {
+            var game = new Game();
+            PlayerPrefs.SetInt("swimming", 1);
+            return game.StartIn("swimming");
+        }
+
+        /// <summary>Strokes right and left every 0.1 s (the paddle zone takes the same touches) until the hero finishes.</summary>
+        static SwimmingHero Swim(Game game)
+        {
+            var hero = Object.FindObjectOfType<SwimmingHero>();
+            for (int i = 0; i < 400 && !hero.EndRace; i++) game.Do("swipe down right", "wait 0.1", "swipe down left", "wait 0.1");
+            Assert.True(hero.EndRace, game.Output.ToString());
+            return hero;
+        }
+
+        [Fact]
+        public void RaceEndsWithPlacesTimesAndSavedResults()
+        {
+            using (var game = Race())
+            {
+                GooglePlayGames.PlayGamesPlatform.Instance.Authenticate(ok => { }, false);
+                game.Do("wait 8.5", "tap");
+                Swim(game);
+                game.Do("wait 8");
+                var end = game.Show().Split('\n').Single(l => l.Contains("canvas RaceEnd"));
+                Assert.Equal(4, new[] { "tipu", "gulabo", "pappu", "Martín..." }.Count(n => end.Contains("\"" + n + "\"")));
+                Assert.Matches("\"\\d+\\.\\d+\"", end);
+
+                var daily = LeaderBoard.DailyScore[SwimmingId];
+                Assert.True(float.Parse(daily.playerScore) > 10f);
+                Assert.Contains(daily.playerScore, File.ReadAllText(Path.Combine(game.Data, "scoreboard.json")));
+                Assert.Contains(((long)float.Parse(daily.playerScore)).ToString(), File.ReadAllText(Path.Combine(game.Data, "gpgs_scores.txt")));
+                // One record per race, from the first finisher: the hero first is an AI loss, an AI first an AI win.
+                bool heroFirst = Object.FindObjectOfType<swimMenager>().Names[0].text == "Martín...";
+                var records = GameDirector.instance.AIRecords;
+                Assert.Equal(heroFirst ? 0 : 1, records.AIWinValue(SwimmingId));
+                Assert.Equal(heroFirst ? 1 : 0, records.AILostValue(SwimmingId));
+            }
+        }
+
+        [Fact]
+        public void DiveBeforeTheWhistleIsAFalseStart()
+        {
+            using (var game = Race())
+            {
+                game.Do("wait 3.5", "tap", "wait 3");
+                Assert.Contains("canvas FoulPopUp: texts \"False start!\"", game.Show());
+                Assert.False(GameObject.Find("SwimManager").GetComponent<timerTwo>().startTime);
+            }
+        }
+
+        [Fact]
+        public void PracticeWinRaisesTheSkill()
+        {
+            using (var game = Race())
+            {
+                var director = GameDirector.instance;
+                float skill = director.GameStateManager.GetGameSkill(director.SelectedTeam.id, SwimmingId).skillValue;
+                director.PracticeCheck(true);
+                game.Do("click PauseButton", "click Restart", "wait 1");
+                Assert.Contains("canvas Challenge: texts \"35\"", game.Show());
+                game.Do("click Start", "wait 5.5", "tap");
+                Swim(game);
+                game.Do("wait 3");
+                Assert.Contains("Stamina Increased!", game.Show());
+                Assert.Equal(skill + 0.3f, director.GameStateManager.GetGameSkill(director.SelectedTeam.id, SwimmingId).skillValue, 3);
+            }
+        }
+
+        [Fact]
+        public void TutorialCompletesAndStartsTheRace()
+        {
+            using (var game = new Game().StartIn("swimming"))
+            {
+                game.Do("click Play", "wait 3.5", "tap", "wait 6.5", "tap", "wait 4.5", "tap", "wait 1.2");
+                Swim(game);
+                game.Do("wait 8");
+                Assert.Equal(1, PlayerPrefs.GetInt("swimming"));
+                Assert.Equal(2, game.Output.ToString().Split('\n').Count(l => l.StartsWith("scene: swimming")));
+                Assert.Contains("canvas SelectedTeams", game.Show());
+            }
+        }
+
+        [Fact]
+        public void PauseInTheCountdownKeepsTheWhistleAndEndButtonsLeave()
+        {
+            using (var game = Race())
+            {
+                game.Do("wait 4", "click PauseButton", "wait 2", "click Resume", "wait 5", "tap", "wait 3");
+                Assert.DoesNotContain("FoulPopUp", game.Show());
+                Swim(game);
+                game.Do("wait 8", "click Menu", "wait 1");
+                Assert.Equal("menu", Engine.SceneName);
+            }
+        }
+
+        [Fact]
+        public void RaceStartsOnALaterTurn()
+        {
+            using (var game = Race())
+            {
+                GameDirector.instance.Turn = 1;
+                Engine.LoadScene("swimming");
+                game.Do("wait 1");
+                Assert.Contains("canvas SelectedTeams", game.Show());
+            }
+        }
+    }
+}
