@@ -145,8 +145,8 @@ namespace Tests
                     Until(game, () => GameDirector.instance.Turn == turn + 1, 6f);
                 }
                 Until(game, () => Manager.EndCanvas.enabled, 6f);
-                Assert.Contains("buttons board, ReStartButton, menu", game.Show());
-                game.Do("click ReStartButton", "wait 0.5");
+                Assert.Contains("buttons ScoreBoard, restart, menu", game.Show());
+                game.Do("click restart", "wait 0.5");
                 Assert.Equal(0, GameDirector.instance.Turn);
                 Assert.False(Manager.EndCanvas.enabled);
 

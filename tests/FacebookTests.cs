@@ -46,7 +46,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CancelledLoginShowsNoInternetMessage()
+        public void CancelledLoginShowsNoOfflinePopup()
         {
             using (var game = new Game().Start())
             {

@@ -185,7 +185,7 @@ namespace Tests
                 Assert.True(Hero.LeftSteminaBar[1].fillAmount > auto);
                 Assert.DoesNotContain("canvas PauseCanvas", game.Show());
 
-                // The third turn, after two failed ones: its end board's "board" button opens the menu's score card.
+                // The third turn, after two failed ones: its end board's "ScoreBoard" button opens the menu's score card.
                 var d = GameDirector.instance;
                 for (int i = 0; i < 2; i++) d.HeroTurnInfo[i] = new ScoreModel(5, 1, "Hero", 0, 0);
                 d.Turn = 2;
@@ -194,7 +194,7 @@ namespace Tests
                 Until(game, () => Hero.SwipeUpObj.activeSelf, 40f);
                 game.Do("swipe up");
                 Until(game, () => Manager.EndCanvas.enabled, 15f);
-                game.Do("click board", "wait 1");
+                game.Do("click ScoreBoard", "wait 1");
                 Assert.Equal("menu", Engine.SceneName);
                 Assert.Contains("canvas ScoreBoard", game.Show());
                 Assert.Equal(0, d.Turn);

@@ -153,7 +153,7 @@ namespace Tests
                 Jump(game, 44f);
                 game.Player.Wait(6);
                 Assert.Contains("canvas EndCanvas", game.Show());
-                game.Do("click ReStartButton", "wait 0.1");
+                game.Do("click restart", "wait 0.1");
                 Assert.Equal(0, GameDirector.instance.Turn);
                 Assert.Contains("canvas PlayerSelectedCanvas", game.Show());
                 GameDirector.instance.Turn = 2;

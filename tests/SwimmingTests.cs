@@ -70,9 +70,9 @@ namespace Tests
                 var director = GameDirector.instance;
                 float skill = director.GameStateManager.GetGameSkill(director.SelectedTeam.id, SwimmingId).skillValue;
                 director.PracticeCheck(true);
-                game.Do("click PauseButton", "click Restart", "wait 1");
+                game.Do("click pause", "click restart", "wait 1");
                 Assert.Contains("canvas Challenge: texts \"35\"", game.Show());
-                game.Do("click Start", "wait 5.5", "tap");
+                game.Do("click PracticeChallengeoff", "wait 5.5", "tap");
                 Swim(game);
                 game.Do("wait 3");
                 Assert.Contains("Stamina Increased!", game.Show());
@@ -99,10 +99,10 @@ namespace Tests
         {
             using (var game = Race())
             {
-                game.Do("wait 4", "click PauseButton", "wait 2", "click Resume", "wait 5", "tap", "wait 3");
+                game.Do("wait 4", "click pause", "wait 2", "click pauseClose", "wait 5", "tap", "wait 3");
                 Assert.DoesNotContain("FoulPopUp", game.Show());
                 Swim(game);
-                game.Do("wait 8", "click Menu", "wait 1");
+                game.Do("wait 8", "click menu", "wait 1");
                 Assert.Equal("menu", Engine.SceneName);
             }
         }

@@ -112,9 +112,9 @@ namespace Host
                 man.Names[i] = Build.Text(man.endMenuScoreImages[i].transform, "Name" + i);
                 man.Scores[i] = Build.Text(man.endMenuScoreImages[i].transform, "Score" + i);
             }
-            mc.next = Build.Inactive(Build.Button(end.transform, "next", mc, "nextButtonPressed").gameObject);
-            mc.board = Build.Button(end.transform, "board", mc, "ScoreBoard").gameObject;
-            Build.Button(end.transform, "ReStartButton", mc, "restart");
+            mc.next = Build.Inactive(Build.Button(end.transform, "nextButtonPressed", mc, "nextButtonPressed").gameObject);
+            mc.board = Build.Button(end.transform, "ScoreBoard", mc, "ScoreBoard").gameObject;
+            Build.Button(end.transform, "restart", mc, "restart");
             Build.Button(end.transform, "menu", mc, "menu");
             mc.FaceBookButtons = new[] { Build.Button(end.transform, "ShareOnFb", mc, "ShareOnFb"), Build.Button(end.transform, "FaceBookLogIn", mc, "FaceBookLogIn") };
             mc.Loading = Build.Canvas("Loading", null, false);

@@ -145,8 +145,8 @@ namespace Host
             lm.Names = Many(end.transform, "Name", 4, (t, n) => Build.Text(t, n));
             lm.Scores = Many(end.transform, "Score", 4, (t, n) => Build.Text(t, n));
             lm.endMenuScoreImages = Many(end.transform, "Row", 4, (t, n) => Build.Image(t, n, "row").gameObject);
-            mc.next = Build.Inactive(Build.Button(end.transform, "next", mc, "nextButtonPressed").gameObject);
-            mc.board = Build.Button(end.transform, "board", mc, "ScoreBoard").gameObject;
+            mc.next = Build.Inactive(Build.Button(end.transform, "nextButtonPressed", mc, "nextButtonPressed").gameObject);
+            mc.board = Build.Button(end.transform, "ScoreBoard", mc, "ScoreBoard").gameObject;
             Build.Button(end.transform, "restart", mc, "restart");
             Build.Button(end.transform, "menu", mc, "menu");
             mc.FaceBookButtons = new[] { Build.Button(end.transform, "ShareOnFb", mc, "ShareOnFb"), Build.Button(end.transform, "FaceBookLogIn", mc, "FaceBookLogIn") };

@@ -180,7 +180,7 @@ namespace Host
             }
             mgc.next = Build.Inactive(Build.Button(end.transform, "nextButtonPressed", mgc, "nextButtonPressed").gameObject);
             mgc.board = Build.Button(end.transform, "ScoreBoard", mgc, "ScoreBoard").gameObject;
-            Build.Button(end.transform, "ReStartButton", mgc, "restart");
+            Build.Button(end.transform, "restart", mgc, "restart");
             Build.Button(end.transform, "menu", mgc, "menu");
             // [0] when logged in to Facebook, [1] otherwise.
             mgc.FaceBookButtons = new[] { Build.Button(end.transform, "ShareOnFb", mgc, "ShareOnFb"), Build.Button(end.transform, "FaceBookLogIn", mgc, "FaceBookLogIn") };

@@ -108,7 +108,7 @@ namespace Host
             var pauseMenu = Build.UI("PauseMenu", pause.transform);
             Build.Set(man, "PauseMenu", pauseMenu);
             Build.Button(pauseMenu.transform, "pauseClose", man, "pauseClose");
-            Build.Button(pauseMenu.transform, "ReStartButton", gc, "restart");
+            Build.Button(pauseMenu.transform, "restart", gc, "restart");
             Build.Button(pauseMenu.transform, "menu", gc, "menu");
 
             var endPopUp = Build.Canvas("EndPopUp", null, false);

@@ -95,14 +95,14 @@ namespace Host
             mgc.dailyScoreUserName = Build.Text(mgc.DailyScore.transform, "DailyName");
             mgc.dailyScoreScores = Build.Text(mgc.DailyScore.transform, "DailyScore");
             mgc.GlowImage = Build.Inactive(Build.Image(hud, "GlowImage").gameObject);
-            Build.Button(hud, "PauseButton", sm, "pause");
+            Build.Button(hud, "pause", sm, "pause");
 
             // Pause.
             sm.Pause = Build.Canvas("Pause", null, false);
             sm.PauseMenu = Build.UI("PauseMenu", sm.Pause.transform);
-            Build.Button(sm.PauseMenu.transform, "Resume", sm, "pauseClose");
-            Build.Button(sm.PauseMenu.transform, "Restart", mgc, "restart");
-            Build.Button(sm.PauseMenu.transform, "Menu", mgc, "menu");
+            Build.Button(sm.PauseMenu.transform, "pauseClose", sm, "pauseClose");
+            Build.Button(sm.PauseMenu.transform, "restart", mgc, "restart");
+            Build.Button(sm.PauseMenu.transform, "menu", mgc, "menu");
 
             // The end popup: places, names and times, and its buttons.
             sm.raceEnd = Build.Canvas("RaceEnd", null, false);
@@ -112,23 +112,23 @@ namespace Host
             sm.endMenuScoreImages = Enumerable.Range(0, 4).Select(i => Build.Image(end, "Place" + (i + 1)).gameObject).ToArray();
             sm.Names = sm.endMenuScoreImages.Select((p, i) => Build.Text(p.transform, "Name")).ToArray();
             sm.Scores = sm.endMenuScoreImages.Select((p, i) => Build.Text(p.transform, "Score")).ToArray();
-            Build.Button(end, "ReStartButton", mgc, "restart");
-            Build.Button(end, "Menu", mgc, "menu");
+            Build.Button(end, "restart", mgc, "restart");
+            Build.Button(end, "menu", mgc, "menu");
             mgc.board = Build.Button(end, "ScoreBoard", mgc, "ScoreBoard").gameObject;
-            mgc.next = Build.Inactive(Build.Button(end, "Next", mgc, "nextButtonPressed").gameObject);
-            mgc.FaceBookButtons = new[] { Build.Button(end, "Share", mgc, "ShareOnFb"), Build.Button(end, "FBLogin", mgc, "FaceBookLogIn") };
+            mgc.next = Build.Inactive(Build.Button(end, "nextButtonPressed", mgc, "nextButtonPressed").gameObject);
+            mgc.FaceBookButtons = new[] { Build.Button(end, "ShareOnFb", mgc, "ShareOnFb"), Build.Button(end, "FaceBookLogIn", mgc, "FaceBookLogIn") };
 
             // False start.
             sm.foul = Build.Canvas("FoulPopUp", null, false);
             Build.Text(sm.foul.transform, "FoulText", "False start!");
-            Build.Button(sm.foul.transform, "Restart", mgc, "restart");
-            Build.Button(sm.foul.transform, "Menu", mgc, "menu");
+            Build.Button(sm.foul.transform, "restart", mgc, "restart");
+            Build.Button(sm.foul.transform, "menu", mgc, "menu");
 
             // Practice: the challenge (before the start) and the result.
             mgc.ChallengeCanvas = Build.Canvas("Challenge", null, false);
             mgc.ChallengeText = Build.Text(mgc.ChallengeCanvas.transform, "ChallengeText");
             mgc.UnitUI = Build.Text(mgc.ChallengeCanvas.transform, "Unit", "Sec");
-            Build.Button(mgc.ChallengeCanvas.transform, "Start", mgc, "PracticeChallengeoff");
+            Build.Button(mgc.ChallengeCanvas.transform, "PracticeChallengeoff", mgc, "PracticeChallengeoff");
             sm.Practice = Build.Canvas("PracticeEnd", null, false);
             sm.PracticeHeading = Build.Text(sm.Practice.transform, "PracticeHeading");
             sm.PracticeStaminaImage = Build.Image(sm.Practice.transform, "Stamina");
@@ -138,7 +138,7 @@ namespace Host
             sm.Timer = timer.gameObject;
             sm.PracticeMenuButtons = new[] { Build.Button(sm.Practice.transform, "TryAgain", mgc, "restart"), Build.Button(sm.Practice.transform, "Share", mgc, "ShareOnFb"),
                 Build.Button(sm.Practice.transform, "Continue", mgc, "menu") };
-            Build.Button(sm.Practice.transform, "Menu", mgc, "menu");
+            Build.Button(sm.Practice.transform, "menu", mgc, "menu");
             sm.Loading = mgc.Loading = Build.Canvas("Loading", null, false);
 
             // Tutorial: the opening message and the completion screen.
@@ -147,7 +147,7 @@ namespace Host
             Build.Button(sm.TutorialCanvas.transform, "Play", sm, "TutorialMassageEnd");
             sm.TutorialCompleteCanvas = Build.Canvas("TutorialComplete", null, false);
             sm.TutorialCompleteImage = Build.Inactive(Build.Image(sm.TutorialCompleteCanvas.transform, "TutorialCompleteImage", "TutorialComplete").gameObject).GetComponent<Image>();
-            sm.ContinueTutorial = Build.Button(sm.TutorialCompleteCanvas.transform, "Continue", mgc, "restart");
+            sm.ContinueTutorial = Build.Button(sm.TutorialCompleteCanvas.transform, "ContinueTutorial", mgc, "restart");
         }
 
         static GameObject Box(string name, Vector3 pos, Vector3 size, bool trigger)
