@@ -62,9 +62,10 @@ namespace Host
 
         /// <summary>
         /// `--scene NAME`: the splash's director and loading path first (both steps), then a team if none (the first) and that
-        /// event registered so GetNextGame returns it, then the scene itself, built directly by the host.
+        /// event registered so GetNextGame returns it, in practice mode with `--practice` (as the profile's practice button
+        /// sets it), then the scene itself, built directly by the host.
         /// </summary>
-        public bool StartIn(string scene)
+        public bool StartIn(string scene, bool practice = false)
         {
             if (!Scenes.Names.Any(n => string.Equals(n, scene, StringComparison.OrdinalIgnoreCase)))
             {
@@ -85,6 +86,7 @@ namespace Host
             var game = d.dataModel.games.FirstOrDefault(g => g.subgames != null && g.subgames.Count > 0 &&
                 string.Equals(g.subgames[0].sceneName, scene, StringComparison.OrdinalIgnoreCase));
             if (game != null) { d.gameSelectionManager.SelectListReset(); d.gameSelectionManager.RegisterGame(game); }
+            d.PracticeCheck(practice);
             behindLock = true;
             Engine.LoadScene(scene);
             Frame();

@@ -8,7 +8,7 @@ namespace Host
 {
     public static class Program
     {
-        const string Usage = "usage: example [--data DIR] [--seed N] [--scene NAME] [--verbose] [actions...]\n" +
+        const string Usage = "usage: example [--data DIR] [--seed N] [--scene NAME [--practice]] [--verbose] [actions...]\n" +
             "actions (one per argument or per stdin line): wait S | tap [X Y|left|right] | swipe up|down|left|right [left|right] | drag DX DY |\n" +
             "  press NAME | release NAME | click NAME | key NAME | fire | remote match|join|send|leave|fail|show ... | show | quit";
 
@@ -16,7 +16,7 @@ namespace Host
         {
             string data = Path.Combine(Directory.GetCurrentDirectory(), "data"), scene = null;
             int seed = 1;
-            bool verbose = false;
+            bool verbose = false, practice = false;
             var actions = new List<string>();
             for (int i = 0; i < args.Length; i++)
             {
@@ -24,6 +24,7 @@ namespace Host
                 if (a == "--data" && i + 1 < args.Length) data = args[++i];
                 else if (a == "--seed" && i + 1 < args.Length) seed = int.Parse(args[++i], CultureInfo.InvariantCulture);
                 else if (a == "--scene" && i + 1 < args.Length) scene = args[++i];
+                else if (a == "--practice") practice = true;
                 else if (a == "--verbose" || a == "-v") verbose = true;
                 else if (a == "--help" || a == "-h") { Console.WriteLine(Usage); return 0; }
                 else if (a.StartsWith("--")) { Console.Error.WriteLine(Usage); return 2; }
@@ -34,7 +35,7 @@ namespace Host
 
             var player = new Player(data, seed, verbose);
             if (scene == null) player.Start();
-            else if (!player.StartIn(scene)) return 2;
+            else if (!player.StartIn(scene, practice)) return 2;
 
             if (actions.Count > 0)
             {
