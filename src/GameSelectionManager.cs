@@ -35,11 +35,6 @@ public class GameSelectionManager
     /// </summary>
     public void RegisterGame(GameModel game)
     {
-        if (game == null)
-        {
-            return;
-        }
-
         foreach (GameModel selectedGame in selectedGames)
         {
             if (selectedGame.id == game.id)
@@ -53,11 +48,6 @@ public class GameSelectionManager
 
     public void UnregisterGame(GameModel game)
     {
-        if (game == null)
-        {
-            return;
-        }
-
         for (int i = selectedGames.Count - 1; i >= 0; i--)
         {
             if (selectedGames[i].id == game.id)

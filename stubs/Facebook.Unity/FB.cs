@@ -37,10 +37,6 @@ namespace Facebook.Unity
         {
         }
 
-        public static string AppId { get { return "stand-in"; } }
-
-        public static string ClientToken { get { return string.Empty; } }
-
         public static bool IsInitialized
         {
             get { return sInitialized; }

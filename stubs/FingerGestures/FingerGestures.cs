@@ -17,10 +17,7 @@ public static class FingerGestures
         Right = 1 << 0,
         Left = 1 << 1,
         Up = 1 << 2,
-        Down = 1 << 3,
-        Horizontal = Left | Right,
-        Vertical = Up | Down,
-        All = Horizontal | Vertical
+        Down = 1 << 3
     }
 
     public delegate void FingerDownEventHandler(int fingerIndex, Vector2 fingerPos);

@@ -6,11 +6,6 @@ namespace GameAnalyticsSDK
     /// <summary>Design events are written to the log ("GameAnalytics design event: ...") and sent nowhere.</summary>
     public class GameAnalytics : MonoBehaviour
     {
-        public static void NewDesignEvent(string eventName)
-        {
-            Debug.Log("GameAnalytics design event: " + eventName);
-        }
-
         public static void NewDesignEvent(string eventName, float eventValue)
         {
             Debug.Log("GameAnalytics design event: " + eventName + " = " + eventValue.ToString(System.Globalization.CultureInfo.InvariantCulture));

@@ -19,7 +19,6 @@ namespace GooglePlayGames
         private Range mRange;
         private TimeScope mTimeScope;
         private string[] mFilteredUserIds;
-        private bool mLoading;
 
         private IScore mLocalUserScore;
         private uint mMaxRange;
@@ -42,12 +41,6 @@ namespace GooglePlayGames
         public void LoadScores(Action<bool> callback)
         {
             PlayGamesPlatform.Instance.LoadScores(this, callback);
-        }
-
-        public bool loading
-        {
-            get { return mLoading; }
-            internal set { mLoading = value; }
         }
 
         public string id
@@ -79,29 +72,9 @@ namespace GooglePlayGames
             get { return mLocalUserScore; }
         }
 
-        public uint maxRange
-        {
-            get { return mMaxRange; }
-        }
-
-        public IScore[] scores
-        {
-            get { return mScoreList.ToArray(); }
-        }
-
-        public string title
-        {
-            get { return mTitle; }
-        }
-
         public string[] userIds
         {
             get { return mFilteredUserIds; }
-        }
-
-        public int ScoreCount
-        {
-            get { return mScoreList.Count; }
         }
 
         /// <summary>Fills the board from one page of data; answers whether the data was valid.</summary>

@@ -24,34 +24,14 @@ namespace GooglePlayGames
             mPlatform.Authenticate(callback);
         }
 
-        public void Authenticate(Action<bool, string> callback)
-        {
-            mPlatform.Authenticate(callback);
-        }
-
         public void Authenticate(Action<bool> callback, bool silent)
         {
             mPlatform.Authenticate(callback, silent);
         }
 
-        public void LoadFriends(Action<bool> callback)
-        {
-            mPlatform.LoadFriends(this, callback);
-        }
-
-        public IUserProfile[] friends
-        {
-            get { return new IUserProfile[0]; }
-        }
-
         public bool authenticated
         {
             get { return mPlatform.IsAuthenticated(); }
-        }
-
-        public bool underage
-        {
-            get { return false; }
         }
 
         public override string userName
@@ -62,11 +42,6 @@ namespace GooglePlayGames
         public override string id
         {
             get { return mPlatform.GetUserId(); }
-        }
-
-        public override Texture2D image
-        {
-            get { return null; }
         }
     }
 }

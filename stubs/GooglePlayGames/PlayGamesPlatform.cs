@@ -100,11 +100,6 @@ namespace GooglePlayGames
             Authenticate(callback, false);
         }
 
-        public void Authenticate(Action<bool, string> callback)
-        {
-            Authenticate(callback, false);
-        }
-
         public void Authenticate(Action<bool> callback, bool silent)
         {
             Authenticate((bool ok, string msg) => { if (callback != null) callback(ok); }, silent);
@@ -140,11 +135,6 @@ namespace GooglePlayGames
             Authenticate(callback, false);
         }
 
-        public void Authenticate(ILocalUser unused, Action<bool, string> callback)
-        {
-            Authenticate(callback, false);
-        }
-
         public bool IsAuthenticated()
         {
             return mAuthenticated;
@@ -173,11 +163,6 @@ namespace GooglePlayGames
             return mAuthenticated ? mPlayerName : string.Empty;
         }
 
-        public string GetUserImageUrl()
-        {
-            return null;
-        }
-
         public void LoadUsers(string[] userIds, Action<IUserProfile[]> callback)
         {
             List<IUserProfile> users = new List<IUserProfile>();
@@ -201,14 +186,6 @@ namespace GooglePlayGames
             {
                 IUserProfile[] result = users.ToArray();
                 PlayGamesHelperObject.RunOnGameThread(() => callback(result));
-            }
-        }
-
-        public void LoadFriends(ILocalUser user, Action<bool> callback)
-        {
-            if (callback != null)
-            {
-                callback(mAuthenticated);
             }
         }
 
@@ -266,36 +243,6 @@ namespace GooglePlayGames
             {
                 callback(true);
             }
-        }
-
-        /// <summary>The descriptions live on the server, so there are none.</summary>
-        public void LoadAchievementDescriptions(Action<IAchievementDescription[]> callback)
-        {
-            if (callback != null)
-            {
-                callback(new IAchievementDescription[0]);
-            }
-        }
-
-        public void LoadAchievements(Action<IAchievement[]> callback)
-        {
-            List<IAchievement> list = new List<IAchievement>();
-            if (mAuthenticated)
-            {
-                foreach (PlayGamesStore.AchievementRow r in PlayGamesStore.LoadAchievements())
-                {
-                    list.Add(new PlayGamesAchievement(r.Id, r.Unlocked, r.Steps, r.Percent, DateTime.MinValue));
-                }
-            }
-            if (callback != null)
-            {
-                callback(list.ToArray());
-            }
-        }
-
-        public IAchievement CreateAchievement()
-        {
-            return new PlayGamesAchievement();
         }
 
         /// <summary>Logs the kept achievements, as the achievements screen would show them.</summary>
@@ -371,11 +318,6 @@ namespace GooglePlayGames
             }
         }
 
-        public bool GetLoading(ILeaderboard board)
-        {
-            return board != null && board.loading;
-        }
-
         public ILeaderboard CreateLeaderboard()
         {
             return new PlayGamesLeaderboard(mDefaultLbUi);
@@ -384,33 +326,6 @@ namespace GooglePlayGames
         public void SetDefaultLeaderboardForUI(string lbid)
         {
             mDefaultLbUi = lbid;
-        }
-
-        /// <summary>Logs the default board's all-time top ten, as the leaderboard screen would show it.</summary>
-        public void ShowLeaderboardUI()
-        {
-            ShowLeaderboardUI(mDefaultLbUi);
-        }
-
-        public void ShowLeaderboardUI(string leaderboardId)
-        {
-            if (!mAuthenticated)
-            {
-                Log("ShowLeaderboardUI can only be called after authentication.");
-                return;
-            }
-            if (string.IsNullOrEmpty(leaderboardId))
-            {
-                Debug.Log("[GPGS] Leaderboards.");
-                return;
-            }
-            LeaderboardScoreData data = MakePage(leaderboardId, LeaderboardStart.TopScores, 1, 10,
-                LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, null);
-            Debug.Log("[GPGS] Leaderboard " + leaderboardId + " (" + data.Scores.Length + "):");
-            foreach (IScore s in data.Scores)
-            {
-                Debug.Log("[GPGS]   " + s.rank + ". " + PlayGamesStore.NameOf(s.userID) + " " + s.formattedValue);
-            }
         }
 
         /// <summary>

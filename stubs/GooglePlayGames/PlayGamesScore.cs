@@ -24,26 +24,10 @@ namespace GooglePlayGames
             mMetadata = metadata;
         }
 
-        public void ReportScore(Action<bool> callback)
-        {
-            PlayGamesPlatform.Instance.ReportScore(mValue, mLbId, callback);
-        }
-
-        public string leaderboardID
-        {
-            get { return mLbId; }
-            set { mLbId = value; }
-        }
-
         public long value
         {
             get { return mValue; }
             set { mValue = value; }
-        }
-
-        public DateTime date
-        {
-            get { return mDate; }
         }
 
         public string formattedValue
@@ -59,11 +43,6 @@ namespace GooglePlayGames
         public int rank
         {
             get { return (int)mRank; }
-        }
-
-        public string metaData
-        {
-            get { return mMetadata; }
         }
     }
 }

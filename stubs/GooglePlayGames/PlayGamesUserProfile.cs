@@ -4,7 +4,7 @@ namespace GooglePlayGames
     using UnityEngine;
     using UnityEngine.SocialPlatforms;
 
-    /// <summary>A player's public profile. The stand-in has no avatars, so image stays null.</summary>
+    /// <summary>A player's public profile. The stand-in has no avatars.</summary>
     public class PlayGamesUserProfile : IUserProfile
     {
         private string mDisplayName;
@@ -12,13 +12,6 @@ namespace GooglePlayGames
         private string mAvatarUrl;
 
         internal PlayGamesUserProfile(string displayName, string playerId, string avatarUrl)
-        {
-            mDisplayName = displayName;
-            mPlayerId = playerId;
-            mAvatarUrl = avatarUrl;
-        }
-
-        protected void ResetIdentity(string displayName, string playerId, string avatarUrl)
         {
             mDisplayName = displayName;
             mPlayerId = playerId;
@@ -33,26 +26,6 @@ namespace GooglePlayGames
         public virtual string id
         {
             get { return mPlayerId; }
-        }
-
-        public bool isFriend
-        {
-            get { return false; }
-        }
-
-        public UserState state
-        {
-            get { return UserState.Online; }
-        }
-
-        public virtual Texture2D image
-        {
-            get { return null; }
-        }
-
-        public string AvatarURL
-        {
-            get { return mAvatarUrl; }
         }
 
         public override bool Equals(object obj)

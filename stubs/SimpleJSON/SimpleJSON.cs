@@ -24,10 +24,7 @@ namespace SimpleJSON
         public virtual int Count { get { return 0; } }
 
         public virtual JSONNode Remove(string aKey) { return null; }
-        public virtual JSONNode Remove(int aIndex) { return null; }
         public virtual JSONNode Remove(JSONNode aNode) { return aNode; }
-
-        public virtual IEnumerable<JSONNode> Childs { get { yield break; } }
 
         public override string ToString() { return "JSONNode"; }
 
@@ -51,33 +48,8 @@ namespace SimpleJSON
             set { Value = value.ToString(CultureInfo.InvariantCulture); }
         }
 
-        public virtual double AsDouble
-        {
-            get
-            {
-                double v;
-                return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : 0.0;
-            }
-            set { Value = value.ToString(CultureInfo.InvariantCulture); }
-        }
-
-        public virtual bool AsBool
-        {
-            get
-            {
-                bool v;
-                return bool.TryParse(Value, out v) ? v : !string.IsNullOrEmpty(Value);
-            }
-            set { Value = value ? "true" : "false"; }
-        }
-
         public virtual JSONArray AsArray { get { return this as JSONArray; } }
         public virtual JSONClass AsObject { get { return this as JSONClass; } }
-
-        public static implicit operator JSONNode(string s)
-        {
-            return new JSONData(s);
-        }
 
         public static implicit operator string(JSONNode d)
         {
@@ -185,28 +157,10 @@ namespace SimpleJSON
             m_List.Add(aItem);
         }
 
-        public override JSONNode Remove(int aIndex)
-        {
-            if (aIndex < 0 || aIndex >= m_List.Count)
-                return null;
-            JSONNode tmp = m_List[aIndex];
-            m_List.RemoveAt(aIndex);
-            return tmp;
-        }
-
         public override JSONNode Remove(JSONNode aNode)
         {
             m_List.Remove(aNode);
             return aNode;
-        }
-
-        public override IEnumerable<JSONNode> Childs
-        {
-            get
-            {
-                foreach (JSONNode n in m_List.ToArray())
-                    yield return n;
-            }
         }
 
         public IEnumerator GetEnumerator()
@@ -283,13 +237,6 @@ namespace SimpleJSON
             return tmp;
         }
 
-        public override JSONNode Remove(int aIndex)
-        {
-            if (aIndex < 0 || aIndex >= m_Keys.Count)
-                return null;
-            return Remove(m_Keys[aIndex]);
-        }
-
         public override JSONNode Remove(JSONNode aNode)
         {
             foreach (string k in m_Keys)
@@ -301,15 +248,6 @@ namespace SimpleJSON
                 }
             }
             return aNode;
-        }
-
-        public override IEnumerable<JSONNode> Childs
-        {
-            get
-            {
-                foreach (string k in m_Keys.ToArray())
-                    yield return m_Dict[k];
-            }
         }
 
         public IEnumerator GetEnumerator()
@@ -343,9 +281,6 @@ namespace SimpleJSON
         }
 
         public JSONData(string aData) { m_Data = aData; }
-        public JSONData(float aData) { AsFloat = aData; }
-        public JSONData(double aData) { AsDouble = aData; }
-        public JSONData(bool aData) { AsBool = aData; }
         public JSONData(int aData) { AsInt = aData; }
 
         // Every value is written as a JSON string, as the old SimpleJSON does; numbers read back
@@ -443,13 +378,7 @@ namespace SimpleJSON
         public override int Count { get { return (object)Created != null ? Created.Count : 0; } }
 
         public override JSONNode Remove(string aKey) { return (object)Created != null ? Created.Remove(aKey) : null; }
-        public override JSONNode Remove(int aIndex) { return (object)Created != null ? Created.Remove(aIndex) : null; }
         public override JSONNode Remove(JSONNode aNode) { return (object)Created != null ? Created.Remove(aNode) : aNode; }
-
-        public override IEnumerable<JSONNode> Childs
-        {
-            get { return (object)Created != null ? Created.Childs : new JSONNode[0]; }
-        }
 
         // Reading AsArray/AsObject of a missing key creates that container (so it can be filled).
         public override JSONArray AsArray { get { return (object)Created != null && !(Created is JSONArray) ? null : Array(); } }

@@ -12,10 +12,6 @@ namespace UnityEngine
     {
         public float time { get; set; }
         public string functionName { get; set; }
-        public string stringParameter { get; set; }
-        public float floatParameter { get; set; }
-        public int intParameter { get; set; }
-        public Object objectReferenceParameter { get; set; }
     }
 
     public sealed class AnimationClip : Motion
@@ -27,13 +23,6 @@ namespace UnityEngine
         public AnimationClip() { }
 
         public float length { get { return m_Length; } }
-        public bool isLooping { get { return m_Loop; } }
-        public float frameRate { get; set; } = 60f;
-        public AnimationEvent[] events
-        {
-            get { return m_Events.ToArray(); }
-            set { m_Events = new List<AnimationEvent>(value ?? new AnimationEvent[0]); m_Events.Sort((a, b) => a.time.CompareTo(b.time)); }
-        }
 
         public void AddEvent(AnimationEvent evt)
         {
@@ -70,21 +59,15 @@ namespace UnityEngine
         internal bool m_Loop;
 
         public bool IsName(string name) { return m_Name != null && Animator.ShortName(name) == m_Name; }
-        public bool IsTag(string tag) { return false; }
-        public int shortNameHash { get { return m_Name == null ? 0 : m_Name.GetHashCode(); } }
-        public int fullPathHash { get { return m_Name == null ? 0 : ("Base Layer." + m_Name).GetHashCode(); } }
         public float normalizedTime { get { return m_NormalizedTime; } }
         public float length { get { return m_Length; } }
         public float speed { get { return m_Speed; } }
-        public float speedMultiplier { get { return 1f; } }
-        public bool loop { get { return m_Loop; } }
     }
 
     public struct AnimatorClipInfo
     {
         internal AnimationClip m_Clip;
         public AnimationClip clip { get { return m_Clip; } }
-        public float weight { get { return 1f; } }
     }
 
     public class Animator : Behaviour
@@ -97,7 +80,6 @@ namespace UnityEngine
         private RuntimeAnimatorController m_Controller;
 
         public float speed { get; set; } = 1f;
-        public bool applyRootMotion { get; set; }
 
         public RuntimeAnimatorController runtimeAnimatorController
         {
@@ -136,13 +118,9 @@ namespace UnityEngine
             });
         }
 
-        /// <summary>The current state's name (null before any Play).</summary>
-        public string CurrentStateName { get { return m_State; } }
-
         // ---- Unity API ----
 
         public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
-        public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
 
         // Without a normalized time, playing the current state again does not restart it (as in Unity).
         public void Play(string stateName, int layer, float normalizedTime)
@@ -155,20 +133,9 @@ namespace UnityEngine
             m_Time = restart ? normalizedTime * StateLength() : 0f;
         }
 
-        public void CrossFade(string stateName, float transitionDuration) { Play(stateName, -1, float.NegativeInfinity); }
-        public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer, float.NegativeInfinity); }
-        public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) { Play(stateName, layer, normalizedTime); }
-
         public void SetBool(string name, bool value) { m_Params[name] = value ? 1f : 0f; }
-        public bool GetBool(string name) { return GetFloat(name) != 0f; }
         public void SetFloat(string name, float value) { m_Params[name] = value; }
-        public void SetFloat(string name, float value, float dampTime, float deltaTime) { m_Params[name] = value; }
         public float GetFloat(string name) { float v; return m_Params.TryGetValue(name, out v) ? v : 0f; }
-        public void SetInteger(string name, int value) { m_Params[name] = value; }
-        public int GetInteger(string name) { return (int)GetFloat(name); }
-        public void SetTrigger(string name) { m_Params[name] = 1f; m_Triggers.Add(name); }
-        public void ResetTrigger(string name) { m_Params[name] = 0f; m_Triggers.Remove(name); }
-        public bool IsInTransition(int layerIndex) { return false; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {

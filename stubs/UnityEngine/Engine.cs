@@ -38,7 +38,6 @@ namespace UnityEngine
         public static event Action<string, LogType> Logged;
 
         public static string SceneName { get { return s_SceneName; } }
-        public static int FrameCount { get { return s_Frame; } }
         public static bool QuitRequested { get { return s_Quit; } }
         public static bool PointerOverUI { get { return s_PointerOverUI; } }
 
@@ -136,12 +135,6 @@ namespace UnityEngine
             s_Keys.Clear(); s_Buttons.Clear();
             if (!s_PointerOverUISet) s_PointerOverUI = false;
             Compact();
-        }
-
-        public static void Run(float seconds)
-        {
-            double end = s_UnscaledTime + seconds - 1e-6;
-            while (s_UnscaledTime < end) Step();
         }
 
         public static List<GameObject> AllGameObjects()

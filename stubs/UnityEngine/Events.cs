@@ -18,7 +18,6 @@ namespace UnityEngine.Events
         private List<UnityAction> m_Calls = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { m_Calls.Add(call); }
-        public void RemoveListener(UnityAction call) { m_Calls.Remove(call); }
         internal override void ClearListeners() { m_Calls.Clear(); }
 
         public void Invoke()
@@ -32,7 +31,6 @@ namespace UnityEngine.Events
         private List<UnityAction<T0>> m_Calls = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { m_Calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_Calls.Remove(call); }
         internal override void ClearListeners() { m_Calls.Clear(); }
 
         public void Invoke(T0 arg0)

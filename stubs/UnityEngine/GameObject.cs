@@ -30,7 +30,6 @@ namespace UnityEngine
         public Transform transform { get { return m_Transform; } }
         public int layer { get; set; }
         public string tag { get { return m_Tag; } set { m_Tag = value ?? "Untagged"; } }
-        public bool CompareTag(string tag) { return m_Tag == tag; }
 
         public bool activeSelf { get { return m_ActiveSelf; } }
         public bool activeInHierarchy
@@ -100,7 +99,6 @@ namespace UnityEngine
             return null;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-        public Component[] GetComponents(Type type) { var l = new List<Component>(); Collect(type, l); return l.ToArray(); }
         public T[] GetComponents<T>() { var l = new List<Component>(); Collect(typeof(T), l); return Cast<T>(l); }
 
         void Collect(Type type, List<Component> into)
@@ -116,7 +114,6 @@ namespace UnityEngine
             var l = new List<Component>(); CollectInChildren(type, includeInactive, l, true);
             return l.Count > 0 ? l[0] : null;
         }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
@@ -147,22 +144,9 @@ namespace UnityEngine
             return null;
         }
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-        public T[] GetComponentsInParent<T>()
-        {
-            var l = new List<Component>();
-            for (var t = m_Transform; (object)t != null; t = t.m_Parent) t.m_GameObject.Collect(typeof(T), l);
-            return Cast<T>(l);
-        }
 
         // ---- messages ----
-        public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null, SendMessageOptions.RequireReceiver, false); }
-        public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value, SendMessageOptions.RequireReceiver, false); }
-        public void SendMessage(string methodName, SendMessageOptions options) { Engine.SendMessage(this, methodName, null, options, false); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.SendMessage(this, methodName, value, options, false); }
-        public void BroadcastMessage(string methodName) { Engine.SendMessage(this, methodName, null, SendMessageOptions.RequireReceiver, true); }
-        public void BroadcastMessage(string methodName, object parameter) { Engine.SendMessage(this, methodName, parameter, SendMessageOptions.RequireReceiver, true); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { Engine.SendMessage(this, methodName, null, options, true); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { Engine.SendMessage(this, methodName, parameter, options, true); }
 
         // ---- static lookups (active objects only) ----
         public static GameObject Find(string name)
@@ -185,19 +169,6 @@ namespace UnityEngine
                 if ((object)t != null && t.m_GameObject.activeInHierarchy) return t.m_GameObject;
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (var go in Engine.s_Objects) if (go.m_Tag == tag && go.activeInHierarchy) return go;
-            return null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var l = new List<GameObject>();
-            foreach (var go in Engine.s_Objects) if (go.m_Tag == tag && go.activeInHierarchy) l.Add(go);
-            return l.ToArray();
         }
     }
 

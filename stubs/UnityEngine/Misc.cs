@@ -3,16 +3,12 @@ namespace UnityEngine.AI
 {
     public static class NavMesh
     {
-        public const int AllAreas = -1;
     }
 }
 
 namespace UnityEngine.Analytics
 {
-    public enum AnalyticsResult { Ok, NotInitialized, AnalyticsDisabled }
-
     public static class Analytics
     {
-        public static AnalyticsResult CustomEvent(string customEventName) { return AnalyticsResult.Ok; }
     }
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
             set { var c = this as Component; if (c != null && (object)c.m_GameObject != null) c.m_GameObject.m_Name = value; else m_Name = value; }
         }
 
-        public int GetInstanceID() { return m_Id; }
         public override int GetHashCode() { return m_Id; }
         public override string ToString() { return (name ?? "null") + " (" + GetType().FullName + ")"; }
 
@@ -45,15 +44,12 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !Compare(a, b); }
 
         // ---- Instantiate ----
-        public static Object Instantiate(Object original) { return Clone(original, false, default(Vector3), default(Quaternion)); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, true, position, rotation); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, false, default(Vector3), default(Quaternion)); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, true, position, rotation); }
 
         // ---- Destroy ----
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if ((object)obj != null && !obj.m_Destroyed) Engine.QueueDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if ((object)obj != null && !obj.m_Destroyed) Engine.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -67,7 +63,6 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static T[] FindObjectsOfType<T>() where T : Object { var l = FindAll(typeof(T)); var a = new T[l.Count]; for (int i = 0; i < a.Length; i++) a[i] = (T)l[i]; return a; }
         public static Object FindObjectOfType(Type type) { var l = FindAll(type); return l.Count > 0 ? l[0] : null; }
-        public static Object[] FindObjectsOfType(Type type) { return FindAll(type).ToArray(); }
 
         static List<Object> FindAll(Type type)
         {

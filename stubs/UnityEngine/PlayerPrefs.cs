@@ -37,10 +37,6 @@ namespace UnityEngine
             return s_Values.TryGetValue(key, out v) && v.Key == 's' ? v.Value : defaultValue;
         }
 
-        public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (s_Values.Remove(key)) Save(); }
-        public static void DeleteAll() { s_Values.Clear(); Save(); }
-
         static void Set(string key, char type, string text)
         {
             s_Values[key] = new KeyValuePair<char, string>(type, text);

@@ -4,25 +4,7 @@ namespace UnityEngine
     public sealed class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;
-        public bool orthographic { get; set; }
-        public float orthographicSize { get; set; } = 5f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
-        public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public RenderTexture targetTexture { get; set; }
-
-        // The first enabled camera tagged "MainCamera" on an active object.
-        public static Camera main
-        {
-            get
-            {
-                foreach (Camera c in Object.FindObjectsOfType<Camera>())
-                    if (c.enabled && c.CompareTag("MainCamera")) return c;
-                return null;
-            }
-        }
     }
 
     public class Renderer : Component
@@ -31,7 +13,6 @@ namespace UnityEngine
         private Material[] m_Materials;
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-        public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
 
         public Material sharedMaterial
         {
@@ -53,9 +34,6 @@ namespace UnityEngine
             }
             set { sharedMaterial = value; }
         }
-
-        public Material[] sharedMaterials { get { return m_Materials ?? new Material[0]; } set { m_Materials = value; } }
-        public Material[] materials { get { return sharedMaterials; } set { m_Materials = value; } }
     }
 
     public class MeshRenderer : Renderer { }
@@ -65,8 +43,6 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
     }
 
     public sealed class Shader : Object
@@ -79,17 +55,9 @@ namespace UnityEngine
     {
         public Shader shader { get; set; }
         public Color color { get; set; } = Color.white;
-        public Texture mainTexture { get; set; }
 
         private Material() { }
         public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source)
-        {
-            shader = source.shader;
-            color = source.color;
-            mainTexture = source.mainTexture;
-            name = source.name;
-        }
     }
 
     public class Texture : Object
@@ -105,15 +73,11 @@ namespace UnityEngine
     {
         private Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public void Apply() { }
-        public bool LoadImage(byte[] data) { return data != null; }
     }
 
     public sealed class RenderTexture : Texture
     {
-        public int depth { get; set; }
         private RenderTexture() { }
-        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
     }
 
     public sealed class Sprite : Object
@@ -135,8 +99,6 @@ namespace UnityEngine
     {
         public string text { get; set; } = "";
         public Color color { get; set; } = Color.white;
-        public int fontSize { get; set; }
-        public float characterSize { get; set; } = 1f;
     }
 
     public sealed class ParticleSystem : Component
@@ -144,17 +106,10 @@ namespace UnityEngine
         private bool m_Playing = true;
         public bool enableEmission { get; set; } = true;
         public int maxParticles { get; set; } = 1000;
-        public bool loop { get; set; } = true;
 
-        public bool isPlaying { get { return m_Playing; } }
-        public bool isStopped { get { return !m_Playing; } }
         public void Play() { m_Playing = true; }
-        public void Play(bool withChildren) { m_Playing = true; }
         public void Stop() { m_Playing = false; }
-        public void Stop(bool withChildren) { m_Playing = false; }
-        public void Pause() { m_Playing = false; }
         public void Clear() { }
-        public void Emit(int count) { }
     }
 
     public static class GL

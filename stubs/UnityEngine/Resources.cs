@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<KeyValuePair<string, Type>, Object> s_Cache = new Dictionary<KeyValuePair<string, Type>, Object>();
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
         // The same path and type give the same placeholder, as an asset would be. GameObjects are detached, like prefabs.

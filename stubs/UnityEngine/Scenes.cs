@@ -5,8 +5,6 @@ namespace UnityEngine
     {
         public static void LoadLevel(string name) { Engine.QueueLoad(name); }
         public static void LoadLevel(int index) { Engine.QueueLoad(index.ToString()); }
-        public static int loadedLevel { get { return Engine.s_SceneIndex; } }
-        public static string loadedLevelName { get { return Engine.s_SceneName; } }
         public static void Quit() { Engine.RequestQuit(); }
         public static string persistentDataPath { get { return Engine.s_DataPath; } }
     }
@@ -17,16 +15,11 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         internal string m_Name;
-        internal int m_Index;
         public string name { get { return m_Name; } }
-        public int buildIndex { get { return m_Index; } }
-        public bool IsValid() { return m_Name != null; }
     }
 
     public class SceneManager
     {
         public static void LoadScene(string sceneName) { Engine.QueueLoad(sceneName); }
-        public static void LoadScene(int sceneBuildIndex) { Engine.QueueLoad(sceneBuildIndex.ToString()); }
-        public static Scene GetActiveScene() { return new Scene { m_Name = Engine.s_SceneName, m_Index = Engine.s_SceneIndex }; }
     }
 }

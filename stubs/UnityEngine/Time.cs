@@ -5,12 +5,7 @@ namespace UnityEngine
     {
         public static float deltaTime { get { return Engine.s_InFixed ? Engine.s_FixedDelta : Engine.s_DeltaTime; } }
         public static float unscaledDeltaTime { get { return Engine.FrameDt; } }
-        public static float fixedDeltaTime { get { return Engine.s_FixedDelta; } set { Engine.s_FixedDelta = value > 0.0001f ? value : 0.0001f; } }
         public static float time { get { return (float)(Engine.s_InFixed ? Engine.s_FixedTime : Engine.s_Time); } }
-        public static float fixedTime { get { return (float)Engine.s_FixedTime; } }
-        public static float unscaledTime { get { return (float)Engine.s_UnscaledTime; } }
-        public static float realtimeSinceStartup { get { return (float)Engine.s_UnscaledTime; } }
         public static float timeScale { get { return Engine.s_TimeScale; } set { Engine.s_TimeScale = value < 0f ? 0f : value; } }
-        public static int frameCount { get { return Engine.s_Frame; } }
     }
 }

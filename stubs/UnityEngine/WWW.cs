@@ -52,7 +52,6 @@ namespace UnityEngine
         public string url { get; private set; }
         public bool isDone { get { lock (m_Lock) return m_Done; } }
         public override bool keepWaiting { get { return !isDone; } }
-        public float progress { get { return isDone ? 1f : 0f; } }
 
         // Null on success (and while the request runs), else the failure.
         public string error { get { lock (m_Lock) return m_Error; } }

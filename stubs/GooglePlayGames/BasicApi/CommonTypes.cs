@@ -28,10 +28,7 @@ namespace GooglePlayGames.BasicApi
     {
         Success = 1,
         SuccessWithStale = 2,
-        LicenseCheckFailed = -1,
         InternalError = -2,
         NotAuthorized = -3,
-        VersionUpdateRequired = -4,
-        Timeout = -5,
     }
 }

@@ -16,11 +16,6 @@ namespace GooglePlayGames.BasicApi
         private IScore mPlayerScore;
         private IScore[] mScores = new IScore[0];
 
-        internal LeaderboardScoreData(string leaderboardId)
-        {
-            mId = leaderboardId;
-        }
-
         internal LeaderboardScoreData(string leaderboardId, ResponseStatus status)
         {
             mId = leaderboardId;
@@ -30,12 +25,6 @@ namespace GooglePlayGames.BasicApi
         public bool Valid
         {
             get { return mStatus == ResponseStatus.Success || mStatus == ResponseStatus.SuccessWithStale; }
-        }
-
-        public ResponseStatus Status
-        {
-            get { return mStatus; }
-            internal set { mStatus = value; }
         }
 
         public ulong ApproximateCount

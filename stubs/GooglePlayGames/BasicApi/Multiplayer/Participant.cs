@@ -15,10 +15,7 @@ namespace GooglePlayGames.BasicApi.Multiplayer
             Invited,
             Joined,
             Declined,
-            Left,
-            Finished,
-            Unresponsive,
-            Unknown
+            Left
         }
 
         private readonly string mDisplayName;
@@ -39,14 +36,6 @@ namespace GooglePlayGames.BasicApi.Multiplayer
         public string DisplayName { get { return mDisplayName; } }
 
         public string ParticipantId { get { return mParticipantId; } }
-
-        public ParticipantStatus Status { get { return mStatus; } }
-
-        public Player Player { get { return mPlayer; } }
-
-        public bool IsConnectedToRoom { get { return mIsConnectedToRoom; } }
-
-        public bool IsAutomatch { get { return mPlayer == null; } }
 
         public override string ToString()
         {

@@ -92,8 +92,6 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 
         public bool InRoom { get { return mListener != null; } }
 
-        public bool Connected { get { return mConnected; } }
-
         /// <summary>A remote player joins the room; false when there is no room or it is full.</summary>
         public bool Join(string name)
         {
