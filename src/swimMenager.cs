@@ -490,8 +490,9 @@ public class swimMenager : MonoBehaviour
 	public void foulPopup()
 	{
 		// Cancels a countdown still in progress, so the timer and GameStart do not fire after a
-		// false start.
+		// false start, and stops the input, so the swimmer cannot race on unclocked.
 		StopCoroutine("raceStart");
+		gameStop = true;
 		StartCoroutine(popup());
 		rafree.GetComponent<Animator>().Play("Whistle");
 		StartCoroutine("PlayWhistle");

@@ -76,6 +76,20 @@ namespace Tests
         }
 
         [Fact]
+        public void EndScreenLoginButtonGivesWayToTheShareButton()
+        {
+            using (var game = new Game().StartIn("lifting"))
+            {
+                var buttons = UnityEngine.Object.FindObjectOfType<MainGameController>().FaceBookButtons;
+                Assert.False(buttons[0].gameObject.activeSelf);
+                buttons[1].onClick.Invoke();
+                game.Do("wait 3");
+                Assert.True(buttons[0].gameObject.activeSelf);
+                Assert.False(buttons[1].gameObject.activeSelf);
+            }
+        }
+
+        [Fact]
         public void InviteLogsInFirstAndTheWelcomeSendsAnAppRequest()
         {
             using (var game = new Game().Start())

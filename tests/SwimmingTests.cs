@@ -59,6 +59,10 @@ namespace Tests
                 game.Do("wait 3.5", "tap", "wait 3");
                 Assert.Contains("canvas FoulPopUp: texts \"False start!\"", game.Show());
                 Assert.False(GameObject.Find("SwimManager").GetComponent<timerTwo>().startTime);
+                // strokes behind the foul screen do not race on
+                for (int i = 0; i < 300; i++) game.Do("swipe down right", "wait 0.1", "swipe down left", "wait 0.1");
+                Assert.False(Object.FindObjectOfType<SwimmingHero>().EndRace);
+                Assert.False(File.Exists(Path.Combine(game.Data, "scoreboard.json")));
             }
         }
 
@@ -85,7 +89,7 @@ namespace Tests
         {
             using (var game = new Game().StartIn("swimming"))
             {
-                game.Do("click Play", "wait 3.5", "tap", "wait 6.5", "tap", "wait 4.5", "tap", "wait 1.2");
+                game.Do("click TutorialMassageEnd", "wait 3.5", "tap", "wait 6.5", "tap", "wait 4.5", "tap", "wait 1.2");
                 Swim(game);
                 game.Do("wait 8");
                 Assert.Equal(1, PlayerPrefs.GetInt("swimming"));

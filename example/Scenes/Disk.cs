@@ -117,6 +117,7 @@ namespace Host
             Build.Button(end.transform, "restart", mc, "restart");
             Build.Button(end.transform, "menu", mc, "menu");
             mc.FaceBookButtons = new[] { Build.Button(end.transform, "ShareOnFb", mc, "ShareOnFb"), Build.Button(end.transform, "FaceBookLogIn", mc, "FaceBookLogIn") };
+            Build.Bind(mc.FaceBookButtons[1].onClick, () => mc, "CheckLoginAfterTime"); // then the share button replaces it
             mc.Loading = Build.Canvas("Loading", null, false);
             man.LoadingCanvas = mc.Loading;
 

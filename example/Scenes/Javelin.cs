@@ -132,6 +132,7 @@ namespace Host
             Build.Button(end.transform, "menu", mgc, "menu");
             Build.Button(end.transform, "ShareOnFb", mgc, "ShareOnFb");
             mgc.FaceBookButtons = new[] { Build.Button(end.transform, "FaceBookShare", mgc, "ShareOnFb"), Build.Button(end.transform, "FaceBookLogIn", mgc, "FaceBookLogIn") };
+            Build.Bind(mgc.FaceBookButtons[1].onClick, () => mgc, "CheckLoginAfterTime"); // then the share button replaces it
             mgc.Loading = jt.Loading = Build.Canvas("Loading", null, false);
 
             // Practice: the challenge (PracticeChallengeoff starts the round) and the result with its cooldown.

@@ -184,6 +184,7 @@ namespace Host
             Build.Button(end.transform, "menu", mgc, "menu");
             // [0] when logged in to Facebook, [1] otherwise.
             mgc.FaceBookButtons = new[] { Build.Button(end.transform, "ShareOnFb", mgc, "ShareOnFb"), Build.Button(end.transform, "FaceBookLogIn", mgc, "FaceBookLogIn") };
+            Build.Bind(mgc.FaceBookButtons[1].onClick, () => mgc, "CheckLoginAfterTime"); // then the share button replaces it
 
             var daily = Build.Canvas("DailyBest").transform;
             mgc.DailyScore = Build.Inactive(Build.UI("DailyScore", daily));

@@ -117,6 +117,7 @@ namespace Host
             mgc.board = Build.Button(end, "ScoreBoard", mgc, "ScoreBoard").gameObject;
             mgc.next = Build.Inactive(Build.Button(end, "nextButtonPressed", mgc, "nextButtonPressed").gameObject);
             mgc.FaceBookButtons = new[] { Build.Button(end, "ShareOnFb", mgc, "ShareOnFb"), Build.Button(end, "FaceBookLogIn", mgc, "FaceBookLogIn") };
+            Build.Bind(mgc.FaceBookButtons[1].onClick, () => mgc, "CheckLoginAfterTime"); // then the share button replaces it
 
             // False start.
             sm.foul = Build.Canvas("FoulPopUp", null, false);
@@ -144,7 +145,7 @@ namespace Host
             // Tutorial: the opening message and the completion screen.
             sm.TutorialCanvas = Build.Canvas("TutorialStart", null, false);
             Build.Text(sm.TutorialCanvas.transform, "TutorialMessage", "Swimming: dive at the whistle, then swipe down left and right.");
-            Build.Button(sm.TutorialCanvas.transform, "Play", sm, "TutorialMassageEnd");
+            Build.Button(sm.TutorialCanvas.transform, "TutorialMassageEnd", sm, "TutorialMassageEnd");
             sm.TutorialCompleteCanvas = Build.Canvas("TutorialComplete", null, false);
             sm.TutorialCompleteImage = Build.Inactive(Build.Image(sm.TutorialCompleteCanvas.transform, "TutorialCompleteImage", "TutorialComplete").gameObject).GetComponent<Image>();
             sm.ContinueTutorial = Build.Button(sm.TutorialCompleteCanvas.transform, "ContinueTutorial", mgc, "restart");
