@@ -141,5 +141,62 @@ namespace Host
             }
             throw new MissingMemberException(target.GetType().Name, member);
         }
+
+        /// <summary>
+        /// The end board's four rows under end, each an Image (art optional) holding a name and a score Text. Numbered rows and
+        /// texts count from 0 (Place0 with Name0 and Score0); otherwise the rows count from 1 and hold plain "Name" and "Score".
+        /// </summary>
+        public static void EndBoard(Transform end, string row, string sprite, bool numbered, out GameObject[] rows, out Text[] names, out Text[] scores)
+        {
+            rows = new GameObject[4]; names = new Text[4]; scores = new Text[4];
+            for (int i = 0; i < 4; i++)
+            {
+                rows[i] = Image(end, row + (numbered ? i : i + 1), sprite).gameObject;
+                names[i] = Text(rows[i].transform, numbered ? "Name" + i : "Name");
+                scores[i] = Text(rows[i].transform, numbered ? "Score" + i : "Score");
+            }
+        }
+
+        /// <summary>The end screen's next (hidden until a match goes on), score board, restart and menu buttons.</summary>
+        public static void EndButtons(MainGameController mgc, Transform end)
+        {
+            mgc.next = Inactive(Button(end, "nextButtonPressed", mgc, "nextButtonPressed").gameObject);
+            mgc.board = Button(end, "ScoreBoard", mgc, "ScoreBoard").gameObject;
+            Button(end, "restart", mgc, "restart");
+            Button(end, "menu", mgc, "menu");
+        }
+
+        /// <summary>The end screen's Facebook pair: [0] the share button, shown when logged in, [1] the login button otherwise.</summary>
+        public static void FaceBookButtons(MainGameController mgc, Transform end, string share = "ShareOnFb")
+        {
+            mgc.FaceBookButtons = new[] { Button(end, share, mgc, "ShareOnFb"), Button(end, "FaceBookLogIn", mgc, "FaceBookLogIn") };
+            Bind(mgc.FaceBookButtons[1].onClick, () => mgc, "CheckLoginAfterTime"); // then the share button replaces it
+        }
+
+        /// <summary>The pause menu's buttons: close (on the event's manager), restart and menu.</summary>
+        public static void PauseButtons(Transform menu, MonoBehaviour man, MainGameController mgc)
+        {
+            Button(menu, "pauseClose", man, "pauseClose");
+            Button(menu, "restart", mgc, "restart");
+            Button(menu, "menu", mgc, "menu");
+        }
+
+        /// <summary>The practice challenge, hidden at the start: its text, the unit of the score, and the button that starts the round.</summary>
+        public static void ChallengeCanvas(MainGameController mgc, string unit, string name = "ChallengeCanvas", string unitName = "UnitUI")
+        {
+            mgc.ChallengeCanvas = Canvas(name, null, false);
+            mgc.ChallengeText = Text(mgc.ChallengeCanvas.transform, "ChallengeText");
+            mgc.UnitUI = Text(mgc.ChallengeCanvas.transform, unitName, unit);
+            Button(mgc.ChallengeCanvas.transform, "PracticeChallengeoff", mgc, "PracticeChallengeoff");
+        }
+
+        /// <summary>The practice result's cooldown: a Text with a Timer for event gameId, counting in the game scene.</summary>
+        public static GameObject Timer(Transform parent, string name, int gameId)
+        {
+            var t = Text(parent, name).gameObject.AddComponent<Timer>();
+            t.GameId = gameId;
+            t.inGame = true;
+            return t.gameObject;
+        }
     }
 }

@@ -105,19 +105,9 @@ namespace Host
             var end = Build.Canvas("EndCanvas", null, false);
             man.EndCanvas = end;
             mc.EndingCanvas = end;
-            man.Names = new Text[4]; man.Scores = new Text[4]; man.endMenuScoreImages = new GameObject[4];
-            for (int i = 0; i < 4; i++)
-            {
-                man.endMenuScoreImages[i] = Build.Image(end.transform, "ScoreRow" + i, "New_Base/ai_Score").gameObject;
-                man.Names[i] = Build.Text(man.endMenuScoreImages[i].transform, "Name" + i);
-                man.Scores[i] = Build.Text(man.endMenuScoreImages[i].transform, "Score" + i);
-            }
-            mc.next = Build.Inactive(Build.Button(end.transform, "nextButtonPressed", mc, "nextButtonPressed").gameObject);
-            mc.board = Build.Button(end.transform, "ScoreBoard", mc, "ScoreBoard").gameObject;
-            Build.Button(end.transform, "restart", mc, "restart");
-            Build.Button(end.transform, "menu", mc, "menu");
-            mc.FaceBookButtons = new[] { Build.Button(end.transform, "ShareOnFb", mc, "ShareOnFb"), Build.Button(end.transform, "FaceBookLogIn", mc, "FaceBookLogIn") };
-            Build.Bind(mc.FaceBookButtons[1].onClick, () => mc, "CheckLoginAfterTime"); // then the share button replaces it
+            Build.EndBoard(end.transform, "ScoreRow", "New_Base/ai_Score", true, out man.endMenuScoreImages, out man.Names, out man.Scores);
+            Build.EndButtons(mc, end.transform);
+            Build.FaceBookButtons(mc, end.transform);
             mc.Loading = Build.Canvas("Loading", null, false);
             man.LoadingCanvas = mc.Loading;
 
@@ -126,21 +116,14 @@ namespace Host
             man.PausePlateForm = Build.UI("PausePlateForm", man.PauseCanvas.transform);
             man.PauseTransforms = new Transform[3];
             for (int i = 0; i < 3; i++) man.PauseTransforms[i] = Build.UI("PauseTransform" + i, man.PauseCanvas.transform).transform;
-            Build.Button(man.PausePlateForm.transform, "pauseClose", man, "pauseClose");
-            Build.Button(man.PausePlateForm.transform, "restart", mc, "restart");
-            Build.Button(man.PausePlateForm.transform, "menu", mc, "menu");
+            Build.PauseButtons(man.PausePlateForm.transform, man, mc);
 
             // Practice: the challenge, then the result with the cooldown timer.
-            mc.ChallengeCanvas = Build.Canvas("ChallengeCanvas", null, false);
-            mc.ChallengeText = Build.Text(mc.ChallengeCanvas.transform, "ChallengeText");
-            mc.UnitUI = Build.Text(mc.ChallengeCanvas.transform, "UnitUI", "M");
-            Build.Button(mc.ChallengeCanvas.transform, "PracticeChallengeoff", mc, "PracticeChallengeoff");
+            Build.ChallengeCanvas(mc, "M");
             man.Practice = Build.Canvas("PracticeCanvas", null, false);
             man.PracticeHeading = Build.Text(man.Practice.transform, "PracticeHeading");
             man.PracticeStaminaImage = Build.Image(man.Practice.transform, "PracticeStaminaImage");
-            man.Timer = Build.UI("Timer", man.Practice.transform, typeof(Text), typeof(Timer));
-            man.Timer.GetComponent<Timer>().GameId = 6;
-            man.Timer.GetComponent<Timer>().inGame = true;
+            man.Timer = Build.Timer(man.Practice.transform, "Timer", 6);
             man.PracticeMenuButtons = new[] { Build.Button(man.Practice.transform, "menu", mc, "menu"),
                 Build.Button(man.Practice.transform, "menu", mc, "menu"), Build.Button(man.Practice.transform, "ShareOnFb", mc, "ShareOnFb") };
             mc.GlowImage = Build.Inactive(Build.Image(man.Practice.transform, "GlowImage").gameObject);

@@ -61,9 +61,7 @@ namespace Host
             var bg = Build.Obj("backgroundsound", null, typeof(AudioSource), typeof(BGSoundDontDestroy));
             bg.GetComponent<BGSoundDontDestroy>().EndMenuSound = Build.Add<AudioSource>("Endsound");
             jt.FoulRafree = Build.Obj("FoulRafree", null, typeof(Animator));
-            jt.Timer = Build.UI("Timer", null, typeof(Text), typeof(Timer));
-            jt.Timer.GetComponent<Timer>().GameId = 3;
-            jt.Timer.GetComponent<Timer>().inGame = true;
+            jt.Timer = Build.Timer(null, "Timer", 3);
             mgc.PlayersMaterials = new GameObject[4];
             for (int i = 0; i < 4; i++) mgc.PlayersMaterials[i] = Build.Obj("Material" + i, null, typeof(MeshRenderer));
             jt.MarkFlags = new GameObject[3];
@@ -98,9 +96,7 @@ namespace Host
             var pause = Build.Canvas("PauseCanvas", null, false);
             jt.PauseCanvas = pause;
             jt.PauseMenu = Build.UI("PauseMenu", pause.transform);
-            Build.Button(jt.PauseMenu.transform, "pauseClose", jt, "pauseClose");
-            Build.Button(jt.PauseMenu.transform, "restart", mgc, "restart");
-            Build.Button(jt.PauseMenu.transform, "menu", mgc, "menu");
+            Build.PauseButtons(jt.PauseMenu.transform, jt, mgc);
 
             // The intro: the four teams.
             jt.SelectedTeamCanvas = Build.Canvas("TeamSelectedCanvas", null, false);
@@ -117,29 +113,14 @@ namespace Host
             // The end board: the best throw ranked against the rivals, and its buttons.
             var end = Build.Canvas("EndCanvas", null, false);
             jt.EndCanvas = mgc.EndingCanvas = end;
-            jt.Names = new Text[4];
-            jt.Scores = new Text[4];
-            jt.endMenuScoreImages = new GameObject[4];
-            for (int i = 0; i < 4; i++)
-            {
-                jt.endMenuScoreImages[i] = Build.Image(end.transform, "Row" + (i + 1)).gameObject;
-                jt.Names[i] = Build.Text(jt.endMenuScoreImages[i].transform, "Name");
-                jt.Scores[i] = Build.Text(jt.endMenuScoreImages[i].transform, "Score");
-            }
-            mgc.next = Build.Inactive(Build.Button(end.transform, "nextButtonPressed", mgc, "nextButtonPressed").gameObject);
-            mgc.board = Build.Button(end.transform, "ScoreBoard", mgc, "ScoreBoard").gameObject;
-            Build.Button(end.transform, "restart", mgc, "restart");
-            Build.Button(end.transform, "menu", mgc, "menu");
+            Build.EndBoard(end.transform, "Row", null, false, out jt.endMenuScoreImages, out jt.Names, out jt.Scores);
+            Build.EndButtons(mgc, end.transform);
             Build.Button(end.transform, "ShareOnFb", mgc, "ShareOnFb");
-            mgc.FaceBookButtons = new[] { Build.Button(end.transform, "FaceBookShare", mgc, "ShareOnFb"), Build.Button(end.transform, "FaceBookLogIn", mgc, "FaceBookLogIn") };
-            Build.Bind(mgc.FaceBookButtons[1].onClick, () => mgc, "CheckLoginAfterTime"); // then the share button replaces it
+            Build.FaceBookButtons(mgc, end.transform, "FaceBookShare");
             mgc.Loading = jt.Loading = Build.Canvas("Loading", null, false);
 
             // Practice: the challenge (PracticeChallengeoff starts the round) and the result with its cooldown.
-            mgc.ChallengeCanvas = Build.Canvas("ChallengeCanvas", null, false);
-            mgc.ChallengeText = Build.Text(mgc.ChallengeCanvas.transform, "ChallengeText");
-            mgc.UnitUI = Build.Text(mgc.ChallengeCanvas.transform, "UnitUI", "M");
-            Build.Button(mgc.ChallengeCanvas.transform, "PracticeChallengeoff", mgc, "PracticeChallengeoff");
+            Build.ChallengeCanvas(mgc, "M");
             jt.Practice = Build.Canvas("PracticeCanvas", null, false);
             jt.PracticeHeading = Build.Text(jt.Practice.transform, "PracticeHeading");
             jt.PracticeStaminaImage = Build.Image(jt.Practice.transform, "PracticeStaminaImage");

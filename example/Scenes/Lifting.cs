@@ -134,9 +134,7 @@ namespace Host
             // Pause.
             lm.PauseCanvas = Build.Canvas("PauseCanvas", null, false);
             lm.PauseMenu = Build.UI("PauseMenu", lm.PauseCanvas.transform);
-            Build.Button(lm.PauseMenu.transform, "pauseClose", lm, "pauseClose");
-            Build.Button(lm.PauseMenu.transform, "restart", mc, "restart");
-            Build.Button(lm.PauseMenu.transform, "menu", mc, "menu");
+            Build.PauseButtons(lm.PauseMenu.transform, lm, mc);
 
             // The end board.
             var end = Build.Canvas("EndCanvas", null, false);
@@ -145,29 +143,18 @@ namespace Host
             lm.Names = Many(end.transform, "Name", 4, (t, n) => Build.Text(t, n));
             lm.Scores = Many(end.transform, "Score", 4, (t, n) => Build.Text(t, n));
             lm.endMenuScoreImages = Many(end.transform, "Row", 4, (t, n) => Build.Image(t, n, "row").gameObject);
-            mc.next = Build.Inactive(Build.Button(end.transform, "nextButtonPressed", mc, "nextButtonPressed").gameObject);
-            mc.board = Build.Button(end.transform, "ScoreBoard", mc, "ScoreBoard").gameObject;
-            Build.Button(end.transform, "restart", mc, "restart");
-            Build.Button(end.transform, "menu", mc, "menu");
-            mc.FaceBookButtons = new[] { Build.Button(end.transform, "ShareOnFb", mc, "ShareOnFb"), Build.Button(end.transform, "FaceBookLogIn", mc, "FaceBookLogIn") };
-            Build.Bind(mc.FaceBookButtons[1].onClick, () => mc, "CheckLoginAfterTime"); // then the share button replaces it
+            Build.EndButtons(mc, end.transform);
+            Build.FaceBookButtons(mc, end.transform);
 
             // Practice: the challenge, then the result with its cooldown timer.
-            mc.ChallengeCanvas = Build.Canvas("ChallengeCanvas", null, false);
-            mc.ChallengeText = Build.Text(mc.ChallengeCanvas.transform, "ChallengeText");
-            mc.UnitUI = Build.Text(mc.ChallengeCanvas.transform, "UnitUI", "KG");
-            Build.Button(mc.ChallengeCanvas.transform, "PracticeChallengeoff", mc, "PracticeChallengeoff");
+            Build.ChallengeCanvas(mc, "KG");
             var practice = Build.Canvas("Practice", null, false);
             lm.Practice = practice;
             lm.PracticeHeading = Build.Text(practice.transform, "PracticeHeading");
             lm.PracticeStaminaImage = Build.Image(practice.transform, "PracticeStamina");
             lm.PracticeMenuButtons = new[] { Build.Button(practice.transform, "retry", mc, "restart"),
                 Build.Button(practice.transform, "menu", mc, "menu"), Build.Button(practice.transform, "ShareOnFb", mc, "ShareOnFb") };
-            var timer = Build.Text(practice.transform, "Timer");
-            var countdown = timer.gameObject.AddComponent<Timer>();
-            countdown.GameId = 5;
-            countdown.inGame = true;
-            lm.Timer = timer.gameObject;
+            lm.Timer = Build.Timer(practice.transform, "Timer", 5);
             var loading = Build.Canvas("LoadingCanvas", null, false);
             lm.LoadingCanvas = loading;
             mc.Loading = loading;

@@ -126,9 +126,7 @@ namespace Host
 
             var pause = Build.Canvas("PauseCanvas", null, false);
             lj.PauseCanvas = pause;
-            Build.Button(pause.transform, "pauseClose", lj, "pauseClose");
-            Build.Button(pause.transform, "restart", lj.GetComponent<MainGameController>(), "restart");
-            Build.Button(pause.transform, "menu", lj.GetComponent<MainGameController>(), "menu");
+            Build.PauseButtons(pause.transform, lj, lj.GetComponent<MainGameController>());
         }
 
         /// <summary>The tutorial: the intro canvas (its button starts the run), the referee's prompts closed by a tap, the completion image.</summary>
@@ -171,20 +169,9 @@ namespace Host
             var end = Build.Canvas("EndCanvas", null, false);
             lj.EndCanvas = end;
             mgc.EndingCanvas = end;
-            lj.Names = new Text[4]; lj.Scores = new Text[4]; lj.endMenuScoreImages = new GameObject[4];
-            for (int i = 0; i < 4; i++)
-            {
-                lj.endMenuScoreImages[i] = Build.Image(end.transform, "Row" + (i + 1)).gameObject;
-                lj.Names[i] = Build.Text(lj.endMenuScoreImages[i].transform, "Name");
-                lj.Scores[i] = Build.Text(lj.endMenuScoreImages[i].transform, "Score");
-            }
-            mgc.next = Build.Inactive(Build.Button(end.transform, "nextButtonPressed", mgc, "nextButtonPressed").gameObject);
-            mgc.board = Build.Button(end.transform, "ScoreBoard", mgc, "ScoreBoard").gameObject;
-            Build.Button(end.transform, "restart", mgc, "restart");
-            Build.Button(end.transform, "menu", mgc, "menu");
-            // [0] when logged in to Facebook, [1] otherwise.
-            mgc.FaceBookButtons = new[] { Build.Button(end.transform, "ShareOnFb", mgc, "ShareOnFb"), Build.Button(end.transform, "FaceBookLogIn", mgc, "FaceBookLogIn") };
-            Build.Bind(mgc.FaceBookButtons[1].onClick, () => mgc, "CheckLoginAfterTime"); // then the share button replaces it
+            Build.EndBoard(end.transform, "Row", null, false, out lj.endMenuScoreImages, out lj.Names, out lj.Scores);
+            Build.EndButtons(mgc, end.transform);
+            Build.FaceBookButtons(mgc, end.transform);
 
             var daily = Build.Canvas("DailyBest").transform;
             mgc.DailyScore = Build.Inactive(Build.UI("DailyScore", daily));
@@ -196,21 +183,14 @@ namespace Host
         /// <summary>Practice: the challenge canvas (its button starts the run) and the result canvas with its countdown.</summary>
         static void Practice(LongJumpManager lj, MainGameController mgc)
         {
-            var ch = Build.Canvas("ChallengeCanvas", null, false);
-            mgc.ChallengeCanvas = ch;
-            mgc.ChallengeText = Build.Text(ch.transform, "ChallengeText");
-            mgc.UnitUI = Build.Text(ch.transform, "UnitUI", "M");
-            Build.Button(ch.transform, "PracticeChallengeoff", mgc, "PracticeChallengeoff");
+            Build.ChallengeCanvas(mgc, "M");
 
             var p = Build.Canvas("Practice", null, false);
             lj.Practice = p;
             lj.Loading = mgc.Loading;
             lj.PracticeHeading = Build.Text(p.transform, "PracticeHeading");
             lj.PracticeStaminaImage = Build.Image(p.transform, "PracticeStaminaImage");
-            var timer = Build.Text(p.transform, "Timer").gameObject.AddComponent<Timer>();
-            timer.GameId = 2;
-            timer.inGame = true;
-            lj.Timer = timer.gameObject;
+            lj.Timer = Build.Timer(p.transform, "Timer", 2);
             // [0] after a loss, [1] and [2] after a win.
             lj.PracticeMenuButtons = new[] { Build.Button(p.transform, "menu", mgc, "menu"), Build.Button(p.transform, "ShareOnFb", mgc, "ShareOnFb"), Build.Button(p.transform, "menu", mgc, "menu") };
         }

@@ -85,9 +85,7 @@ namespace Host
             rank.enabled = false;
             Build.Set(man, "GameRank", rank);
             Build.Button(hud, "pause", man, "pause");
-            var timerObj = Build.Text(hud, "PracticeTimer").gameObject;
-            var practiceTimer = timerObj.AddComponent<Timer>();
-            practiceTimer.GameId = gameId; practiceTimer.inGame = true;
+            var timerObj = Build.Timer(hud, "PracticeTimer", gameId);
             Build.Set(man, "Timer", timerObj);
 
             // The canvases, all hidden at the start, with their buttons bound as the scene binds them.
@@ -107,16 +105,12 @@ namespace Host
             Build.Set(man, "Pause", pause);
             var pauseMenu = Build.UI("PauseMenu", pause.transform);
             Build.Set(man, "PauseMenu", pauseMenu);
-            Build.Button(pauseMenu.transform, "pauseClose", man, "pauseClose");
-            Build.Button(pauseMenu.transform, "restart", gc, "restart");
-            Build.Button(pauseMenu.transform, "menu", gc, "menu");
+            Build.PauseButtons(pauseMenu.transform, man, gc);
 
             var endPopUp = Build.Canvas("EndPopUp", null, false);
             Build.Set(man, "endPopUp", endPopUp); gc.EndingCanvas = endPopUp;
             var menu = Build.UI("endPopUpMenu", endPopUp.transform).transform;
             Build.Set(man, "endPopUpMenu", menu.gameObject);
-            var names = new Text[4]; var scores = new Text[4]; var places = new GameObject[4];
-            Build.Set(man, "Names", names); Build.Set(man, "Scores", scores); Build.Set(man, "endMenuScoreImages", places);
             gc.PopupFlags = new Image[4]; gc.TeamInitials = new Text[4]; gc.PlayerNames = new Text[4];
             // The teams (the player's first), then the places in finish order.
             for (int i = 0; i < 4; i++)
@@ -126,21 +120,12 @@ namespace Host
                 gc.TeamInitials[i] = Build.Text(team.transform, "Initial" + i);
                 gc.PlayerNames[i] = Build.Text(team.transform, "PlayerName" + i);
             }
-            for (int i = 0; i < 4; i++)
-            {
-                var row = Build.Image(menu, "Place" + i, "NewGameUI/New_Base/base");
-                places[i] = row.gameObject;
-                names[i] = Build.Text(row.transform, "Name" + i);
-                scores[i] = Build.Text(row.transform, "Score" + i);
-            }
+            Build.EndBoard(menu, "Place", "NewGameUI/New_Base/base", true, out var places, out var names, out var scores);
+            Build.Set(man, "Names", names); Build.Set(man, "Scores", scores); Build.Set(man, "endMenuScoreImages", places);
             gc.TitleOfGame = Build.Text(menu, "TitleOfGame");
-            gc.next = Build.Inactive(Build.Button(menu, "nextButtonPressed", gc, "nextButtonPressed").gameObject);
-            gc.board = Build.Button(menu, "ScoreBoard", gc, "ScoreBoard").gameObject;
-            Build.Button(menu, "restart", gc, "restart");
-            Build.Button(menu, "menu", gc, "menu");
+            Build.EndButtons(gc, menu);
             Build.Button(menu, "ShareOnFb", gc, "ShareOnFb");
-            gc.FaceBookButtons = new[] { Build.Button(menu, "ShareOnFbLoggedIn", gc, "ShareOnFb"), Build.Button(menu, "FaceBookLogIn", gc, "FaceBookLogIn") };
-            Build.Bind(gc.FaceBookButtons[1].onClick, () => gc, "CheckLoginAfterTime"); // then the share button replaces it
+            Build.FaceBookButtons(gc, menu, "ShareOnFbLoggedIn");
             gc.DailyScore = Build.UI("DailyScore", hud);
             gc.dailyScoreUserName = Build.Text(gc.DailyScore.transform, "dailyScoreUserName");
             gc.dailyScoreScores = Build.Text(gc.DailyScore.transform, "dailyScoreScores");

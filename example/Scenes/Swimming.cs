@@ -100,24 +100,19 @@ namespace Host
             // Pause.
             sm.Pause = Build.Canvas("Pause", null, false);
             sm.PauseMenu = Build.UI("PauseMenu", sm.Pause.transform);
-            Build.Button(sm.PauseMenu.transform, "pauseClose", sm, "pauseClose");
-            Build.Button(sm.PauseMenu.transform, "restart", mgc, "restart");
-            Build.Button(sm.PauseMenu.transform, "menu", mgc, "menu");
+            Build.PauseButtons(sm.PauseMenu.transform, sm, mgc);
 
             // The end popup: places, names and times, and its buttons.
             sm.raceEnd = Build.Canvas("RaceEnd", null, false);
             mgc.EndingCanvas = sm.raceEnd;
             sm.endPopUpMenu = Build.UI("EndPopUp", sm.raceEnd.transform);
             var end = sm.endPopUpMenu.transform;
-            sm.endMenuScoreImages = Enumerable.Range(0, 4).Select(i => Build.Image(end, "Place" + (i + 1)).gameObject).ToArray();
-            sm.Names = sm.endMenuScoreImages.Select((p, i) => Build.Text(p.transform, "Name")).ToArray();
-            sm.Scores = sm.endMenuScoreImages.Select((p, i) => Build.Text(p.transform, "Score")).ToArray();
+            Build.EndBoard(end, "Place", null, false, out sm.endMenuScoreImages, out sm.Names, out sm.Scores);
             Build.Button(end, "restart", mgc, "restart");
             Build.Button(end, "menu", mgc, "menu");
             mgc.board = Build.Button(end, "ScoreBoard", mgc, "ScoreBoard").gameObject;
             mgc.next = Build.Inactive(Build.Button(end, "nextButtonPressed", mgc, "nextButtonPressed").gameObject);
-            mgc.FaceBookButtons = new[] { Build.Button(end, "ShareOnFb", mgc, "ShareOnFb"), Build.Button(end, "FaceBookLogIn", mgc, "FaceBookLogIn") };
-            Build.Bind(mgc.FaceBookButtons[1].onClick, () => mgc, "CheckLoginAfterTime"); // then the share button replaces it
+            Build.FaceBookButtons(mgc, end);
 
             // False start.
             sm.foul = Build.Canvas("FoulPopUp", null, false);
@@ -126,17 +121,11 @@ namespace Host
             Build.Button(sm.foul.transform, "menu", mgc, "menu");
 
             // Practice: the challenge (before the start) and the result.
-            mgc.ChallengeCanvas = Build.Canvas("Challenge", null, false);
-            mgc.ChallengeText = Build.Text(mgc.ChallengeCanvas.transform, "ChallengeText");
-            mgc.UnitUI = Build.Text(mgc.ChallengeCanvas.transform, "Unit", "Sec");
-            Build.Button(mgc.ChallengeCanvas.transform, "PracticeChallengeoff", mgc, "PracticeChallengeoff");
+            Build.ChallengeCanvas(mgc, "Sec", "Challenge", "Unit");
             sm.Practice = Build.Canvas("PracticeEnd", null, false);
             sm.PracticeHeading = Build.Text(sm.Practice.transform, "PracticeHeading");
             sm.PracticeStaminaImage = Build.Image(sm.Practice.transform, "Stamina");
-            var timer = Build.Text(sm.Practice.transform, "Timer").gameObject.AddComponent<Timer>();
-            timer.GameId = 4;
-            timer.inGame = true;
-            sm.Timer = timer.gameObject;
+            sm.Timer = Build.Timer(sm.Practice.transform, "Timer", 4);
             sm.PracticeMenuButtons = new[] { Build.Button(sm.Practice.transform, "TryAgain", mgc, "restart"), Build.Button(sm.Practice.transform, "Share", mgc, "ShareOnFb"),
                 Build.Button(sm.Practice.transform, "Continue", mgc, "menu") };
             Build.Button(sm.Practice.transform, "menu", mgc, "menu");
