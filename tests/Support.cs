@@ -51,6 +51,10 @@ namespace Tests
             return this;
         }
 
-        public void Dispose() { Player.Detach(); }
+        public void Dispose()
+        {
+            Player.Detach();
+            if (Directory.Exists(Data)) Directory.Delete(Data, true);
+        }
     }
 }
