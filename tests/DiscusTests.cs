@@ -23,11 +23,7 @@ namespace Tests
             return game.StartIn("Disk");
         }
 
-        static void Until(Game game, Func<bool> done, float seconds = 20f)
-        {
-            for (int i = 0; i < seconds * 60 && !done(); i++) game.Player.Frame();
-            Assert.True(done(), game.Output.ToString());
-        }
+        static void Until(Game game, Func<bool> done, float seconds = 20f) { game.Until(done, seconds); }
 
         /// <summary>Waits for the start, swipes left, right, left in their windows, then taps after the angle has risen for the given frames (2.5 degrees each).</summary>
         static void Throw(Game game, int angleFrames = 18)

@@ -21,11 +21,7 @@ namespace Tests
             return game.StartIn("lifting");
         }
 
-        static void Until(Game game, Func<bool> done, float seconds = 30f)
-        {
-            for (int i = 0; i < seconds * 60 && !done(); i++) game.Player.Frame();
-            Assert.True(done(), game.Output.ToString());
-        }
+        static void Until(Game game, Func<bool> done, float seconds = 30f) { game.Until(done, seconds); }
 
         /// <summary>Taps both halves of the screen, pairs times, a pair every gap seconds.</summary>
         static void Taps(Game game, int pairs, float gap)

@@ -43,6 +43,13 @@ namespace Tests
             return w.ToString();
         }
 
+        /// <summary>Steps frames until done holds, for at most that much game time, and fails if it never does.</summary>
+        public void Until(Func<bool> done, float seconds)
+        {
+            for (int i = 0; i < seconds * 60 && !done(); i++) Player.Frame();
+            Assert.True(done(), Output.ToString());
+        }
+
         /// <summary>A second run on the same data folder.</summary>
         public Game Restart()
         {
