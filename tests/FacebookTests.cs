@@ -28,6 +28,7 @@ namespace Tests
             Environment.SetEnvironmentVariable("FB_FIRST_NAME", "Ayesha");
             try
             {
+                using (new Online())
                 using (var game = new Game().Start())
                 {
                     game.Do("click Setting", "click FBLogin", "wait 2");
@@ -46,22 +47,31 @@ namespace Tests
         }
 
         [Fact]
-        public void CancelledLoginShowsNoOfflinePopup()
+        public void OfflineLoginShowsThePopupACancelledOneDoesNot()
         {
             using (var game = new Game().Start())
             {
                 game.Do("click errorMsgPopUpClose", "click Setting", "wait 1");
                 int seen = game.Output.ToString().Length;
-                FB.NextLoginCancelled = true;
                 game.Do("click FBLogin", "wait 2");
-                Assert.DoesNotContain("internet is not available", game.Output.ToString().Substring(seen));
-                Assert.Contains("FBLogin", game.Show());
+                Assert.Contains("internet is not available", game.Output.ToString().Substring(seen));
+                Assert.False(FB.IsLoggedIn);
+                game.Do("click errorMsgPopUpClose");
+                using (new Online())
+                {
+                    seen = game.Output.ToString().Length;
+                    FB.NextLoginCancelled = true;
+                    game.Do("click FBLogin", "wait 2");
+                    Assert.DoesNotContain("internet is not available", game.Output.ToString().Substring(seen));
+                    Assert.Contains("FBLogin", game.Show());
+                }
             }
         }
 
         [Fact]
         public void ShareFromTheRaceEndScreenLogsInFirst()
         {
+            using (new Online())
             using (var game = new Game().StartIn("Race"))
             {
                 var logs = Logs(() =>
@@ -78,6 +88,7 @@ namespace Tests
         [Fact]
         public void EndScreenLoginButtonGivesWayToTheShareButton()
         {
+            using (new Online())
             using (var game = new Game().StartIn("lifting"))
             {
                 var buttons = UnityEngine.Object.FindObjectOfType<MainGameController>().FaceBookButtons;
@@ -92,6 +103,7 @@ namespace Tests
         [Fact]
         public void InviteLogsInFirstAndTheWelcomeSendsAnAppRequest()
         {
+            using (new Online())
             using (var game = new Game().Start())
             {
                 var logs = Logs(() => game.Do("click InviteOnFB", "wait 2", "click ShareWithUsers"));
@@ -105,6 +117,7 @@ namespace Tests
         {
             try
             {
+                using (new Online())
                 using (var game = new Game().StartIn("Race"))
                 {
                     MultiplayerController.Instance.SignInAndStartMPGame();

@@ -3,10 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using GooglePlayGames;
 using Host;
 using UnityEngine;
@@ -17,54 +13,6 @@ namespace Tests
 {
     public class GooglePlayTests
     {
-        /// <summary>Online: HTTP_PROXY points WWW at a listener on this machine that answers 200.</summary>
-        sealed class Online : IDisposable
-        {
-            readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-
-            public Online()
-            {
-                listener.Start();
-                new Thread(Serve) { IsBackground = true }.Start();
-                Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
-            }
-
-            void Serve()
-            {
-                try
-                {
-                    while (true)
-                        using (var client = listener.AcceptTcpClient())
-                        {
-                            var stream = client.GetStream();
-                            stream.Read(new byte[8192], 0, 8192);
-                            var reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\nConnection: close\r\n\r\nok");
-                            stream.Write(reply, 0, reply.Length);
-                        }
-                }
-                catch (Exception) { }
-            }
-
-            public void Dispose()
-            {
-                Environment.SetEnvironmentVariable("HTTP_PROXY", null);
-                listener.Stop();
-                NewRun();
-            }
-        }
-
-        /// <summary>What a new process starts with: LeaderBoard's static caches empty.</summary>
-        static void NewRun()
-        {
-            LeaderBoard.Race = new List<LeaderBoardScoreModle>(); LeaderBoard.HurdleRace = new List<LeaderBoardScoreModle>();
-            LeaderBoard.LongJump = new List<LeaderBoardScoreModle>(); LeaderBoard.JavelinThrow = new List<LeaderBoardScoreModle>();
-            LeaderBoard.Swimming = new List<LeaderBoardScoreModle>(); LeaderBoard.Lifting = new List<LeaderBoardScoreModle>();
-            LeaderBoard.Discuss = new List<LeaderBoardScoreModle>();
-            LeaderBoard.DailyScore = new LeaderBoardScoreModle[7];
-            LeaderBoard.UserRecord = new LeaderBoardScoreModle[7];
-            LeaderBoard.Response = true;
-        }
-
         static void OtherPlayer(Game game, string board, string id, string name, long value)
         {
             File.AppendAllText(Path.Combine(game.Data, "gpgs_scores.txt"),
@@ -127,7 +75,7 @@ namespace Tests
                 game.Do("wait 3");
                 Assert.Equal(new[] { "1 Usain Bo... 10", "2 Player 12", "3 Slow 20" }, Rows());
 
-                NewRun();
+                Online.NewRun();
                 game.Restart().Start().Do("click scoreCard", "wait 3");
                 Assert.Equal(new[] { "1 Usain Bo... 10", "2 Player 12", "3 Slow 20" }, Rows());
             }
@@ -153,10 +101,10 @@ namespace Tests
                 }
 
                 // Offline next run: the record comes from scoreboard.json.
-                NewRun();
+                Online.NewRun();
                 game.Restart().Start();
                 Assert.Equal("9.5", LeaderBoard.DailyScore[0].playerScore);
-                NewRun();
+                Online.NewRun();
             }
         }
 

@@ -1,6 +1,11 @@
 // Test support: a fresh data folder and the host's player, as the README's start command runs it.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using Host;
 using Xunit;
 
@@ -62,6 +67,54 @@ namespace Tests
         {
             Player.Detach();
             if (Directory.Exists(Data)) Directory.Delete(Data, true);
+        }
+    }
+
+    /// <summary>Online: HTTP_PROXY points WWW at a listener on this machine that answers 200.</summary>
+    public sealed class Online : IDisposable
+    {
+        readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+
+        public Online()
+        {
+            listener.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+            Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+        }
+
+        void Serve()
+        {
+            try
+            {
+                while (true)
+                    using (var client = listener.AcceptTcpClient())
+                    {
+                        var stream = client.GetStream();
+                        stream.Read(new byte[8192], 0, 8192);
+                        var reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\nConnection: close\r\n\r\nok");
+                        stream.Write(reply, 0, reply.Length);
+                    }
+            }
+            catch (Exception) { }
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("HTTP_PROXY", null);
+            listener.Stop();
+            NewRun();
+        }
+
+        /// <summary>What a new process starts with: LeaderBoard's static caches empty.</summary>
+        public static void NewRun()
+        {
+            LeaderBoard.Race = new List<LeaderBoardScoreModle>(); LeaderBoard.HurdleRace = new List<LeaderBoardScoreModle>();
+            LeaderBoard.LongJump = new List<LeaderBoardScoreModle>(); LeaderBoard.JavelinThrow = new List<LeaderBoardScoreModle>();
+            LeaderBoard.Swimming = new List<LeaderBoardScoreModle>(); LeaderBoard.Lifting = new List<LeaderBoardScoreModle>();
+            LeaderBoard.Discuss = new List<LeaderBoardScoreModle>();
+            LeaderBoard.DailyScore = new LeaderBoardScoreModle[7];
+            LeaderBoard.UserRecord = new LeaderBoardScoreModle[7];
+            LeaderBoard.Response = true;
         }
     }
 }

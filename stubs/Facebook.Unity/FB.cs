@@ -10,7 +10,8 @@ namespace Facebook.Unity
     /// Facebook answered on this machine:
     /// - Init succeeds. A login made in an earlier run is kept in fb_session.txt in
     ///   Application.persistentDataPath until LogOut, as the SDK keeps its token.
-    /// - Login succeeds as the local user: first name from the environment variable FB_FIRST_NAME
+    /// - Login answers an error when offline (a WWW request to the Graph API fails: online means
+    ///   HTTP_PROXY points at a listener that answers), else succeeds as the local user: first name from the environment variable FB_FIRST_NAME
     ///   (default "Player"), id "local_fb_user". Setting NextLoginCancelled makes the next login
     ///   answer cancelled instead (a test setting; it turns itself off).
     /// - The Graph API answers "/me" (the fields id, first_name, name, last_name) and "/me/picture"
@@ -25,6 +26,7 @@ namespace Facebook.Unity
         internal const string UserId = "local_fb_user";
         internal const string FirstNameSetting = "FB_FIRST_NAME";
         internal const string SessionFile = "fb_session.txt";
+        private const string GraphUrl = "http://graph.facebook.com/";
 
         /// <summary>Test setting: the next login answers cancelled (then it is reset to false).</summary>
         public static bool NextLoginCancelled;
@@ -83,6 +85,11 @@ namespace Facebook.Unity
                 NextLoginCancelled = false;
                 Debug.Log("[FB] Login cancelled.");
                 result = new LoginResult(new Dictionary<string, object> { { "cancelled", true } }, null, true, null);
+            }
+            else if (new WWW(GraphUrl).error != null)
+            {
+                Debug.Log("[FB] Login failed: no network.");
+                result = new LoginResult(null, "Network error", false, null);
             }
             else
             {
