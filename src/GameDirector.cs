@@ -61,15 +61,6 @@ public class GameDirector : MonoBehaviour
 
         instance = this;
         DontDestroyOnLoad(gameObject);
-
-        if (leaderBoard == null)
-        {
-            leaderBoard = GetComponent<LeaderBoard>();
-        }
-        if (leaderBoard == null)
-        {
-            leaderBoard = gameObject.AddComponent<LeaderBoard>();
-        }
     }
 
     /// <summary>
@@ -312,6 +303,8 @@ public class GameDirector : MonoBehaviour
         {
             Debug.Log("Score " + (long)score + " reported to " + boardId + ": " + success);
         });
+        // The cached board shows the new score without a reload.
+        FindObjectOfType<MainGameController>().SetLeaderBoardList((long)score);
     }
 
     public void achievementComplete(string achievementId)

@@ -220,7 +220,9 @@ public class MainGameController : MonoBehaviour
             if (GameDirector.instance.leaderBoard.DataList(gameId)[i].playerName == PlayGamesPlatform.Instance.localUser.userName)
             {
                 float getScore = float.Parse(GameDirector.instance.leaderBoard.DataList(gameId)[i].playerScore);
-                if (getScore < Score)
+                // Times (race, hurdles, swimming) are better lower, and a row at 0 holds none yet.
+                bool lowerIsBetter = gameId == 0 || gameId == 1 || gameId == 4;
+                if (lowerIsBetter ? getScore <= 0 || Score < getScore : getScore < Score)
                 {
                     GameDirector.instance.leaderBoard.DataList(gameId)[i].playerScore = Score.ToString();
                     Debug.Log("List has been change " + GameDirector.instance.leaderBoard.DataList(gameId)[i].playerScore);

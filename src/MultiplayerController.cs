@@ -224,6 +224,10 @@ public class MultiplayerController : MonoBehaviour, RealTimeMultiplayerListener
     {
         Debug.Log(participant.DisplayName + " left the room");
         readyPlayerList.Remove(participant.ParticipantId);
+        // The leaver no longer counts: the players still in the room may all be ready now.
+        opponents.RemoveAll(o => o.GetSenderId() == participant.ParticipantId);
+        opponentsLongJump.RemoveAll(o => o.GetSenderId() == participant.ParticipantId);
+        CheckAllPlayersReady(Math.Max(opponents.Count, opponentsLongJump.Count));
     }
 
     public void OnPeersConnected(string[] participantIds)
@@ -277,6 +281,11 @@ public class MultiplayerController : MonoBehaviour, RealTimeMultiplayerListener
         {
             readyPlayerList.Remove(senderId);
         }
+        CheckAllPlayersReady(count);
+    }
+
+    void CheckAllPlayersReady(int count)
+    {
         if (!allPlayersReady && count > 0 && readyPlayerList.Count == count)
         {
             allPlayersReady = true;

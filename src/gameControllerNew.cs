@@ -491,6 +491,7 @@ public class gameControllerNew : MonoBehaviour
     void Practice(int gameId)
     {
         GameModel game = GameDirector.instance.dataModel.GetGame(gameId);
+        GameDirector.instance.gameSelectionManager.SelectListReset();
         GameDirector.instance.gameSelectionManager.RegisterGame(game);
 
         Debug.Log("game name is = " + GameDirector.instance.gameSelectionManager.GetNextGame().subgames[0].sceneName);

@@ -64,7 +64,7 @@ namespace Tests
                 OtherPlayer(game, "YOUR_RACE_LEADERBOARD_ID", "p1", "Usain Bolt", 10);
                 OtherPlayer(game, "YOUR_RACE_LEADERBOARD_ID", "p2", "Slow", 20);
                 game.Start().Do("click googleSignIn");
-                GameDirector.instance.ScoreSaveOnLeaderBoard(12.4f, "LEADERBOARD_ID", 0);
+                Social.ReportScore(12, "YOUR_RACE_LEADERBOARD_ID", ok => { });
                 game.Do("click scoreCard", "wait 3");
                 Assert.Equal(new[] { "1 Usain Bo... 10", "2 Player 12", "3 Slow 20" }, Rows());
                 Assert.Contains("row_user", game.Show());
@@ -78,6 +78,24 @@ namespace Tests
                 Online.NewRun();
                 game.Restart().Start().Do("click scoreCard", "wait 3");
                 Assert.Equal(new[] { "1 Usain Bo... 10", "2 Player 12", "3 Slow 20" }, Rows());
+            }
+        }
+
+        [Fact]
+        public void BoardShownAfterARaceHasTheNewBestTime()
+        {
+            using (new Online())
+            using (var game = new Game().Start())
+            {
+                game.Do("click googleSignIn");
+                Social.ReportScore(99, "YOUR_RACE_LEADERBOARD_ID", ok => { });
+                game.Do("click scoreCard", "wait 3");
+                Assert.Equal(new[] { "1 Player 99" }, Rows());
+                PlayerPrefs.SetInt("Race", 1);
+                game.Do("click MenuMethod", "click SelectTeam", "wait 1", "click TeamSelectMethod", "wait 1", "click MultiSelect0", "wait 1", "click PlayButton", "wait 1", "click Game0", "click playSelectedGames", "wait 9");
+                for (int i = 0; i < 180; i++) game.Do("tap", "wait 0.1");
+                game.Do("wait 8", "click ScoreBoard", "wait 3");
+                Assert.Equal(new[] { "1 Player " + (long)PlayerPrefs.GetFloat("01Scores") }, Rows());
             }
         }
 

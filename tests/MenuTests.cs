@@ -104,9 +104,11 @@ namespace Tests
         {
             using (var game = new Game().Start())
             {
-                game.Do("click errorMsgPopUpClose", "click profile", "click skills1", "click skills0", "click PracticeButton");
-                Assert.Equal("Race", Engine.SceneName);
-                Assert.Equal(new[] { 0 }, GameDirector.instance.gameSelectionManager.selectedGames.Select(g => g.id));
+                // An event picked before and left behind does not stand in for it.
+                game.Do("click errorMsgPopUpClose", "click PlayGame", "click MultiSelect0", "click PlayButton", "click Game0", "click proclose");
+                game.Do("click profile", "click skills0", "click skills1", "click PracticeButton");
+                Assert.Equal("Hurdle Race", Engine.SceneName);
+                Assert.Equal(new[] { 1 }, GameDirector.instance.gameSelectionManager.selectedGames.Select(g => g.id));
                 Assert.True(GameDirector.instance.Practice);
             }
         }

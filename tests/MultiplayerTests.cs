@@ -15,9 +15,9 @@ namespace Tests
         {
             using (var game = new Game().StartIn("Race"))
             {
-                game.Do("remote match 2", "remote join Ana", "remote join Bo", "wait 0.5");
-                Assert.Equal(new[] { "Ana", "Bo" }, Mp.opponents.Select(o => o.Name));
-                Assert.Equal(new[] { -1f, 1f }, Mp.opponents.Select(o => o.transform.position.z));
+                game.Do("remote match 3", "remote join Ana", "remote join Bo", "remote join Cy", "wait 0.5");
+                Assert.Equal(new[] { "Ana", "Bo", "Cy" }, Mp.opponents.Select(o => o.Name));
+                Assert.Equal(new[] { -1f, 1f }, Mp.opponents.Take(2).Select(o => o.transform.position.z));
                 var timer = Object.FindObjectOfType<timerTwo>();
 
                 // Bo is not ready: the team canvas passes and no gun fires.
@@ -25,7 +25,10 @@ namespace Tests
                 Assert.False(timer.startTime);
                 Assert.True(Mp.opponents[0].transform.position.x == 700f && Mp.opponents[0].ReadyPlayer);
 
+                // Bo is ready, Cy never is, until Cy leaves: those still in the room are all ready.
                 game.Do("remote send Bo 725.24 1 0 1", "wait 6");
+                Assert.False(timer.startTime);
+                game.Do("remote leave Cy", "wait 6");
                 Assert.True(timer.startTime, game.Output.ToString());
                 Assert.Equal((byte)'U', PlayGamesPlatform.Instance.RealTime.LastSent[0]);
             }
