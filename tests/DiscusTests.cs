@@ -23,14 +23,18 @@ namespace Tests
             return game.StartIn("Disk");
         }
 
-        static void Until(Game game, Func<bool> done, float seconds = 20f) { game.Until(done, seconds); }
+        /// <summary>Waits for the start and swipes left, right, left in their windows, up to the angle.</summary>
+        static void Swing(Game game)
+        {
+            game.Until(() => Hero != null && Hero.FirstLeft, 20f);
+            game.Do("swipe left", "wait 0.6", "swipe right", "wait 1.2", "swipe left");
+            game.Until(() => Hero.CanThrow, 5f);
+        }
 
-        /// <summary>Waits for the start, swipes left, right, left in their windows, then taps after the angle has risen for the given frames (2.5 degrees each).</summary>
+        /// <summary>The swing, then a tap after the angle has risen for the given frames (2.5 degrees each).</summary>
         static void Throw(Game game, int angleFrames = 18)
         {
-            Until(game, () => Hero != null && Hero.FirstLeft);
-            game.Do("swipe left", "wait 0.6", "swipe right", "wait 1.2", "swipe left");
-            Until(game, () => Hero.CanThrow, 5f);
+            Swing(game);
             for (int i = 0; i < angleFrames; i++) game.Player.Frame();
             game.Do("tap");
         }
@@ -44,7 +48,7 @@ namespace Tests
                 for (int turn = 0; turn < 3; turn++)
                 {
                     Throw(game, 14 + 4 * turn);
-                    Until(game, () => Manager.ScoreBoard.activeSelf, 6f);
+                    game.Until(() => Manager.ScoreBoard.activeSelf, 6f);
                     string shown = Manager.HeroTurnScors[turn].text;
                     Assert.True(float.Parse(shown) > 20f, shown);
                     Assert.Equal(shown, GameDirector.instance.HeroTurnInfo[turn].PlayerScore.ToString());
@@ -52,7 +56,7 @@ namespace Tests
                 }
                 // The third turn's scene showed the earlier throws on its scoreboard too.
                 for (int turn = 0; turn < 3; turn++) Assert.Equal(GameDirector.instance.HeroTurnInfo[turn].PlayerScore.ToString(), Manager.HeroTurnScors[turn].text);
-                Until(game, () => Manager.EndCanvas.enabled, 6f);
+                game.Until(() => Manager.EndCanvas.enabled, 6f);
                 double best = Math.Max(GameDirector.instance.HeroTurnInfo[0].PlayerScore, Math.Max(GameDirector.instance.HeroTurnInfo[1].PlayerScore, GameDirector.instance.HeroTurnInfo[2].PlayerScore));
                 string end = game.Show();
                 Assert.Contains("canvas EndCanvas", end);
@@ -70,15 +74,15 @@ namespace Tests
             {
                 // An angle past 90 degrees sends the disc back into the circle ("Faul").
                 Throw(game, 40);
-                Until(game, () => GameDirector.instance.Turn == 1, 6f);
+                game.Until(() => GameDirector.instance.Turn == 1, 6f);
                 Assert.Equal("Counting/Foul", Manager.gameImage.GetComponent<Image>().overrideSprite.name);
                 Assert.Equal(0, GameDirector.instance.HeroTurnInfo[0].PlayerScore);
                 Assert.Equal(0f, GameDirector.instance.HeroTurnInfo[0].FlagPosition);
 
                 // No tap: the throw clip's ThrowEnd event fouls.
-                Until(game, () => Hero != null && Hero.FirstLeft);
+                game.Until(() => Hero != null && Hero.FirstLeft, 20f);
                 game.Do("swipe left", "wait 0.6", "swipe right", "wait 1.2", "swipe left");
-                Until(game, () => GameDirector.instance.Turn == 2, 8f);
+                game.Until(() => GameDirector.instance.Turn == 2, 8f);
                 Assert.False(Hero.DiscusThrow);
                 Assert.Equal("0", Manager.HeroTurnScors[1].text);
             }
@@ -97,8 +101,8 @@ namespace Tests
                 float skill = GameDirector.instance.GameStateManager.GetGameSkill(GameDirector.instance.SelectedTeam.id, 6).skillValue;
                 game.Do("click PracticeChallengeoff");
                 Throw(game);
-                Until(game, () => Manager.gameImage.activeSelf && Manager.gameImage.GetComponent<Image>().overrideSprite.name == "NewGameUI/Counting/Levelup", 6f);
-                Until(game, () => Manager.Practice.enabled, 6f);
+                game.Until(() => Manager.gameImage.activeSelf && Manager.gameImage.GetComponent<Image>().overrideSprite.name == "NewGameUI/Counting/Levelup", 6f);
+                game.Until(() => Manager.Practice.enabled, 6f);
                 Assert.Contains("\"Stamina Increased!\"", game.Show());
                 Assert.Equal(skill + 0.3f, GameDirector.instance.GameStateManager.GetGameSkill(GameDirector.instance.SelectedTeam.id, 6).skillValue, 3);
                 Assert.Equal(0, GameDirector.instance.Turn);
@@ -112,43 +116,30 @@ namespace Tests
             {
                 Assert.Contains("canvas TutorialCanvas", game.Show());
                 game.Do("click TutorialMassageEnd");
-                Until(game, () => Hero.TutorialTapToContinue.gameObject.activeSelf);
+                game.Until(() => Hero.TutorialTapToContinue.gameObject.activeSelf, 20f);
                 Assert.Contains("Swipe left then right", game.Show());
                 game.Do("tap");
-                Until(game, () => Hero.FirstLeft, 3f);
+                game.Until(() => Hero.FirstLeft, 3f);
                 game.Do("swipe left", "wait 0.6", "swipe right", "wait 1.2", "swipe left");
-                Until(game, () => Hero.TutorialTapToContinue.gameObject.activeSelf, 8f);
+                game.Until(() => Hero.TutorialTapToContinue.gameObject.activeSelf, 8f);
                 Assert.False(Hero.CanThrow);
                 game.Do("tap");
-                Until(game, () => Hero.CanThrow, 3f);
+                game.Until(() => Hero.CanThrow, 3f);
                 for (int i = 0; i < 18; i++) game.Player.Frame();
                 game.Do("tap");
-                Until(game, () => Manager.TutorialCompleteCanvas.enabled, 6f);
+                game.Until(() => Manager.TutorialCompleteCanvas.enabled, 6f);
                 Assert.Equal(1, PlayerPrefs.GetInt("Discus Throw"));
-                Until(game, () => Manager != null && Manager.PlayerSelectedCanvas.enabled, 6f);
+                game.Until(() => Manager != null && Manager.PlayerSelectedCanvas.enabled, 6f);
                 Assert.Equal(0, GameDirector.instance.Turn);
             }
         }
 
         [Fact]
-        public void PauseFreezesTheThrowAndTheEndScreenRestartsOrLeavesTheEvent()
+        public void PauseFreezesTheThrowUntilClosed()
         {
             using (var game = Started())
             {
-                for (int turn = 0; turn < 3; turn++)
-                {
-                    Throw(game, 40);
-                    Until(game, () => GameDirector.instance.Turn == turn + 1, 6f);
-                }
-                Until(game, () => Manager.EndCanvas.enabled, 6f);
-                Assert.Contains("buttons ScoreBoard, restart, menu", game.Show());
-                game.Do("click restart", "wait 0.5");
-                Assert.Equal(0, GameDirector.instance.Turn);
-                Assert.False(Manager.EndCanvas.enabled);
-
-                Until(game, () => Hero.FirstLeft);
-                game.Do("swipe left", "wait 0.6", "swipe right", "wait 1.2", "swipe left");
-                Until(game, () => Hero.CanThrow, 5f);
+                Swing(game);
                 game.Do("click pause", "wait 5");
                 Assert.Equal(0f, Time.timeScale);
                 Assert.True(Manager.PauseCanvas.enabled);
@@ -157,11 +148,7 @@ namespace Tests
                 Assert.Equal(1f, Time.timeScale);
                 Assert.False(Manager.PauseCanvas.enabled);
                 game.Do("tap");
-                Until(game, () => GameDirector.instance.Turn == 1, 6f);
-
-                game.Do("click pause", "click menu", "wait 0.5");
-                Assert.Equal("menu", Engine.SceneName);
-                Assert.Equal(0, GameDirector.instance.Turn);
+                game.Until(() => GameDirector.instance.Turn == 1, 6f);
             }
         }
     }

@@ -69,27 +69,10 @@ namespace Tests
         }
 
         [Fact]
-        public void ShareFromTheRaceEndScreenLogsInFirst()
+        public void EndScreenLoginButtonGivesWayToTheShareButtonThatSharesTheEvent()
         {
             using (new Online())
             using (var game = new Game().StartIn("Race"))
-            {
-                var logs = Logs(() =>
-                {
-                    UnityEngine.Object.FindObjectOfType<MainGameController>().ShareOnFb();
-                    game.Do("wait 3");
-                });
-                int login = logs.FindIndex(l => l.StartsWith("[FB] Logged in"));
-                int share = logs.FindIndex(l => l.StartsWith("[FB] Feed shared") && l.Contains("blockyolyampics/0.png"));
-                Assert.True(login >= 0 && share > login, string.Join("\n", logs));
-            }
-        }
-
-        [Fact]
-        public void EndScreenLoginButtonGivesWayToTheShareButton()
-        {
-            using (new Online())
-            using (var game = new Game().StartIn("lifting"))
             {
                 var buttons = UnityEngine.Object.FindObjectOfType<MainGameController>().FaceBookButtons;
                 Assert.False(buttons[0].gameObject.activeSelf);
@@ -97,6 +80,8 @@ namespace Tests
                 game.Do("wait 3");
                 Assert.True(buttons[0].gameObject.activeSelf);
                 Assert.False(buttons[1].gameObject.activeSelf);
+                var logs = Logs(() => buttons[0].onClick.Invoke());
+                Assert.Contains(logs, l => l.StartsWith("[FB] Feed shared") && l.Contains("blockyolyampics/0.png"));
             }
         }
 

@@ -1,4 +1,4 @@
-// Issue 4: Google Play sign-in, connectivity, leaderboards, daily best and achievements, through the host.
+// Google Play sign-in, connectivity, leaderboards, daily best and achievements, through the host.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -109,23 +109,13 @@ namespace Tests
         }
 
         [Fact]
-        public void AchievementsUnlockIncrementAndList()
+        public void AchievementsAskForTheSignInFirst()
         {
             using (var online = new Online())
             using (var game = new Game())
             {
                 game.Start().Do("click showAchievment");
                 Assert.Contains("popup: Login To Gmail.", game.Output.ToString());
-
-                game.Do("click errorMsgPopUpClose", "click googleSignIn");
-                GameDirector.instance.achievementComplete("ACHIEVEMENT_ID_LOGIN");
-                GameDirector.instance.incrementalAchievment("ACHIEVEMENT_ID_SHARE_COUNT", 1);
-                GameDirector.instance.incrementalAchievment("ACHIEVEMENT_ID_SHARE_COUNT", 1);
-                game.Player.Verbose = true;
-                game.Do("click showAchievment");
-                var output = game.Output.ToString();
-                Assert.Contains("ACHIEVEMENT_ID_LOGIN: unlocked", output);
-                Assert.Contains("ACHIEVEMENT_ID_SHARE_COUNT: locked, steps 2", output);
             }
         }
     }

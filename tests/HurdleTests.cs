@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 6: the hurdle race (event 1, scene "Hurdle Race").
+    // The hurdle race (event 1, scene "Hurdle Race").
     public class HurdleTests
     {
         static Game Hurdles(bool tutorialDone = true)
@@ -42,7 +42,8 @@ namespace Tests
                 var end = game.Show().Split('\n').First(l => l.Contains("canvas EndPopUp"));
                 Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(end, "\"\\d+(\\.\\d+)?\"").Count);
                 Assert.True(PlayerPrefs.GetFloat("11Scores") > 10f);
-                Assert.Contains("\"1\"", File.ReadAllText(Path.Combine(game.Data, "scoreboard.json")));
+                var daily = SimpleJSON.JSON.Parse(File.ReadAllText(Path.Combine(game.Data, "scoreboard.json")))["Games"]["1"];
+                Assert.Equal(PlayerPrefs.GetFloat("11Scores").ToString(), daily[1].Value);
                 var records = GameDirector.instance.AIRecords;
                 Assert.Equal(1, records.AIWinValue(1) + records.AILostValue(1));
                 game.Do("click restart", "wait 1");

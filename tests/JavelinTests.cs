@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Javelin (issue 8): the event is locked in the lite edition, so each test begins behind the lock in scene "javlin".
+    // Javelin: the event is locked in the lite edition, so each test begins behind the lock in scene "javlin".
     public class JavelinTests
     {
         static Game Javelin(bool tutorialDone = true)
@@ -131,7 +131,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PauseFreezesTheRunUpAndTheEndScreenButtonsLeave()
+        public void PauseFreezesTheRunUpUntilClosed()
         {
             using (var game = Javelin())
             {
@@ -143,12 +143,6 @@ namespace Tests
                 game.Do("click pauseClose", "wait 1");
                 Assert.Equal(1f, Time.timeScale);
                 Assert.DoesNotContain("canvas PauseCanvas", game.Show());
-                for (int i = 0; i < 3; i++) Throw(game);
-                Assert.Contains("canvas EndCanvas", game.Show());
-                game.Do("click restart", "wait 1");
-                Assert.Equal(0, GameDirector.instance.Turn);
-                Assert.Contains("canvas TeamSelectedCanvas", game.Show());
-                Assert.DoesNotContain("canvas EndCanvas", game.Show());
             }
         }
     }

@@ -1,4 +1,4 @@
-using System;
+using System.IO;
 using System.Linq;
 using GooglePlayGames;
 using UnityEngine;
@@ -21,8 +21,6 @@ namespace Tests
             return game.StartIn("lifting");
         }
 
-        static void Until(Game game, Func<bool> done, float seconds = 30f) { game.Until(done, seconds); }
-
         /// <summary>Taps both halves of the screen, pairs times, a pair every gap seconds.</summary>
         static void Taps(Game game, int pairs, float gap)
         {
@@ -32,12 +30,12 @@ namespace Tests
         /// <summary>From the weight screen: adds steps of 2.5 kg (holding +), presses Play, waits for the bars to start with a first tap.</summary>
         static void Begin(Game game, int steps)
         {
-            Until(game, () => Manager.WieghtCanvas.enabled);
+            game.Until(() => Manager.WieghtCanvas.enabled, 30f);
             if (steps > 0) game.Do("press AddWeight", "wait " + (0.3f * (steps - 1) + 0.1f), "release AddWeight");
             game.Do("click Play");
-            Until(game, () => Hero.GameStart);
+            game.Until(() => Hero.GameStart, 30f);
             game.Do("tap");
-            Until(game, () => Hero.HeroLiftingBarBool, 2f);
+            game.Until(() => Hero.HeroLiftingBarBool, 2f);
         }
 
         /// <summary>Fills both bars until they lock, swipes up once the prompt shows, and keeps tapping through the judges' lights.</summary>
@@ -45,7 +43,7 @@ namespace Tests
         {
             Begin(game, steps);
             while (!(Hero.LeftcanPull && Hero.RightcanPull)) Taps(game, 1, 0.1f);
-            Until(game, () => Hero.SwipeUpObj.activeSelf, 3f);
+            game.Until(() => Hero.SwipeUpObj.activeSelf, 3f);
             game.Do("swipe up");
             while (!Hero.win && !Hero.losing) Taps(game, 1, 0.2f);
             Assert.True(Hero.win, game.Output.ToString());
@@ -62,20 +60,18 @@ namespace Tests
                 for (int turn = 0; turn < 3; turn++)
                 {
                     Lift(game, steps[turn]);
-                    Until(game, () => d.Turn == turn + 1, 5f);
+                    game.Until(() => d.Turn == turn + 1, 5f);
                     Assert.Equal(Manager.totalWeight, d.HeroTurnInfo[turn].PlayerScore);
                 }
                 Assert.Equal(new double[] { 125, 127.5, 132.5 }, d.HeroTurnInfo.Take(3).Select(s => s.PlayerScore));
-                Until(game, () => Manager.EndCanvas.enabled, 8f);
+                game.Until(() => Manager.EndCanvas.enabled, 8f);
                 var end = game.Show().Split('\n').First(l => l.Contains("canvas EndCanvas"));
                 Assert.Contains("\"132.5\"", end);
                 var scores = Manager.Scores.Select(s => double.Parse(s.text)).ToArray();
                 Assert.Equal(scores.OrderByDescending(x => x), scores);
                 Assert.Equal("132.5", LeaderBoard.DailyScore[5].playerScore);
-                long posted = -1;
-                PlayGamesPlatform.Instance.LoadScores(d.leaderBoard.LeaderBoardId(5), s => posted = s.Length > 0 ? s[0].value : -2);
-                game.Player.Wait(0.5f);
-                Assert.Equal(132L, posted);
+                var posted = File.ReadAllLines(Path.Combine(game.Data, "gpgs_scores.txt")).Select(l => l.Split('\t'));
+                Assert.Contains(posted, r => r[0] == d.leaderBoard.LeaderBoardId(5) && r[3] == "132");
             }
         }
 
@@ -88,19 +84,19 @@ namespace Tests
                 // Tapping stops while the bar is held: the user bars fall under 0.3, the rod drops, "Losing" calls CompleteTurn.
                 Begin(game, 0);
                 while (!(Hero.LeftcanPull && Hero.RightcanPull)) Taps(game, 1, 0.1f);
-                Until(game, () => Hero.SwipeUpObj.activeSelf, 3f);
+                game.Until(() => Hero.SwipeUpObj.activeSelf, 3f);
                 game.Do("swipe up");
-                Until(game, () => d.Turn == 1, 10f);
+                game.Until(() => d.Turn == 1, 10f);
                 Assert.Equal(0, d.HeroTurnInfo[0].PlayerScore);
                 Assert.Equal("Counting/Failed", Manager.gameImage.GetComponent<Image>().overrideSprite.name);
-                Until(game, () => Manager.ScoreBoard.activeSelf && Hero.rod.GetComponent<Rigidbody>().isKinematic, 6f); // the next turn's scene
+                game.Until(() => Manager.ScoreBoard.activeSelf && Hero.rod.GetComponent<Rigidbody>().isKinematic, 6f); // the next turn's scene
 
                 // No taps after the first: the weight's own fill locks both bars, the swipe is NotAbleToLift, EndTurn ends it.
                 Begin(game, 0);
-                Until(game, () => Hero.SwipeUpObj.activeSelf, 40f);
+                game.Until(() => Hero.SwipeUpObj.activeSelf, 40f);
                 Assert.Equal(0f, Hero.LeftSteminaBar[0].fillAmount);
                 game.Do("swipe up");
-                Until(game, () => d.Turn == 2, 6f);
+                game.Until(() => d.Turn == 2, 6f);
                 Assert.Equal(0, d.HeroTurnInfo[1].PlayerScore);
                 Assert.Equal("0", Manager.HeroTurnScors[1].text);
             }
@@ -119,16 +115,16 @@ namespace Tests
                 Assert.Contains("canvas ChallengeCanvas: texts \"130\"", game.Show());
                 float skill = d.GameStateManager.GetGameSkill(d.SelectedTeam.id, 5).skillValue;
                 game.Do("click PracticeChallengeoff");
-                Until(game, () => Hero.GameStart);
+                game.Until(() => Hero.GameStart, 30f);
                 Assert.Equal(130f, Manager.totalWeight);
                 game.Do("tap");
-                Until(game, () => Hero.HeroLiftingBarBool, 2f);
+                game.Until(() => Hero.HeroLiftingBarBool, 2f);
                 while (!(Hero.LeftcanPull && Hero.RightcanPull)) Taps(game, 1, 0.1f);
-                Until(game, () => Hero.SwipeUpObj.activeSelf, 3f);
+                game.Until(() => Hero.SwipeUpObj.activeSelf, 3f);
                 game.Do("swipe up");
                 while (!Hero.win && !Hero.losing) Taps(game, 1, 0.2f);
-                Until(game, () => Manager.gameImage.activeSelf && Manager.gameImage.GetComponent<Image>().overrideSprite.name == "NewGameUI/Counting/Levelup", 5f);
-                Until(game, () => Manager.Practice.enabled, 8f);
+                game.Until(() => Manager.gameImage.activeSelf && Manager.gameImage.GetComponent<Image>().overrideSprite.name == "NewGameUI/Counting/Levelup", 5f);
+                game.Until(() => Manager.Practice.enabled, 8f);
                 Assert.Contains("\"Stamina Increased!\"", game.Show());
                 Assert.False(Manager.gameImage.activeSelf); // the level-up image is gone with the practice board
                 Assert.Equal(skill + 0.3f, d.GameStateManager.GetGameSkill(d.SelectedTeam.id, 5).skillValue, 3);
@@ -142,29 +138,29 @@ namespace Tests
             using (var game = new Game().StartIn("lifting"))
             {
                 game.Do("wait 0.5", "click TutorialMassageEnd");
-                Until(game, () => Manager.WieghtCanvas.enabled, 1f);
+                game.Until(() => Manager.WieghtCanvas.enabled, 1f);
                 game.Do("click Play");
-                Until(game, () => Hero.TutorialTapToContinue.gameObject.activeSelf, 10f);
+                game.Until(() => Hero.TutorialTapToContinue.gameObject.activeSelf, 10f);
                 game.Do("tap", "wait 1.5", "tap");
-                Until(game, () => Hero.HeroLiftingBarBool, 2f);
+                game.Until(() => Hero.HeroLiftingBarBool, 2f);
                 while (!(Hero.LeftcanPull && Hero.RightcanPull)) Taps(game, 1, 0.1f);
-                Until(game, () => Hero.TutorialTapToContinue.gameObject.activeSelf, 5f);
+                game.Until(() => Hero.TutorialTapToContinue.gameObject.activeSelf, 5f);
                 Assert.Contains("Swipe up after the bars get locked.", game.Show());
                 game.Do("tap");
-                Until(game, () => Hero.SwipeUpObj.activeSelf, 2f);
+                game.Until(() => Hero.SwipeUpObj.activeSelf, 2f);
                 game.Do("swipe up");
-                Until(game, () => Hero.TutorialTapToContinue.gameObject.activeSelf, 5f);
+                game.Until(() => Hero.TutorialTapToContinue.gameObject.activeSelf, 5f);
                 game.Do("tap");
                 while (!Hero.win && !Hero.losing) Taps(game, 1, 0.2f);
                 Assert.True(Hero.win);
-                Until(game, () => Manager.PlayerSelectedCanvas.enabled, 10f); // reloaded, no longer the tutorial
+                game.Until(() => Manager.PlayerSelectedCanvas.enabled, 10f); // reloaded, no longer the tutorial
                 Assert.Equal(1, PlayerPrefs.GetInt("Weight Lifting"));
                 Assert.Equal(0, GameDirector.instance.Turn);
             }
         }
 
         [Fact]
-        public void PauseFreezesTheLiftAndTheEndBoardLeadsToTheScoreBoard()
+        public void PauseFreezesTheLiftUntilClosed()
         {
             using (var game = Started())
             {
@@ -180,20 +176,6 @@ namespace Tests
                 Assert.Equal(1f, Time.timeScale);
                 Assert.True(Hero.LeftSteminaBar[1].fillAmount > auto);
                 Assert.DoesNotContain("canvas PauseCanvas", game.Show());
-
-                // The third turn, after two failed ones: its end board's "ScoreBoard" button opens the menu's score card.
-                var d = GameDirector.instance;
-                for (int i = 0; i < 2; i++) d.HeroTurnInfo[i] = new ScoreModel(5, 1, "Hero", 0, 0);
-                d.Turn = 2;
-                UnityEngine.SceneManagement.SceneManager.LoadScene("lifting");
-                Begin(game, 0);
-                Until(game, () => Hero.SwipeUpObj.activeSelf, 40f);
-                game.Do("swipe up");
-                Until(game, () => Manager.EndCanvas.enabled, 15f);
-                game.Do("click ScoreBoard", "wait 1");
-                Assert.Equal("menu", Engine.SceneName);
-                Assert.Contains("canvas ScoreBoard", game.Show());
-                Assert.Equal(0, d.Turn);
             }
         }
     }

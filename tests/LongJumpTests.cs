@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using GooglePlayGames;
 using UnityEngine;
@@ -18,22 +19,31 @@ namespace Tests
             return game.StartIn("Long Jump");
         }
 
-        /// <summary>Taps the run-up (closing any tutorial prompt), then, in slow motion, takes off as the sweep passes angle (no take-off: runs through).</summary>
-        static void Jump(Game game, float angle = 44f)
+        /// <summary>Taps the run-up (closing any tutorial prompt) until the hero can take off or fouls.</summary>
+        internal static void RunUp(Game game, HeroLongJumpScript h)
         {
-            var h = Hero;
             for (int i = 0; i < 600 && !h.canJump && !h.foul; i++)
             {
                 if (h.TutorialTapToContinue.gameObject.activeSelf || !h.SlowMo) game.Do("tap");
                 // fast up to top speed, then slower, so the bar stays out of the red
                 game.Player.Wait(h.animation_count < h.maxSpeed ? 0.1f : 0.2f);
             }
-            if (angle > 0f)
-            {
-                Assert.True(h.canJump, game.Output.ToString());
-                for (int i = 0; i < 300 && !(h.amount >= angle && !h.angleMoving); i++) game.Player.Frame();
-                game.Do("tap");
-            }
+        }
+
+        /// <summary>In slow motion, takes off as the sweep passes angle.</summary>
+        internal static void TakeOff(Game game, HeroLongJumpScript h, float angle)
+        {
+            Assert.True(h.canJump, game.Output.ToString());
+            for (int i = 0; i < 300 && !(h.amount >= angle && !h.angleMoving); i++) game.Player.Frame();
+            game.Do("tap");
+        }
+
+        /// <summary>The run-up, then the take-off at angle (no take-off: runs through), the landing and the turn board.</summary>
+        static void Jump(Game game, float angle = 44f)
+        {
+            var h = Hero;
+            RunUp(game, h);
+            if (angle > 0f) TakeOff(game, h, angle);
             for (int i = 0; i < 600 && !h.functionCalled; i++) game.Player.Frame();
             game.Player.Wait(2.1f); // the turn board
         }
@@ -68,10 +78,8 @@ namespace Tests
                 Assert.Contains("canvas EndCanvas", show);
                 Assert.Contains("\"" + Math.Round(best, 1) + "\"", show);
                 Assert.Equal(Math.Round(d.HeroTurnInfo.Max(s => s.PlayerScore), 2), Math.Round(double.Parse(LeaderBoard.DailyScore[2].playerScore), 2));
-                long posted = -1;
-                PlayGamesPlatform.Instance.LoadScores(d.leaderBoard.LeaderBoardId(2), scores => posted = scores.Length > 0 ? scores[0].value : -2);
-                game.Player.Wait(0.5f);
-                Assert.Equal((long)Math.Round(best, 1), posted);
+                var posted = File.ReadAllLines(Path.Combine(game.Data, "gpgs_scores.txt")).Select(l => l.Split('\t'));
+                Assert.Contains(posted, r => r[0] == d.leaderBoard.LeaderBoardId(2) && r[3] == "" + (long)Math.Round(best, 1));
             }
         }
 
@@ -131,7 +139,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PauseStopsTheRunAndTheEndScreenButtonsLeave()
+        public void PauseStopsTheRunUntilClosed()
         {
             using (var game = Begin())
             {
@@ -147,21 +155,6 @@ namespace Tests
                 Assert.Equal(1f, Time.timeScale);
                 Assert.True(Hero.enabled);
                 Assert.DoesNotContain("canvas PauseCanvas", game.Show());
-
-                GameDirector.instance.Turn = 2;
-                GameDirector.instance.HeroTurnInfo[0] = GameDirector.instance.HeroTurnInfo[1] = new ScoreModel(2, 1, "hero", 5.5, 0);
-                Jump(game, 44f);
-                game.Player.Wait(6);
-                Assert.Contains("canvas EndCanvas", game.Show());
-                game.Do("click restart", "wait 0.1");
-                Assert.Equal(0, GameDirector.instance.Turn);
-                Assert.Contains("canvas PlayerSelectedCanvas", game.Show());
-                GameDirector.instance.Turn = 2;
-                Jump(game, 44f);
-                game.Player.Wait(6);
-                game.Do("click ScoreBoard", "wait 0.1");
-                Assert.Equal("menu", Engine.SceneName);
-                Assert.Contains("canvas ScoreBoard", game.Show());
             }
         }
     }

@@ -1,4 +1,4 @@
-// Issue 3: the main menu's jobs, played through the host's menu scene.
+// The main menu's jobs, played through the host's menu scene.
 using System;
 using System.Linq;
 using Host;
@@ -27,9 +27,19 @@ namespace Tests
 
                 game.Do("click errorMsgPopUpClose", "click Brazil", "click TeamSelectMethod");
                 Assert.Contains("canvas ModeSelect: texts \"Brazil\"", game.Show());
+                var director = GameDirector.instance;
+                director.GameStateManager.UpdateGameSkill(0, 0.3f);
+                float skill = director.GameStateManager.GetGameSkill(director.SelectedTeam.id, 0).skillValue;
+                director.SaveGameState();
 
-                game.Restart().Start().Do("click errorMsgPopUpClose", "click SelectTeam");
-                Assert.Equal("Brazil", GameDirector.instance.SelectedTeam.name);
+                game.Restart().Start();
+                director = GameDirector.instance;
+                Assert.Equal(skill, director.GameStateManager.GetGameSkill(director.SelectedTeam.id, 0).skillValue, 3);
+                // The restored team gets three other teams as opponents.
+                Assert.DoesNotContain(director.SelectedTeam.id, director.Selected_AI_Id);
+                Assert.Equal(3, director.Selected_AI_Id.Distinct().Count());
+                game.Do("click errorMsgPopUpClose", "click SelectTeam");
+                Assert.Equal("Brazil", director.SelectedTeam.name);
                 Assert.Contains("Brazil[on]", game.Show());
             }
         }
@@ -42,7 +52,7 @@ namespace Tests
                 GameDirector.instance.GameStateManager.UpdateGameSkill(0, 1.5f);
                 game.Do("click errorMsgPopUpClose", "click SelectTeam", "click TeamSelectMethod", "click profile");
                 Func<string, float> bars = name => Find("SkillBars").transform.Cast<Transform>().Last(t => t.name == name && t.gameObject.activeSelf)
-                    .GetComponentsInChildren<Image>().Where(i => i.name.StartsWith("SkillBar")).Sum(i => i.fillAmount);
+                    .gameObject.GetComponentsInChildren<Image>(false).Where(i => i.name.StartsWith("SkillBar")).Sum(i => i.fillAmount);
                 Assert.Equal(5f, bars("Race"), 2);
                 Assert.Equal(0f, bars("Hurdle Race"), 2);
 
@@ -63,7 +73,7 @@ namespace Tests
 
                 game.Do("click errorMsgPopUpClose", "click Game1", "wait 0.5");
                 Assert.Equal(0.2f, UnityEngine.Object.FindObjectOfType<Buttons_order_Menu>().bar.value, 3);
-                game.Do("click Game0", "click Game2");
+                game.Do("click Game0", "click Game1", "click Game2");
                 Assert.Contains("popup: Wait for the full version to play all athletic games", game.Output.ToString());
                 var selection = GameDirector.instance.gameSelectionManager;
                 Assert.Equal(new[] { 1, 0 }, selection.selectedGames.Select(g => g.id));

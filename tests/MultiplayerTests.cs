@@ -41,14 +41,9 @@ namespace Tests
                 var ana = Mp.opponentsLongJump.Single();
                 Assert.True(ana.OpponentName == "Ana" && ana.id == 2 && ana.ReadyPlayer);
                 var h = GameObject.Find("HeroMulti").GetComponent<HeroLongJumpScript>();
-                for (int i = 0; i < 600 && !h.canJump && !h.foul; i++)
-                {
-                    if (h.TutorialTapToContinue.gameObject.activeSelf || !h.SlowMo) game.Do("tap");
-                    game.Player.Wait(h.animation_count < h.maxSpeed ? 0.1f : 0.2f);
-                }
+                LongJumpTests.RunUp(game, h);
                 Assert.Null(PlayGamesPlatform.Instance.RealTime.LastSent);
-                for (int i = 0; i < 300 && !(h.amount >= 40f && !h.angleMoving); i++) game.Player.Frame();
-                game.Do("tap");
+                LongJumpTests.TakeOff(game, h, 40f);
                 Assert.Equal((byte)'L', PlayGamesPlatform.Instance.RealTime.LastSent[0]);
             }
         }
@@ -60,12 +55,12 @@ namespace Tests
             {
                 game.Do("wait 1", "remote match 1", "remote fail", "wait 0.2");
                 Assert.Contains("canvas GameSelect", game.Show());
-                Assert.False(PlayGamesPlatform.Instance.RealTime.InRoom);
+                Assert.StartsWith("room: no room", game.Show("remote show"));
             }
             using (var game = new Game().StartIn("Race"))
             {
                 game.Do("remote match 1", "remote join Ana", "wait 0.5", "click pause", "click menu", "wait 0.5");
-                Assert.False(PlayGamesPlatform.Instance.RealTime.InRoom);
+                Assert.StartsWith("room: no room", game.Show("remote show"));
                 Assert.Contains("scene: menu", game.Output.ToString());
             }
         }

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 5: the sprint (event 0, scene "Race").
+    // The sprint (event 0, scene "Race").
     public class RaceTests
     {
         // The player's rhythm: a tap every 0.1 s for the given seconds.
@@ -44,8 +44,9 @@ namespace Tests
                 var end = game.Show().Split('\n').First(l => l.Contains("canvas EndPopUp"));
                 Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(end, "\"1\\d\\.\\d+\"").Count);
                 Assert.True(PlayerPrefs.GetFloat("01Scores") > 10f);
-                Assert.Contains("\"0\"", File.ReadAllText(Path.Combine(game.Data, "scoreboard.json")));
-                Assert.Contains("Sec", File.ReadAllText(Path.Combine(game.Data, "scoreboard.json")));
+                var daily = SimpleJSON.JSON.Parse(File.ReadAllText(Path.Combine(game.Data, "scoreboard.json")))["Games"]["0"];
+                Assert.Equal(PlayerPrefs.GetFloat("01Scores").ToString(), daily[1].Value);
+                Assert.Equal("Sec", daily[3].Value);
                 Assert.Contains("" + (long)PlayerPrefs.GetFloat("01Scores"), File.ReadAllText(Path.Combine(game.Data, "gpgs_scores.txt")));
                 var records = GameDirector.instance.AIRecords;
                 Assert.Equal(1, records.AIWinValue(0) + records.AILostValue(0));

@@ -38,12 +38,13 @@ namespace Tests
             return this;
         }
 
-        public string Show()
+        /// <summary>What the action prints (by default `show`: the scene).</summary>
+        public string Show(string action = "show")
         {
             var w = new StringWriter();
             var old = Player.Out;
             Player.Out = w;
-            Player.Do("show");
+            Player.Do(action);
             Player.Out = old;
             return w.ToString();
         }

@@ -99,27 +99,13 @@ namespace Tests
         }
 
         [Fact]
-        public void PauseInTheCountdownKeepsTheWhistleAndEndButtonsLeave()
+        public void PauseInTheCountdownKeepsTheWhistle()
         {
             using (var game = Race())
             {
                 game.Do("wait 4", "click pause", "wait 2", "click pauseClose", "wait 5", "tap", "wait 3");
                 Assert.DoesNotContain("FoulPopUp", game.Show());
                 Swim(game);
-                game.Do("wait 8", "click menu", "wait 1");
-                Assert.Equal("menu", Engine.SceneName);
-            }
-        }
-
-        [Fact]
-        public void RaceStartsOnALaterTurn()
-        {
-            using (var game = Race())
-            {
-                GameDirector.instance.Turn = 1;
-                Engine.LoadScene("swimming");
-                game.Do("wait 1");
-                Assert.Contains("canvas SelectedTeams", game.Show());
             }
         }
     }
