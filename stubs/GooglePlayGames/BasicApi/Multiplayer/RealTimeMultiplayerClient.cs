@@ -90,8 +90,6 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 
         // ---------- the host's side (the remote players and the server) ----------
 
-        public bool InRoom { get { return mListener != null; } }
-
         /// <summary>A remote player joins the room; false when there is no room or it is full.</summary>
         public bool Join(string name)
         {
