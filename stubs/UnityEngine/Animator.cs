@@ -55,13 +55,10 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         internal string m_Name;
-        internal float m_NormalizedTime, m_Length, m_Speed;
-        internal bool m_Loop;
+        internal float m_NormalizedTime;
 
         public bool IsName(string name) { return m_Name != null && Animator.ShortName(name) == m_Name; }
         public float normalizedTime { get { return m_NormalizedTime; } }
-        public float length { get { return m_Length; } }
-        public float speed { get { return m_Speed; } }
     }
 
     public struct AnimatorClipInfo
@@ -139,11 +136,10 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            AnimationClip clip = CurrentClip();
             float len = StateLength();
             return new AnimatorStateInfo
             {
-                m_Name = m_State, m_Length = len, m_Speed = speed, m_Loop = clip != null && clip.m_Loop,
+                m_Name = m_State,
                 m_NormalizedTime = len > 0f ? m_Time / len : 0f
             };
         }

@@ -1,21 +1,12 @@
-// Part of the Unity engine stand-in: audio (plain stand-in: sources keep their state and play nothing).
+// Part of the Unity engine stand-in: audio (plain stand-in: sources keep their volume and play nothing).
 namespace UnityEngine
 {
-    public sealed class AudioClip : Object
-    {
-        private AudioClip() { }
-        public float length { get; internal set; }
-    }
-
     public sealed class AudioSource : Behaviour
     {
-        private bool m_Playing;
-        public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float time { get; set; }
 
-        public void Play() { m_Playing = true; }
-        public void Stop() { m_Playing = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public sealed class AudioListener : Behaviour

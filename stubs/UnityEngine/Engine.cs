@@ -18,7 +18,6 @@ namespace UnityEngine
         static readonly List<SceneInfo> s_Scenes = new List<SceneInfo>();
         static string s_PendingLoad;
         internal static string s_SceneName = "";
-        internal static int s_SceneIndex = -1;
 
         internal const float FrameDt = 1f / 60f;
         internal static double s_Time, s_UnscaledTime, s_FixedTime;
@@ -50,7 +49,7 @@ namespace UnityEngine
             }
             s_Objects.Clear(); s_Behaviours.Clear(); s_PendingAwake.Clear(); s_DestroyQueue.Clear();
             Coroutines.Clear();
-            s_Suppress = 0; s_PendingLoad = null; s_SceneName = ""; s_SceneIndex = -1;
+            s_Suppress = 0; s_PendingLoad = null; s_SceneName = "";
             s_Time = s_UnscaledTime = s_FixedTime = 0; s_DeltaTime = FrameDt; s_TimeScale = 1f; s_FixedDelta = 0.02f; s_InFixed = false; s_Frame = 0;
             s_Quit = false;
             s_KeysQueued.Clear(); s_Keys.Clear(); s_ButtonsQueued.Clear(); s_Buttons.Clear(); s_PointerOverUI = s_PointerOverUISet = false;
@@ -88,7 +87,6 @@ namespace UnityEngine
             DestroyTrees(roots);
             Compact();
             s_SceneName = scene.name;
-            s_SceneIndex = scene.index;
             s_Suppress++;
             try { scene.build(); }
             catch (Exception e) { LogException(e); }

@@ -37,13 +37,7 @@ namespace UnityEngine.EventSystems
         protected virtual void OnDisable() { if (s_Current == this) s_Current = null; }
     }
 
-    public abstract class AbstractEventData
-    {
-        protected bool m_Used;
-        public virtual void Reset() { m_Used = false; }
-    }
-
-    public class BaseEventData : AbstractEventData
+    public class BaseEventData
     {
         private readonly EventSystem m_EventSystem;
         public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
@@ -72,8 +66,6 @@ namespace UnityEngine.EventSystems
     {
         private GameObject m_GameObject;
         public GameObject gameObject { get { return m_GameObject; } set { m_GameObject = value; } }
-        public int index;
-        public void Clear() { this = new RaycastResult(); }
     }
 
     public interface IEventSystemHandler { }

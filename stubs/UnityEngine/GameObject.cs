@@ -13,7 +13,6 @@ namespace UnityEngine
         internal bool m_KeepOnLoad;
         internal bool m_InScene = true;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
         public GameObject(string name, params Type[] components) : this(name, true)
         {

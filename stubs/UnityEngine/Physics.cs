@@ -26,8 +26,6 @@ namespace UnityEngine
         public bool isKinematic { get; set; }
         public float maxAngularVelocity { get; set; } = 7f;
         public RigidbodyConstraints constraints { get; set; }
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
         // Applied at the next fixed step, as in Unity.
         internal Vector3 m_DeltaV, m_Accel, m_DeltaW, m_AngAccel;
@@ -160,39 +158,24 @@ namespace UnityEngine
 
     public class FixedJoint : Joint { }
 
-    public struct ContactPoint
-    {
-        internal Vector3 m_Point, m_Normal;
-        internal Collider m_This, m_Other;
-    }
-
     public class Collision
     {
         internal Collider m_Collider;
         internal Rigidbody m_Rigidbody;
-        internal Vector3 m_RelativeVelocity;
-        internal ContactPoint[] m_Contacts;
 
-        public Collider collider { get { return m_Collider; } }
-        public Transform transform { get { return m_Rigidbody != null ? m_Rigidbody.transform : m_Collider.transform; } }
         public GameObject gameObject { get { return m_Rigidbody != null ? m_Rigidbody.gameObject : m_Collider.gameObject; } }
     }
 
     public struct RaycastHit
     {
         internal Collider m_Collider;
-        internal Vector3 m_Point, m_Normal;
-        internal float m_Distance;
         public Collider collider { get { return m_Collider; } }
-        public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
     }
 
     public struct LayerMask
     {
         private int m_Mask;
-        private static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
 
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
     }
 
@@ -217,23 +200,21 @@ namespace UnityEngine
         // One fixed step: integrate the non-kinematic bodies (stopping them at solid surfaces), then send the trigger and collision messages.
         internal static void Simulate(float step)
         {
-            Dictionary<Rigidbody, Vector3> before = new Dictionary<Rigidbody, Vector3>(ReferenceEqualityComparer.Instance);
             List<Live> cols = Colliders();
             foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>())
             {
-                before[rb] = rb.velocity;
                 if (!rb.isKinematic) Integrate(rb, step, cols);
                 rb.m_DeltaV = rb.m_Accel = rb.m_DeltaW = rb.m_AngAccel = Vector3.zero;
             }
             foreach (Live l in cols)
                 if ((object)l.rb != null && !l.rb.isKinematic) l.now = l.c.World();
-            Detect(cols, before);
+            Detect(cols);
         }
 
         // After a frame's updates: the messages for colliders moved by the scripts (Translate, position).
         internal static void AfterFrame()
         {
-            Detect(Colliders(), null);
+            Detect(Colliders());
         }
 
         // ---- queries ----
@@ -251,10 +232,10 @@ namespace UnityEngine
             {
                 if (((1 << l.c.gameObject.layer) & layerMask) == 0) continue;
                 if (l.c.isTrigger && !queriesHitTriggers) continue;
-                float t; Vector3 n;
-                if (!RayHit(l.now, origin, dir, out t, out n) || t > best) continue;
+                float t;
+                if (!RayHit(l.now, origin, dir, out t) || t > best) continue;
                 best = t; found = true;
-                hitInfo.m_Collider = l.c; hitInfo.m_Distance = t; hitInfo.m_Point = origin + dir * t; hitInfo.m_Normal = n;
+                hitInfo.m_Collider = l.c;
             }
             return found;
         }
@@ -393,9 +374,9 @@ namespace UnityEngine
             return depth <= tolerance && Vector3.Dot(d, n) < 0f;
         }
 
-        private static bool RayHit(Aabb s, Vector3 o, Vector3 dir, out float t, out Vector3 n)
+        private static bool RayHit(Aabb s, Vector3 o, Vector3 dir, out float t)
         {
-            t = 0f; n = Vector3.zero;
+            t = 0f;
             if (s.sphere)
             {
                 Vector3 oc = o - s.sphereCenter;
@@ -405,18 +386,17 @@ namespace UnityEngine
                 if (disc < 0f) return false;
                 t = -b - Mathf.Sqrt(disc);
                 if (t < 0f) return false;
-                n = (o + dir * t - s.sphereCenter).normalized;
                 return true;
             }
-            float tOut;
+            float tOut; Vector3 n;
             if (!Slab(o, dir, s.min, s.max, out t, out tOut, out n) || t < 0f) return false;
             return true;
         }
 
-        private struct Event { public Collider self, other; public bool enter, trigger; public Vector3 relVel, normal, point; }
+        private struct Event { public Collider self, other; public bool enter, trigger; }
 
         // Pair states from the shapes now and at the last check: enter/exit, with a swept test so fast movers do not skip thin colliders.
-        private static void Detect(List<Live> cols, Dictionary<Rigidbody, Vector3> velocities)
+        private static void Detect(List<Live> cols)
         {
             HashSet<int> alive = new HashSet<int>();
             foreach (Live l in cols)
@@ -448,14 +428,14 @@ namespace UnityEngine
                     bool now = Overlap(A.now, B.now, Eps);
                     if (!was && (now || Crossed(A, B)))
                     {
-                        AddEvents(events, A, B, true, trigger, velocities);
+                        AddEvents(events, A, B, true, trigger);
                         if (now) s_Pairs[key] = trigger;
-                        else AddEvents(events, A, B, false, trigger, velocities);
+                        else AddEvents(events, A, B, false, trigger);
                     }
                     else if (was && !now)
                     {
                         s_Pairs.Remove(key);
-                        AddEvents(events, A, B, false, pairTrigger, velocities);
+                        AddEvents(events, A, B, false, pairTrigger);
                     }
                 }
             }
@@ -482,21 +462,10 @@ namespace UnityEngine
             return Slab(start, A.now.center - start, B.now.min - e, B.now.max + e, out tIn, out tOut, out n) && tOut >= 0f && tIn <= 1f;
         }
 
-        private static void AddEvents(List<Event> events, Live A, Live B, bool enter, bool trigger, Dictionary<Rigidbody, Vector3> velocities)
+        private static void AddEvents(List<Event> events, Live A, Live B, bool enter, bool trigger)
         {
-            Vector3 va = Velocity(A.rb, velocities), vb = Velocity(B.rb, velocities);
-            Vector3 n; float depth; int axis;
-            Penetration(A.now, B.now, out n, out depth, out axis);
-            Vector3 point = Vector3.Max(B.now.min, Vector3.Min(B.now.max, A.now.center));
-            events.Add(new Event { self = A.c, other = B.c, enter = enter, trigger = trigger, relVel = va - vb, normal = n, point = point });
-            events.Add(new Event { self = B.c, other = A.c, enter = enter, trigger = trigger, relVel = vb - va, normal = -n, point = point });
-        }
-
-        private static Vector3 Velocity(Rigidbody rb, Dictionary<Rigidbody, Vector3> velocities)
-        {
-            if (rb == null) return Vector3.zero;
-            Vector3 v;
-            return velocities != null && velocities.TryGetValue(rb, out v) ? v : rb.velocity;
+            events.Add(new Event { self = A.c, other = B.c, enter = enter, trigger = trigger });
+            events.Add(new Event { self = B.c, other = A.c, enter = enter, trigger = trigger });
         }
 
         // To the collider's object and to its Rigidbody's object, disabled behaviours included.
@@ -507,8 +476,7 @@ namespace UnityEngine
             string message = e.trigger ? (e.enter ? "OnTriggerEnter" : "OnTriggerExit") : (e.enter ? "OnCollisionEnter" : "OnCollisionExit");
             if (!e.trigger)
             {
-                ContactPoint cp = new ContactPoint { m_Point = e.point, m_Normal = e.normal, m_This = e.self, m_Other = e.other };
-                arg = new Collision { m_Collider = e.other, m_Rigidbody = e.other.attachedRigidbody, m_RelativeVelocity = e.relVel, m_Contacts = new[] { cp } };
+                arg = new Collision { m_Collider = e.other, m_Rigidbody = e.other.attachedRigidbody };
             }
             GameObject go = e.self.gameObject;
             go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);

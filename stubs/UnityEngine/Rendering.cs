@@ -42,37 +42,30 @@ namespace UnityEngine
     public sealed class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
     }
 
     public sealed class Shader : Object
     {
         private Shader() { }
-        public static Shader Find(string name) { return new Shader { name = name }; }
     }
 
     public class Material : Object
     {
-        public Shader shader { get; set; }
         public Color color { get; set; } = Color.white;
 
         private Material() { }
-        public Material(Shader shader) { this.shader = shader; }
+        public Material(Shader shader) { }
     }
 
     public class Texture : Object
     {
-        private int m_Width;
-        private int m_Height;
         protected Texture() { }
-        public virtual int width { get { return m_Width; } set { m_Width = value; } }
-        public virtual int height { get { return m_Height; } set { m_Height = value; } }
     }
 
     public sealed class Texture2D : Texture
     {
         private Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
     public sealed class RenderTexture : Texture
@@ -83,39 +76,27 @@ namespace UnityEngine
     public sealed class Sprite : Object
     {
         private Sprite() { }
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; }
 
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
+            return new Sprite { name = texture != null ? texture.name : "" };
         }
     }
 
     public sealed class TextMesh : Component
     {
         public string text { get; set; } = "";
-        public Color color { get; set; } = Color.white;
     }
 
     public sealed class ParticleSystem : Component
     {
-        private bool m_Playing = true;
         public bool enableEmission { get; set; } = true;
         public int maxParticles { get; set; } = 1000;
-
-        public void Play() { m_Playing = true; }
-        public void Stop() { m_Playing = false; }
-        public void Clear() { }
     }
 
     public static class GL
     {
-        public static bool invertCulling;
-        public static void SetRevertBackfacing(bool revertBackFaces) { invertCulling = revertBackFaces; }
+        public static void SetRevertBackfacing(bool revertBackFaces) { }
     }
 
     public static class Handheld

@@ -12,12 +12,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        internal string m_Name;
-        public string name { get { return m_Name; } }
-    }
-
     public class SceneManager
     {
         public static void LoadScene(string sceneName) { Engine.QueueLoad(sceneName); }

@@ -18,15 +18,12 @@ namespace UnityEngine
         public static void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback) { Active.LoadUsers(userIDs, callback); }
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
         public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
-        public static void LoadScores(string leaderboardID, Action<IScore[]> callback) { Active.LoadScores(leaderboardID, callback); }
-        public static ILeaderboard CreateLeaderboard() { return Active.CreateLeaderboard(); }
         public static void ShowAchievementsUI() { Active.ShowAchievementsUI(); }
     }
 }
 
 namespace UnityEngine.SocialPlatforms
 {
-    public enum UserState { Online, OnlineAndAway, OnlineAndBusy, Offline }
     public enum UserScope { Global, FriendsOnly }
     public enum TimeScope { Today, Week, AllTime }
 
@@ -43,11 +40,8 @@ namespace UnityEngine.SocialPlatforms
         void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback);
         void ReportProgress(string achievementID, double progress, Action<bool> callback);
         void ReportScore(long score, string board, Action<bool> callback);
-        void LoadScores(string leaderboardID, Action<IScore[]> callback);
-        ILeaderboard CreateLeaderboard();
         void ShowAchievementsUI();
         void Authenticate(ILocalUser user, Action<bool> callback);
-        void LoadScores(ILeaderboard board, Action<bool> callback);
     }
 
     public interface IUserProfile
@@ -64,7 +58,7 @@ namespace UnityEngine.SocialPlatforms
 
     public interface IScore
     {
-        long value { get; set; }
+        long value { get; }
         string formattedValue { get; }
         string userID { get; }
         int rank { get; }
@@ -75,8 +69,8 @@ namespace UnityEngine.SocialPlatforms
         void SetUserFilter(string[] userIDs);
         void LoadScores(Action<bool> callback);
         string id { get; set; }
-        UserScope userScope { get; set; }
-        Range range { get; set; }
+        UserScope userScope { get; }
+        Range range { get; }
         TimeScope timeScope { get; set; }
         IScore localUserScore { get; }
     }
@@ -90,11 +84,8 @@ namespace UnityEngine.SocialPlatforms
         public void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback) { if (callback != null) callback(new IUserProfile[0]); }
         public void ReportProgress(string achievementID, double progress, Action<bool> callback) { if (callback != null) callback(false); }
         public void ReportScore(long score, string board, Action<bool> callback) { if (callback != null) callback(false); }
-        public void LoadScores(string leaderboardID, Action<IScore[]> callback) { if (callback != null) callback(new IScore[0]); }
-        public ILeaderboard CreateLeaderboard() { return null; }
         public void ShowAchievementsUI() { }
         public void Authenticate(ILocalUser user, Action<bool> callback) { if (callback != null) callback(false); }
-        public void LoadScores(ILeaderboard board, Action<bool> callback) { if (callback != null) callback(false); }
     }
 }
 
@@ -104,9 +95,6 @@ namespace UnityEngine.SocialPlatforms.Impl
     {
         protected string m_UserName = "";
         protected string m_ID = "";
-        protected UserState m_State = UserState.Offline;
-
-        public UserProfile() { }
 
         public string userName { get { return m_UserName; } }
         public string id { get { return m_ID; } }

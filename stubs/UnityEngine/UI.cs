@@ -119,13 +119,10 @@ namespace UnityEngine.UI
 
     public class Scrollbar : Selectable
     {
-        public enum Direction { LeftToRight }
         public class ScrollEvent : UnityEvent<float> { }
 
         private float m_Value;
-        private float m_Size = 0.2f;
         public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
-        public Direction direction { get; set; } = Direction.LeftToRight;
 
         public float value
         {
@@ -138,7 +135,5 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(v);
             }
         }
-
-        public float size { get { return m_Size; } set { m_Size = Mathf.Clamp01(value); } }
     }
 }

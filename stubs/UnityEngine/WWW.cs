@@ -2,12 +2,11 @@
 using System;
 using System.Net;
 using System.Net.Http;
-using System.Text;
 using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         // HTTP_PROXY is read at each request, so a run can switch it (HttpClient's default proxy reads it once).
         private static HttpClient Client()
@@ -21,24 +20,20 @@ namespace UnityEngine
         private readonly object m_Lock = new object();
         private bool m_Done;
         private string m_Error;
-        private byte[] m_Bytes = new byte[0];
 
         public WWW(string url)
         {
-            this.url = url;
             Task.Run(() => Fetch(url)).Wait();
         }
 
         private async Task Fetch(string address)
         {
             string error = null;
-            byte[] data = new byte[0];
             try
             {
                 using (HttpClient client = Client())
                 using (HttpResponseMessage response = await client.GetAsync(address).ConfigureAwait(false))
                 {
-                    data = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
                     if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
                 }
             }
@@ -46,19 +41,13 @@ namespace UnityEngine
             {
                 error = e is TaskCanceledException ? "Request timeout" : e.GetBaseException().Message;
             }
-            lock (m_Lock) { m_Bytes = data; m_Error = error; m_Done = true; }
+            lock (m_Lock) { m_Error = error; m_Done = true; }
         }
 
-        public string url { get; private set; }
         public bool isDone { get { lock (m_Lock) return m_Done; } }
         public override bool keepWaiting { get { return !isDone; } }
 
         // Null on success (and while the request runs), else the failure.
         public string error { get { lock (m_Lock) return m_Error; } }
-        public byte[] bytes { get { lock (m_Lock) return m_Bytes; } }
-        public string text { get { return Encoding.UTF8.GetString(bytes); } }
-        public Texture2D texture { get { return new Texture2D(2, 2); } }
-
-        public void Dispose() { }
     }
 }
