@@ -17,13 +17,11 @@ namespace SimpleJSON
         public virtual void Add(string aKey, JSONNode aItem) { }
         public virtual void Add(JSONNode aItem) { Add("", aItem); }
 
-        public virtual JSONNode this[int aIndex] { get { return null; } set { } }
         public virtual JSONNode this[string aKey] { get { return null; } set { } }
 
         public virtual string Value { get { return ""; } set { } }
         public virtual int Count { get { return 0; } }
 
-        public virtual JSONNode Remove(string aKey) { return null; }
         public virtual JSONNode Remove(JSONNode aNode) { return aNode; }
 
         public override string ToString() { return "JSONNode"; }
@@ -68,16 +66,6 @@ namespace SimpleJSON
         public static bool operator !=(JSONNode a, object b)
         {
             return !(a == b);
-        }
-
-        public override bool Equals(object obj)
-        {
-            return ReferenceEquals(this, obj);
-        }
-
-        public override int GetHashCode()
-        {
-            return base.GetHashCode();
         }
 
         private static bool IsUnsetLazy(object o)
@@ -127,7 +115,7 @@ namespace SimpleJSON
     {
         private List<JSONNode> m_List = new List<JSONNode>();
 
-        public override JSONNode this[int aIndex]
+        public JSONNode this[int aIndex]
         {
             get
             {
@@ -200,22 +188,6 @@ namespace SimpleJSON
             set { Add(aKey, value); }
         }
 
-        public override JSONNode this[int aIndex]
-        {
-            get
-            {
-                if (aIndex < 0 || aIndex >= m_Keys.Count)
-                    return null;
-                return m_Dict[m_Keys[aIndex]];
-            }
-            set
-            {
-                if (aIndex < 0 || aIndex >= m_Keys.Count)
-                    return;
-                m_Dict[m_Keys[aIndex]] = value;
-            }
-        }
-
         public override int Count { get { return m_Keys.Count; } }
 
         public override void Add(string aKey, JSONNode aItem)
@@ -227,23 +199,14 @@ namespace SimpleJSON
             m_Dict[aKey] = aItem;
         }
 
-        public override JSONNode Remove(string aKey)
-        {
-            JSONNode tmp;
-            if (aKey == null || !m_Dict.TryGetValue(aKey, out tmp))
-                return null;
-            m_Dict.Remove(aKey);
-            m_Keys.Remove(aKey);
-            return tmp;
-        }
-
         public override JSONNode Remove(JSONNode aNode)
         {
             foreach (string k in m_Keys)
             {
                 if (ReferenceEquals(m_Dict[k], aNode))
                 {
-                    Remove(k);
+                    m_Dict.Remove(k);
+                    m_Keys.Remove(k);
                     break;
                 }
             }
@@ -347,12 +310,6 @@ namespace SimpleJSON
             return c ?? Set(new JSONClass());
         }
 
-        public override JSONNode this[int aIndex]
-        {
-            get { return (object)Created != null ? Created[aIndex] : new JSONLazyCreator(this); }
-            set { Array()[aIndex] = value; }
-        }
-
         public override JSONNode this[string aKey]
         {
             get { return (object)Created != null ? Created[aKey] : new JSONLazyCreator(this, aKey); }
@@ -377,7 +334,6 @@ namespace SimpleJSON
 
         public override int Count { get { return (object)Created != null ? Created.Count : 0; } }
 
-        public override JSONNode Remove(string aKey) { return (object)Created != null ? Created.Remove(aKey) : null; }
         public override JSONNode Remove(JSONNode aNode) { return (object)Created != null ? Created.Remove(aNode) : aNode; }
 
         // Reading AsArray/AsObject of a missing key creates that container (so it can be filled).

@@ -20,8 +20,7 @@ public class iTween : MonoBehaviour
         easeOutQuad,
         easeInSine,
         easeOutSine,
-        easeOutExpo,
-        linear
+        easeOutExpo
     }
 
     public enum LoopType
