@@ -226,14 +226,6 @@ public class MultiplayerController : MonoBehaviour, RealTimeMultiplayerListener
         readyPlayerList.Remove(participant.ParticipantId);
     }
 
-    public void OnPeersConnected(string[] participantIds)
-    {
-    }
-
-    public void OnPeersDisconnected(string[] participantIds)
-    {
-    }
-
     // An update reaches the opponent with the sender's id; once every opponent is ready, the race
     // starts.
     public void OnRealTimeMessageReceived(bool isReliable, string senderId, byte[] data)

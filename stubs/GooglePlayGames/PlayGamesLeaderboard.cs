@@ -2,15 +2,13 @@
 namespace GooglePlayGames
 {
     using System;
-    using System.Collections.Generic;
     using GooglePlayGames.BasicApi;
     using UnityEngine.SocialPlatforms;
     using Range = UnityEngine.SocialPlatforms.Range;
 
     /// <summary>
     /// A board object for ILeaderboard.LoadScores: id, timeScope, range (from is 1-based), userScope
-    /// and an optional user filter. After loading, scores holds the rows and localUserScore the
-    /// player's row.
+    /// and an optional user filter. After loading, localUserScore holds the player's row.
     /// </summary>
     public class PlayGamesLeaderboard : ILeaderboard
     {
@@ -21,9 +19,6 @@ namespace GooglePlayGames
         private string[] mFilteredUserIds;
 
         private IScore mLocalUserScore;
-        private uint mMaxRange;
-        private List<PlayGamesScore> mScoreList = new List<PlayGamesScore>();
-        private string mTitle;
 
         public PlayGamesLeaderboard(string id)
         {
@@ -52,13 +47,11 @@ namespace GooglePlayGames
         public UserScope userScope
         {
             get { return mUserScope; }
-            set { mUserScope = value; }
         }
 
         public Range range
         {
             get { return mRange; }
-            set { mRange = value; }
         }
 
         public TimeScope timeScope
@@ -83,18 +76,6 @@ namespace GooglePlayGames
             if (data.Valid)
             {
                 mLocalUserScore = data.PlayerScore;
-                mMaxRange = (uint)data.ApproximateCount;
-                mTitle = data.Title;
-                mScoreList.Clear();
-                foreach (IScore s in data.Scores)
-                {
-                    PlayGamesScore ps = s as PlayGamesScore;
-                    if (ps != null && (mFilteredUserIds == null || mFilteredUserIds.Length == 0
-                        || Array.IndexOf(mFilteredUserIds, ps.userID) >= 0))
-                    {
-                        mScoreList.Add(ps);
-                    }
-                }
             }
             return data.Valid;
         }

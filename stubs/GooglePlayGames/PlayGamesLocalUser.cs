@@ -24,11 +24,6 @@ namespace GooglePlayGames
             mPlatform.Authenticate(callback);
         }
 
-        public void Authenticate(Action<bool> callback, bool silent)
-        {
-            mPlatform.Authenticate(callback, silent);
-        }
-
         public bool authenticated
         {
             get { return mPlatform.IsAuthenticated(); }

@@ -27,15 +27,13 @@ namespace GooglePlayGames
 
         private static volatile PlayGamesPlatform sInstance = null;
 
-        private readonly PlayGamesClientConfiguration mConfiguration;
         private readonly PlayGamesLocalUser mLocalUser;
         private bool mAuthenticated;
         private string mPlayerName = string.Empty;
         private string mDefaultLbUi;
 
-        internal PlayGamesPlatform(PlayGamesClientConfiguration configuration)
+        internal PlayGamesPlatform()
         {
-            mConfiguration = configuration;
             mLocalUser = new PlayGamesLocalUser(this);
         }
 
@@ -61,7 +59,7 @@ namespace GooglePlayGames
                 Debug.LogWarning("[GPGS] PlayGamesPlatform already initialized. Ignoring this call.");
                 return;
             }
-            sInstance = new PlayGamesPlatform(configuration);
+            sInstance = new PlayGamesPlatform();
         }
 
         /// <summary>Makes this platform Social.Active and answers it.</summary>
@@ -355,7 +353,7 @@ namespace GooglePlayGames
             for (int i = 0; i < ranked.Count; i++)
             {
                 PlayGamesStore.ScoreRow r = ranked[i];
-                PlayGamesScore s = new PlayGamesScore(r.Day, leaderboardId, (ulong)(i + 1), r.PlayerId, (ulong)r.Value, string.Empty);
+                PlayGamesScore s = new PlayGamesScore((ulong)(i + 1), r.PlayerId, (ulong)r.Value);
                 all.Add(s);
                 if (r.PlayerId == LocalPlayerId)
                 {
@@ -382,10 +380,9 @@ namespace GooglePlayGames
             }
             LeaderboardScoreData data = new LeaderboardScoreData(leaderboardId, ResponseStatus.Success);
             data.Title = leaderboardId;
-            data.ApproximateCount = (ulong)ranked.Count;
             data.Scores = page.ToArray();
             // No score yet: a row with rank 0 and value 0, as the service answers.
-            data.PlayerScore = mine ?? new PlayGamesScore(DateTime.MinValue, leaderboardId, 0, LocalPlayerId, 0, string.Empty);
+            data.PlayerScore = mine ?? new PlayGamesScore(0, LocalPlayerId, 0);
             return data;
         }
 

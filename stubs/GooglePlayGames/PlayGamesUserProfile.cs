@@ -4,18 +4,16 @@ namespace GooglePlayGames
     using UnityEngine;
     using UnityEngine.SocialPlatforms;
 
-    /// <summary>A player's public profile. The stand-in has no avatars.</summary>
+    /// <summary>A player's public profile. The stand-in has no avatars (avatarUrl is ignored).</summary>
     public class PlayGamesUserProfile : IUserProfile
     {
         private string mDisplayName;
         private string mPlayerId;
-        private string mAvatarUrl;
 
         internal PlayGamesUserProfile(string displayName, string playerId, string avatarUrl)
         {
             mDisplayName = displayName;
             mPlayerId = playerId;
-            mAvatarUrl = avatarUrl;
         }
 
         public virtual string userName
@@ -26,22 +24,6 @@ namespace GooglePlayGames
         public virtual string id
         {
             get { return mPlayerId; }
-        }
-
-        public override bool Equals(object obj)
-        {
-            PlayGamesUserProfile other = obj as PlayGamesUserProfile;
-            return other != null && other.id == id;
-        }
-
-        public override int GetHashCode()
-        {
-            return id != null ? id.GetHashCode() : 0;
-        }
-
-        public override string ToString()
-        {
-            return string.Format("[Player: '{0}' (id {1})]", userName, id);
         }
     }
 }

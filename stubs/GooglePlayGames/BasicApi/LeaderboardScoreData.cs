@@ -11,7 +11,6 @@ namespace GooglePlayGames.BasicApi
     {
         private readonly string mId;
         private ResponseStatus mStatus;
-        private ulong mApproxCount;
         private string mTitle;
         private IScore mPlayerScore;
         private IScore[] mScores = new IScore[0];
@@ -25,12 +24,6 @@ namespace GooglePlayGames.BasicApi
         public bool Valid
         {
             get { return mStatus == ResponseStatus.Success || mStatus == ResponseStatus.SuccessWithStale; }
-        }
-
-        public ulong ApproximateCount
-        {
-            get { return mApproxCount; }
-            internal set { mApproxCount = value; }
         }
 
         public string Title
@@ -54,12 +47,6 @@ namespace GooglePlayGames.BasicApi
         {
             get { return mScores; }
             internal set { mScores = value ?? new IScore[0]; }
-        }
-
-        public override string ToString()
-        {
-            return string.Format("[LeaderboardScoreData: mId={0}, mStatus={1}, mApproxCount={2}, mTitle={3}]",
-                mId, mStatus, mApproxCount, mTitle);
         }
     }
 }

@@ -49,7 +49,7 @@ namespace GooglePlayGames.BasicApi.Multiplayer
             mRoom.Clear();
             LastSent = null;
             SentCount = 0;
-            mRoom.Add(new Participant(PlayGamesPlatform.Instance.GetUserDisplayName(), "p_0", Participant.ParticipantStatus.Joined, null, true));
+            mRoom.Add(new Participant(PlayGamesPlatform.Instance.GetUserDisplayName(), "p_0"));
             Debug.Log("[GPGS] Quick game for variant " + variant + ": waiting for " + minOpponents + " opponents.");
             Post(l => l.OnRoomSetupProgress(20f));
         }
@@ -99,20 +99,16 @@ namespace GooglePlayGames.BasicApi.Multiplayer
             {
                 return false;
             }
-            Participant p = new Participant(name, "p_" + (++mLastId), Participant.ParticipantStatus.Joined, null, true);
+            Participant p = new Participant(name, "p_" + (++mLastId));
             mRoom.Add(p);
-            if (mConnected)
-            {
-                Post(l => l.OnPeersConnected(new[] { p.ParticipantId }));
-            }
-            else if (mRoom.Count - 1 >= mMinOpponents)
+            if (!mConnected && mRoom.Count - 1 >= mMinOpponents)
             {
                 mConnected = true;
                 Debug.Log("[GPGS] Room connected (variant " + mVariant + ", " + (mRoom.Count - 1) + " opponents).");
                 Post(l => l.OnRoomSetupProgress(100f));
                 Post(l => l.OnRoomConnected(true));
             }
-            else
+            else if (!mConnected)
             {
                 float percent = 20f + 80f * (mRoom.Count - 1) / mMinOpponents;
                 Post(l => l.OnRoomSetupProgress(percent));
@@ -144,7 +140,6 @@ namespace GooglePlayGames.BasicApi.Multiplayer
             if (mConnected)
             {
                 Post(l => l.OnParticipantLeft(p));
-                Post(l => l.OnPeersDisconnected(new[] { p.ParticipantId }));
             }
             return true;
         }

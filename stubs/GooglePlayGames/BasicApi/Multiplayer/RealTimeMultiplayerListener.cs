@@ -1,4 +1,4 @@
-// Replaces the Google Play Games plugin's Multiplayer.RealTimeMultiplayerListener (the 0.9 interface); plain stand-in for the service (the server is not rebuilt).
+// Replaces the Google Play Games plugin's Multiplayer.RealTimeMultiplayerListener (the 0.9 interface, without the peer callbacks, which the game left empty); plain stand-in for the service (the server is not rebuilt).
 namespace GooglePlayGames.BasicApi.Multiplayer
 {
     /// <summary>The game's callbacks of a real-time room.</summary>
@@ -11,10 +11,6 @@ namespace GooglePlayGames.BasicApi.Multiplayer
         void OnLeftRoom();
 
         void OnParticipantLeft(Participant participant);
-
-        void OnPeersConnected(string[] participantIds);
-
-        void OnPeersDisconnected(string[] participantIds);
 
         void OnRealTimeMessageReceived(bool isReliable, string senderId, byte[] data);
     }
