@@ -14,9 +14,8 @@ namespace Facebook.Unity
     ///   HTTP_PROXY points at a listener that answers), else succeeds as the local user: first name from the environment variable FB_FIRST_NAME
     ///   (default "Player"), id "local_fb_user". Setting NextLoginCancelled makes the next login
     ///   answer cancelled instead (a test setting; it turns itself off).
-    /// - The Graph API answers "/me" (the fields id, first_name, name, last_name) and "/me/picture"
-    ///   (a blank texture of the asked width and height) while logged in; other queries answer an
-    ///   error.
+    /// - The Graph API answers "/me" (id and first_name, the field the game asks for) and
+    ///   "/me/picture" (a blank texture) while logged in; other queries answer an error.
     /// - Share, feed share, invite and app requests answer success and are logged.
     /// Every callback is called synchronously, before the call returns. As in the SDK, calls other
     /// than Init, IsInitialized and IsLoggedIn throw before Init.
@@ -244,7 +243,7 @@ namespace Facebook.Unity
         private static void SetLoggedIn(List<string> permissions)
         {
             sLoggedIn = true;
-            AccessToken.CurrentAccessToken = new AccessToken("stand_in_token", UserId, DateTime.UtcNow.AddDays(60), permissions, DateTime.UtcNow);
+            AccessToken.CurrentAccessToken = new AccessToken("stand_in_token", UserId, DateTime.UtcNow.AddDays(60));
         }
 
         private static string SessionPath()
@@ -264,25 +263,11 @@ namespace Facebook.Unity
             File.WriteAllText(path, loggedIn ? "logged_in\n" : "logged_out\n");
         }
 
-        /// <summary>Answers "/me" and "/me/picture"; the query string may carry fields, width, height and type.</summary>
+        /// <summary>Answers "/me" and "/me/picture"; the query string (fields, sizes) is not read.</summary>
         private static GraphResult Graph(string query, HttpMethod method)
         {
-            string path = query;
-            Dictionary<string, string> args = new Dictionary<string, string>();
             int q = query.IndexOf('?');
-            if (q >= 0)
-            {
-                path = query.Substring(0, q);
-                foreach (string pair in query.Substring(q + 1).Split('&'))
-                {
-                    int eq = pair.IndexOf('=');
-                    if (eq > 0)
-                    {
-                        args[pair.Substring(0, eq).ToLowerInvariant()] = Uri.UnescapeDataString(pair.Substring(eq + 1));
-                    }
-                }
-            }
-            path = path.Trim('/').ToLowerInvariant();
+            string path = (q >= 0 ? query.Substring(0, q) : query).Trim('/').ToLowerInvariant();
             if (!sLoggedIn)
             {
                 return new GraphResult(null, "An active access token must be used to query information about the current user.", null);
@@ -293,53 +278,13 @@ namespace Facebook.Unity
             }
             if (path == "me")
             {
-                string first = FirstName();
-                Dictionary<string, object> known = new Dictionary<string, object>
-                {
-                    { "id", UserId }, { "first_name", first }, { "name", first }, { "last_name", string.Empty },
-                };
-                Dictionary<string, object> values = new Dictionary<string, object>();
-                string fields;
-                if (!args.TryGetValue("fields", out fields) || fields.Trim().Length == 0)
-                {
-                    fields = "name";
-                }
-                foreach (string f in fields.Split(','))
-                {
-                    string key = f.Trim().ToLowerInvariant();
-                    if (known.ContainsKey(key))
-                    {
-                        values[key] = known[key];
-                    }
-                }
-                values["id"] = UserId;
-                return new GraphResult(values, null, null);
+                return new GraphResult(new Dictionary<string, object> { { "id", UserId }, { "first_name", FirstName() } }, null, null);
             }
             if (path == "me/picture")
             {
-                string type;
-                args.TryGetValue("type", out type);
-                int size = type == "large" ? 200 : type == "normal" ? 100 : 50;
-                int width = ParseSize(args, "width", size);
-                int height = ParseSize(args, "height", size);
-                Dictionary<string, object> values = new Dictionary<string, object>
-                {
-                    { "width", width }, { "height", height }, { "is_silhouette", true },
-                };
-                return new GraphResult(values, null, new Texture2D(width, height));
+                return new GraphResult(null, null, new Texture2D(128, 128));
             }
             return new GraphResult(null, "Unsupported get request: /" + path, null);
-        }
-
-        private static int ParseSize(Dictionary<string, string> args, string key, int fallback)
-        {
-            string s;
-            int v;
-            if (args.TryGetValue(key, out s) && int.TryParse(s, out v) && v > 0)
-            {
-                return v;
-            }
-            return fallback;
         }
     }
 }

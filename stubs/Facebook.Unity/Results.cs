@@ -5,8 +5,9 @@ namespace Facebook.Unity
     using UnityEngine;
 
     /// <summary>
-    /// A result as the stand-in answers it: RawResult is a small JSON text and ResultDictionary the
-    /// same values; Error is null on success; Cancelled is true only for a cancelled dialog.
+    /// A result as the stand-in answers it: ResultDictionary holds its values; RawResult is "{}" on
+    /// success and empty with an Error; Error is null on success; Cancelled is true only for a
+    /// cancelled dialog.
     /// </summary>
     internal class ResultBase : IResult
     {
@@ -15,7 +16,7 @@ namespace Facebook.Unity
             ResultDictionary = values ?? new Dictionary<string, object>();
             Error = error;
             Cancelled = cancelled;
-            RawResult = error != null ? "{\"error\":" + Quote(error) + "}" : ToJson(ResultDictionary);
+            RawResult = error != null ? string.Empty : "{}";
         }
 
         public string Error { get; private set; }
@@ -25,53 +26,6 @@ namespace Facebook.Unity
         public string RawResult { get; protected set; }
 
         public bool Cancelled { get; private set; }
-
-        public override string ToString()
-        {
-            return GetType().Name + ": " + RawResult;
-        }
-
-        internal static string ToJson(IDictionary<string, object> values)
-        {
-            List<string> parts = new List<string>();
-            foreach (KeyValuePair<string, object> kv in values)
-            {
-                object v = kv.Value;
-                string text;
-                if (v == null)
-                {
-                    text = "null";
-                }
-                else if (v is bool)
-                {
-                    text = (bool)v ? "true" : "false";
-                }
-                else if (v is int || v is long)
-                {
-                    text = v.ToString();
-                }
-                else if (v is IEnumerable<string>)
-                {
-                    List<string> items = new List<string>();
-                    foreach (string s in (IEnumerable<string>)v)
-                    {
-                        items.Add(Quote(s));
-                    }
-                    text = "[" + string.Join(",", items.ToArray()) + "]";
-                }
-                else
-                {
-                    text = Quote(v.ToString());
-                }
-                parts.Add(Quote(kv.Key) + ":" + text);
-            }
-            return "{" + string.Join(",", parts.ToArray()) + "}";
-        }
-
-        private static string Quote(string s)
-        {
-            return "\"" + (s ?? string.Empty).Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
-        }
     }
 
     internal class LoginResult : ResultBase, ILoginResult
