@@ -230,14 +230,6 @@ public class MultiplayerController : MonoBehaviour, RealTimeMultiplayerListener
         CheckAllPlayersReady(Math.Max(opponents.Count, opponentsLongJump.Count));
     }
 
-    public void OnPeersConnected(string[] participantIds)
-    {
-    }
-
-    public void OnPeersDisconnected(string[] participantIds)
-    {
-    }
-
     // An update reaches the opponent with the sender's id; once every opponent is ready, the race
     // starts.
     public void OnRealTimeMessageReceived(bool isReliable, string senderId, byte[] data)

@@ -42,7 +42,7 @@ namespace Tests
                 var end = game.Show().Split('\n').First(l => l.Contains("canvas EndPopUp"));
                 Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(end, "\"\\d+(\\.\\d+)?\"").Count);
                 Assert.True(PlayerPrefs.GetFloat("11Scores") > 10f);
-                var daily = SimpleJSON.JSON.Parse(File.ReadAllText(Path.Combine(game.Data, "scoreboard.json")))["Games"]["1"];
+                var daily = SimpleJSON.JSON.Parse(File.ReadAllText(Path.Combine(game.Data, "scoreboard.json")))["Games"]["1"].AsArray;
                 Assert.Equal(PlayerPrefs.GetFloat("11Scores").ToString(), daily[1].Value);
                 var records = GameDirector.instance.AIRecords;
                 Assert.Equal(1, records.AIWinValue(1) + records.AILostValue(1));

@@ -44,7 +44,7 @@ namespace Tests
                 var end = game.Show().Split('\n').First(l => l.Contains("canvas EndPopUp"));
                 Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(end, "\"1\\d\\.\\d+\"").Count);
                 Assert.True(PlayerPrefs.GetFloat("01Scores") > 10f);
-                var daily = SimpleJSON.JSON.Parse(File.ReadAllText(Path.Combine(game.Data, "scoreboard.json")))["Games"]["0"];
+                var daily = SimpleJSON.JSON.Parse(File.ReadAllText(Path.Combine(game.Data, "scoreboard.json")))["Games"]["0"].AsArray;
                 Assert.Equal(PlayerPrefs.GetFloat("01Scores").ToString(), daily[1].Value);
                 Assert.Equal("Sec", daily[3].Value);
                 Assert.Contains("" + (long)PlayerPrefs.GetFloat("01Scores"), File.ReadAllText(Path.Combine(game.Data, "gpgs_scores.txt")));
