@@ -84,8 +84,9 @@ namespace Host
         static void Course()
         {
             Box("RunUp", "ground", false, Line, 3000f, Floor - 50f, Floor);
-            // The last metre before the board: slow motion, then about 80 units (0.3 s scaled) before the angle sweeps.
-            Box("AngleSetArea", "AngleSetArea", true, Line, Line + 160f, Floor, Floor + 50f);
+            // The last metre before the board: slow motion, then about 80 units (0.3 s scaled) before the angle sweeps. It ends 10 units
+            // short of the foul line: the hero's box collider, switched on at the line, would enter it again and restart the slow motion.
+            Box("AngleSetArea", "AngleSetArea", true, Line + 10f, Line + 160f, Floor, Floor + 50f);
             Box("redBarDisable", "Untagged", true, Line + 160f, Line + 170f, Floor, Floor + 50f);
             Box("FoulLine", "FoulLine", true, Line - 1f, Line, Floor, Floor + 50f);
             Box("FaulJump", "FaulJump", true, Line - 30f, Line - 10f, Floor, Floor + 50f);
