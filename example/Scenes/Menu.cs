@@ -26,12 +26,10 @@ namespace Host
             new[] { "MenuMethod" },
         };
 
+        /// <summary>The events' names, from the data the splash loads before the menu.</summary>
         static string[] GameNames()
         {
-            var d = GameDirector.instance;
-            if (d != null && d.dataModel != null && d.dataModel.games != null && d.dataModel.games.Count >= 7)
-                return d.dataModel.games.Take(7).Select(g => g.name).ToArray();
-            return new[] { "Race", "Hurdle Race", "Long Jump", "Javlin", "swimming", "Weight Lifting", "Discus Throw" };
+            return GameDirector.instance.dataModel.games.Take(7).Select(g => g.name).ToArray();
         }
 
         static void Make()
