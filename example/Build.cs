@@ -157,6 +157,60 @@ namespace Host
             }
         }
 
+        /// <summary>
+        /// MainGameController's four team slots under parent: a flag Image, an initials Text and a name Text each, named prefix + i;
+        /// slot by slot (each in a container slot + i when slot is given), or grouped: the four flags, then the initials, then the names.
+        /// </summary>
+        public static void TeamSlots(MainGameController mgc, Transform parent, bool grouped = false, string flag = "Flag", string initial = "Initial", string name = "Name", string slot = null)
+        {
+            mgc.PopupFlags = new Image[4]; mgc.TeamInitials = new Text[4]; mgc.PlayerNames = new Text[4];
+            for (int n = 0; n < 12; n++)
+            {
+                int i = grouped ? n % 4 : n / 3;
+                switch (grouped ? n / 4 : n % 3)
+                {
+                    case 0: mgc.PopupFlags[i] = Image(slot == null ? parent : UI(slot + i, parent).transform, flag + i); break;
+                    case 1: mgc.TeamInitials[i] = Text(mgc.PopupFlags[i].transform.parent, initial + i); break; // beside its flag
+                    default: mgc.PlayerNames[i] = Text(mgc.PopupFlags[i].transform.parent, name + i); break;
+                }
+            }
+        }
+
+        /// <summary>The daily best under parent (hidden unless shown): the player's name and score Texts.</summary>
+        public static void DailyScore(MainGameController mgc, Transform parent, bool shown = false, string name = "dailyScoreUserName", string score = "dailyScoreScores")
+        {
+            mgc.DailyScore = UI("DailyScore", parent);
+            if (!shown) Inactive(mgc.DailyScore);
+            mgc.dailyScoreUserName = Text(mgc.DailyScore.transform, name);
+            mgc.dailyScoreScores = Text(mgc.DailyScore.transform, score);
+        }
+
+        /// <summary>A static box collider in world space (center and size), tagged as the scripts look it up.</summary>
+        public static GameObject Box(string name, string tag, Vector3 center, Vector3 size, bool trigger = true)
+        {
+            var go = Obj(name, null, typeof(BoxCollider));
+            go.tag = tag;
+            go.transform.position = center;
+            var b = go.GetComponent<BoxCollider>();
+            b.size = size;
+            b.isTrigger = trigger;
+            return go;
+        }
+
+        /// <summary>The same box given by its lowest and highest corners.</summary>
+        public static GameObject Between(string name, string tag, Vector3 min, Vector3 max, bool trigger = true)
+        {
+            return Box(name, tag, (min + max) * 0.5f, max - min, trigger);
+        }
+
+        /// <summary>The music kept across loads and faded out at the end, and the end music it looks up by name; returns the music.</summary>
+        public static AudioSource Music()
+        {
+            var bg = Obj("backgroundsound", null, typeof(AudioSource), typeof(BGSoundDontDestroy));
+            bg.GetComponent<BGSoundDontDestroy>().EndMenuSound = Add<AudioSource>("Endsound");
+            return bg.GetComponent<AudioSource>();
+        }
+
         /// <summary>The end screen's next (hidden until a match goes on), score board, restart and menu buttons.</summary>
         public static void EndButtons(MainGameController mgc, Transform end)
         {
@@ -179,6 +233,15 @@ namespace Host
             Button(menu, "pauseClose", man, "pauseClose");
             Button(menu, "restart", mgc, "restart");
             Button(menu, "menu", mgc, "menu");
+        }
+
+        /// <summary>The tutorial's opening message, hidden at the start: its text and the button that starts the event (TutorialMassageEnd of man).</summary>
+        public static Canvas TutorialCanvas(MonoBehaviour man, string message, string text = "TutorialMessage", string name = "TutorialCanvas")
+        {
+            var c = Canvas(name, null, false);
+            Text(c.transform, text, message);
+            Button(c.transform, "TutorialMassageEnd", man, "TutorialMassageEnd");
+            return c;
         }
 
         /// <summary>The practice challenge, hidden at the start: its text, the unit of the score, and the button that starts the round.</summary>

@@ -49,9 +49,9 @@ namespace Host
             man.DiscPosition = disc;
 
             // The field: the distance starts at the circle's edge; the circle and behind it are foul, the sector is ground.
-            Box("ScoresStart", "ScoresStart", new Vector3(-1.5f, 0f, -50f), new Vector3(-1.2f, 50f, 50f), true);
-            Box("Ground", "ground", new Vector3(-300f, -1f, -100f), new Vector3(-1.5f, 0f, 100f), false);
-            Box("Circle", "Faul", new Vector3(-1.5f, -1f, -100f), new Vector3(50f, 0f, 100f), false);
+            Build.Between("ScoresStart", "ScoresStart", new Vector3(-1.5f, 0f, -50f), new Vector3(-1.2f, 50f, 50f));
+            Build.Between("Ground", "ground", new Vector3(-300f, -1f, -100f), new Vector3(-1.5f, 0f, 100f), false);
+            Build.Between("Circle", "Faul", new Vector3(-1.5f, -1f, -100f), new Vector3(50f, 0f, 100f), false);
 
             // The HUD: countdown image, speed bar, angle bar, swipe hints.
             var hud = Build.Canvas("HUDCanvas");
@@ -76,17 +76,10 @@ namespace Host
             man.PlayerSelectedCanvas = Build.Canvas("PlayerSelectedCanvas", null, false);
             var teams = man.PlayerSelectedCanvas.transform;
             mc.TitleOfGame = Build.Text(teams, "TitleOfGame");
-            mc.PopupFlags = new Image[4]; mc.TeamInitials = new Text[4]; mc.PlayerNames = new Text[4]; mc.PlayersMaterials = new GameObject[4];
-            for (int i = 0; i < 4; i++)
-            {
-                mc.PopupFlags[i] = Build.Image(teams, "PopupFlag" + i);
-                mc.TeamInitials[i] = Build.Text(teams, "TeamInitial" + i);
-                mc.PlayerNames[i] = Build.Text(teams, "PlayerName" + i);
-                mc.PlayersMaterials[i] = Build.Obj("PlayerMaterial" + i, null, typeof(MeshRenderer));
-            }
-            mc.DailyScore = Build.Inactive(Build.UI("DailyScore", hud.transform));
-            mc.dailyScoreUserName = Build.Text(mc.DailyScore.transform, "dailyScoreUserName");
-            mc.dailyScoreScores = Build.Text(mc.DailyScore.transform, "dailyScoreScores");
+            Build.TeamSlots(mc, teams, flag: "PopupFlag", initial: "TeamInitial", name: "PlayerName");
+            mc.PlayersMaterials = new GameObject[4];
+            for (int i = 0; i < 4; i++) mc.PlayersMaterials[i] = Build.Obj("PlayerMaterial" + i, null, typeof(MeshRenderer));
+            Build.DailyScore(mc, hud.transform);
 
             // The scoreboard of the later turns.
             var board = Build.Inactive(Build.UI("ScoreBoard", hud.transform));
@@ -131,9 +124,7 @@ namespace Host
             mc.Total_Power = Build.Text(man.Practice.transform, "Total_Power");
 
             // Tutorial: the opening message, the referee's hints, the completion screen.
-            man.TutorialCanvas = Build.Canvas("TutorialCanvas", null, false);
-            Build.Text(man.TutorialCanvas.transform, "TutorialMessage", "Discus Throw tutorial");
-            Build.Button(man.TutorialCanvas.transform, "TutorialMassageEnd", man, "TutorialMassageEnd");
+            man.TutorialCanvas = Build.TutorialCanvas(man, "Discus Throw tutorial");
             dh.TutorialReferee = Build.Inactive(Build.Image(hud.transform, "TutorialReferee", "Tutorial/Referee").gameObject).GetComponent<Image>();
             dh.TutorialRefereeTransforms = new[] { Build.UI("RefereeOut", hud.transform).transform, Build.UI("RefereeIn", hud.transform).transform };
             dh.TutorialBox = Build.Inactive(Build.Image(hud.transform, "TutorialBox").gameObject).GetComponent<Image>();
@@ -144,18 +135,6 @@ namespace Host
                 Build.Inactive(Build.Image(hud.transform, "TutorialMsg1", "Tutorial/Angle").gameObject).GetComponent<Image>() };
             man.TutorialCompleteCanvas = Build.Canvas("TutorialCompleteCanvas", null, false);
             man.ContinueTutorial = Build.Button(man.TutorialCompleteCanvas.transform, "ContinueTutorial", man, "StartResetCoroutine");
-        }
-
-        /// <summary>A static box of the field, in world space, tagged as the scripts look it up.</summary>
-        static GameObject Box(string name, string tag, Vector3 min, Vector3 max, bool trigger)
-        {
-            var go = Build.Obj(name);
-            go.tag = tag;
-            go.transform.position = (min + max) * 0.5f;
-            var b = go.AddComponent<BoxCollider>();
-            b.size = max - min;
-            b.isTrigger = trigger;
-            return go;
         }
     }
 }

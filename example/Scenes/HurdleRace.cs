@@ -17,10 +17,7 @@ namespace Host
             cam.tag = "MainCamera";
             Build.Obj("EventSystem", null, typeof(UnityEngine.EventSystems.EventSystem));
             var manager = new GameObject("_mnager");
-            var ground = Build.Obj("Ground", null, typeof(BoxCollider));
-            ground.tag = "ground";
-            ground.transform.position = new Vector3((Start + Finish) / 2f, Track - 0.5f, -6f);
-            ground.GetComponent<BoxCollider>().size = new Vector3(Finish - Start + 100f, 1f, 8f);
+            Build.Box("Ground", "ground", new Vector3((Start + Finish) / 2f, Track - 0.5f, -6f), new Vector3(Finish - Start + 100f, 1f, 8f), false);
 
             // The runners first: AIHurdle subscribes to the gun in its Start, before the manager hides them in practice and tutorial.
             var hero = Runner("Hero", Lanes[0]);
@@ -53,12 +50,10 @@ namespace Host
             hm.hurdle = Hurdle();
             Build.Obj("Hurdle", null, typeof(AudioSource));
 
-            Trigger("FinishLine", "end", Finish + 2f);
-            Trigger("SpeedUpZone", "SpeedUp", Finish - 15f);
+            Build.Box("FinishLine", "end", new Vector3(Finish + 2f, Track + 1f, -6f), new Vector3(6f, 4f, 8f));
+            Build.Box("SpeedUpZone", "SpeedUp", new Vector3(Finish - 15f, Track + 1f, -6f), new Vector3(6f, 4f, 8f));
             Build.Obj("ribben").transform.position = new Vector3(Finish, Track, -6f);
-            var end = Build.Obj("Endsound", null, typeof(AudioSource));
-            var bg = Build.Obj("backgroundsound", null, typeof(AudioSource), typeof(BGSoundDontDestroy));
-            bg.GetComponent<BGSoundDontDestroy>().EndMenuSound = end.GetComponent<AudioSource>();
+            Build.Music();
 
             RaceScene.Screens(hm, run, gc, timer, "TeamselectionCanvas", 1);
             // The tutorial's closing lines and messages, slid off before the restart.
@@ -102,16 +97,6 @@ namespace Host
             over.transform.localScale = new Vector3(0.4f, 2f, 1.2f);
             over.GetComponent<BoxCollider>().isTrigger = true;
             return root;
-        }
-
-        static void Trigger(string name, string tag, float x)
-        {
-            var go = Build.Obj(name, null, typeof(BoxCollider));
-            go.tag = tag;
-            go.transform.position = new Vector3(x, Track + 1f, -6f);
-            var box = go.GetComponent<BoxCollider>();
-            box.isTrigger = true;
-            box.size = new Vector3(6f, 4f, 8f);
         }
     }
 }

@@ -57,9 +57,7 @@ namespace Host
             Slab("ScoresStart", -1300f, -1290f, 0f, 10000f);
             Slab("end", -30000f, -1300f, -1000f, 0f);
 
-            // The music kept across loads (faded at the end) and the end music it looks up by name.
-            var bg = Build.Obj("backgroundsound", null, typeof(AudioSource), typeof(BGSoundDontDestroy));
-            bg.GetComponent<BGSoundDontDestroy>().EndMenuSound = Build.Add<AudioSource>("Endsound");
+            Build.Music();
             jt.FoulRafree = Build.Obj("FoulRafree", null, typeof(Animator));
             jt.Timer = Build.Timer(null, "Timer", 3);
             mgc.PlayersMaterials = new GameObject[4];
@@ -88,9 +86,7 @@ namespace Host
             jt.ScoreBoard = Build.Inactive(Build.UI("ScoreBoard", hud));
             jt.HeroTurnScors = new Text[3];
             for (int i = 0; i < 3; i++) jt.HeroTurnScors[i] = Build.Text(jt.ScoreBoard.transform, "Turn" + (i + 1));
-            mgc.DailyScore = Build.UI("DailyScore", hud);
-            mgc.dailyScoreUserName = Build.Text(mgc.DailyScore.transform, "dailyScoreUserName");
-            mgc.dailyScoreScores = Build.Text(mgc.DailyScore.transform, "dailyScoreScores");
+            Build.DailyScore(mgc, hud, shown: true);
             Build.Button(hud, "pause", jt, "pause");
 
             var pause = Build.Canvas("PauseCanvas", null, false);
@@ -100,15 +96,7 @@ namespace Host
 
             // The intro: the four teams.
             jt.SelectedTeamCanvas = Build.Canvas("TeamSelectedCanvas", null, false);
-            mgc.PopupFlags = new Image[4];
-            mgc.TeamInitials = new Text[4];
-            mgc.PlayerNames = new Text[4];
-            for (int i = 0; i < 4; i++)
-            {
-                mgc.PopupFlags[i] = Build.Image(jt.SelectedTeamCanvas.transform, "Flag" + i);
-                mgc.TeamInitials[i] = Build.Text(jt.SelectedTeamCanvas.transform, "Initial" + i);
-                mgc.PlayerNames[i] = Build.Text(jt.SelectedTeamCanvas.transform, "Name" + i);
-            }
+            Build.TeamSlots(mgc, jt.SelectedTeamCanvas.transform);
 
             // The end board: the best throw ranked against the rivals, and its buttons.
             var end = Build.Canvas("EndCanvas", null, false);
@@ -128,9 +116,7 @@ namespace Host
             jt.Timer.transform.SetParent(jt.Practice.transform, false);
 
             // The tutorial: its message (TutorialMassageEnd starts the run-up) and the closing banner.
-            jt.TutorialCanvas = Build.Canvas("TutorialCanvas", null, false);
-            Build.Text(jt.TutorialCanvas.transform, "TutorialMassage", "Tap rapidly to run, then tap to throw");
-            Build.Button(jt.TutorialCanvas.transform, "TutorialMassageEnd", jt, "TutorialMassageEnd");
+            jt.TutorialCanvas = Build.TutorialCanvas(jt, "Tap rapidly to run, then tap to throw", "TutorialMassage");
             jt.TutorialCompleteCanvas = Build.Canvas("TutorialCompleteCanvas", null, false);
             jt.TutorialCompleteImage = Build.Inactive(Build.Image(jt.TutorialCompleteCanvas.transform, "TutorialCompleteImage", "TutorialComplete").gameObject).GetComponent<Image>();
             jt.ContinueTutorial = Build.Button(jt.TutorialCompleteCanvas.transform, "ContinueTutorial", null, null);
@@ -140,12 +126,7 @@ namespace Host
 
         static void Slab(string tag, float x0, float x1, float y0, float y1)
         {
-            var go = Build.Obj(tag);
-            go.tag = tag;
-            go.transform.position = new Vector3((x0 + x1) / 2f, (y0 + y1) / 2f, 0f);
-            var c = go.AddComponent<BoxCollider>();
-            c.size = new Vector3(x1 - x0, y1 - y0, 10000f);
-            c.isTrigger = true;
+            Build.Between(tag, tag, new Vector3(x0, y0, -5000f), new Vector3(x1, y1, 5000f));
         }
     }
 }

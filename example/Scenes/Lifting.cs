@@ -81,9 +81,7 @@ namespace Host
             // The intro: the teams, or the earlier turns' scores.
             var selected = Build.Canvas("PlayerSelectedCanvas", null, false);
             lm.PlayerSelectedCanvas = selected;
-            mc.PopupFlags = Many(selected.transform, "Flag", 4, (t, n) => Build.Image(t, n));
-            mc.TeamInitials = Many(selected.transform, "Initial", 4, (t, n) => Build.Text(t, n));
-            mc.PlayerNames = Many(selected.transform, "Name", 4, (t, n) => Build.Text(t, n));
+            Build.TeamSlots(mc, selected.transform, grouped: true);
             mc.PlayersMaterials = Many(lifter.transform, "Team", 4, (t, n) => Build.Obj(n, t, typeof(MeshRenderer)));
 
             // The lifting screen.
@@ -110,9 +108,7 @@ namespace Host
             lm.raceStartCanvas = Build.Canvas("raceStartCanvas", null, false);
             lm.raceStartText = Build.Text(lm.raceStartCanvas.transform, "raceStartText");
             lm.skipButton = Build.UI("skipButton", hud.transform);
-            mc.DailyScore = Build.Inactive(Build.UI("DailyScore", hud.transform));
-            mc.dailyScoreUserName = Build.Text(mc.DailyScore.transform, "dailyScoreUserName");
-            mc.dailyScoreScores = Build.Text(mc.DailyScore.transform, "dailyScoreScores");
+            Build.DailyScore(mc, hud.transform);
             mc.GlowImage = Build.Inactive(Build.Image(hud.transform, "Glow").gameObject);
 
             // The tutorial prompts, closed by a tap.
@@ -123,10 +119,7 @@ namespace Host
             hero.TutorialTapToContinue = Build.Text(hud.transform, "TutorialTapToContinue", "Tap to continue");
             hero.TutorialTapToContinue.gameObject.SetActive(false);
             hero.TutorialMsgImages = Many(hud.transform, "TutorialMsg", 3, (t, n) => Off(Build.Image(t, n)));
-            var tutorial = Build.Canvas("TutorialCanvas", null, false);
-            lm.TutorialCanvas = tutorial;
-            Build.Text(tutorial.transform, "TutorialMessage", "Weight lifting tutorial");
-            Build.Button(tutorial.transform, "TutorialMassageEnd", lm, "TutorialMassageEnd");
+            lm.TutorialCanvas = Build.TutorialCanvas(lm, "Weight lifting tutorial");
             lm.TutorialCompleteCanvas = Build.Canvas("TutorialCompleteCanvas", null, false);
             lm.TutorialCompleteImage = Off(Build.Image(lm.TutorialCompleteCanvas.transform, "TutorialComplete", "TutorialComplete"));
             lm.ContinueTutorial = Build.Button(lm.TutorialCompleteCanvas.transform, "ContinueTutorial", lm, "StartResetCoroutine");

@@ -60,9 +60,7 @@ namespace Host
             cl.AI = new[] { lj.players[1], lj.players[2], lj.players[3] };
             mgc.MainCamera = cam;
 
-            var bg = Build.Obj("backgroundsound", null, typeof(AudioSource));
-            var endSound = Build.Add<AudioSource>("Endsound");
-            bg.AddComponent<BGSoundDontDestroy>().EndMenuSound = endSound;
+            Build.Music();
 
             GameCanvas(lj, h);
             Tutorial(lj, h);
@@ -70,15 +68,10 @@ namespace Host
             Practice(lj, mgc);
         }
 
-        static GameObject Box(string name, string tag, bool trigger, float xMin, float xMax, float yMin, float yMax)
+        /// <summary>A box of the course from its x and y edges, 200 units deep around the lanes' z = -24.</summary>
+        static void Box(string name, string tag, bool trigger, float xMin, float xMax, float yMin, float yMax)
         {
-            var go = Build.Obj(name);
-            go.tag = tag;
-            go.transform.position = new Vector3((xMin + xMax) / 2f, (yMin + yMax) / 2f, -24f);
-            var b = go.AddComponent<BoxCollider>();
-            b.size = new Vector3(xMax - xMin, yMax - yMin, 200f);
-            b.isTrigger = trigger;
-            return go;
+            Build.Between(name, tag, new Vector3(xMin, yMin, -124f), new Vector3(xMax, yMax, 76f), trigger);
         }
 
         static void Course()
@@ -133,10 +126,7 @@ namespace Host
         /// <summary>The tutorial: the intro canvas (its button starts the run), the referee's prompts closed by a tap, the completion image.</summary>
         static void Tutorial(LongJumpManager lj, HeroLongJumpScript h)
         {
-            var intro = Build.Canvas("TutorialCanvas", null, false);
-            lj.TutorialCanvas = intro;
-            Build.Text(intro.transform, "TutorialIntro", "Tap fast to run, tap once in the angle area to jump.");
-            Build.Button(intro.transform, "TutorialMassageEnd", lj, "TutorialMassageEnd");
+            lj.TutorialCanvas = Build.TutorialCanvas(lj, "Tap fast to run, tap once in the angle area to jump.", "TutorialIntro");
 
             var prompt = Build.Canvas("TutorialPrompt").transform;
             h.TutorialRefaree = Build.Inactive(Build.Image(prompt, "TutorialRefaree").gameObject).GetComponent<Image>();
@@ -157,15 +147,9 @@ namespace Host
         {
             var sel = Build.Canvas("PlayerSelectedCanvas", null, false);
             lj.PlayerSelectedCanvas = sel;
-            mgc.PopupFlags = new Image[4]; mgc.TeamInitials = new Text[4]; mgc.PlayerNames = new Text[4];
+            Build.TeamSlots(mgc, sel.transform);
             mgc.PlayersMaterials = new GameObject[4];
-            for (int i = 0; i < 4; i++)
-            {
-                mgc.PopupFlags[i] = Build.Image(sel.transform, "Flag" + i);
-                mgc.TeamInitials[i] = Build.Text(sel.transform, "Initial" + i);
-                mgc.PlayerNames[i] = Build.Text(sel.transform, "Name" + i);
-                mgc.PlayersMaterials[i] = Build.Obj("PlayerMaterial" + i, null, typeof(Renderer));
-            }
+            for (int i = 0; i < 4; i++) mgc.PlayersMaterials[i] = Build.Obj("PlayerMaterial" + i, null, typeof(Renderer));
 
             var end = Build.Canvas("EndCanvas", null, false);
             lj.EndCanvas = end;
@@ -174,10 +158,7 @@ namespace Host
             Build.EndButtons(mgc, end.transform);
             Build.FaceBookButtons(mgc, end.transform);
 
-            var daily = Build.Canvas("DailyBest").transform;
-            mgc.DailyScore = Build.Inactive(Build.UI("DailyScore", daily));
-            mgc.dailyScoreUserName = Build.Text(mgc.DailyScore.transform, "dailyScoreUserName");
-            mgc.dailyScoreScores = Build.Text(mgc.DailyScore.transform, "dailyScoreScores");
+            Build.DailyScore(mgc, Build.Canvas("DailyBest").transform);
             mgc.Loading = Build.Canvas("Loading", null, false);
         }
 

@@ -52,12 +52,10 @@ namespace Host
             gc.PlayersMaterials = rm.Players;
 
             // The finish across all lanes (thicker than a frame's step), the swipe zone before it, the ribbon and the sounds.
-            Trigger("FinishLine", "end", Finish + 2f, 6f);
-            Trigger("SpeedUpZone", "SpeedUp", Finish - 40f, 6f);
+            Build.Box("FinishLine", "end", new Vector3(Finish + 2f, 0f, 3f), new Vector3(6f, 4f, 10f));
+            Build.Box("SpeedUpZone", "SpeedUp", new Vector3(Finish - 40f, 0f, 3f), new Vector3(6f, 4f, 10f));
             Build.Obj("ribben").transform.position = new Vector3(Finish, 0, 3f);
-            var end = Build.Obj("Endsound", null, typeof(AudioSource));
-            var bg = Build.Obj("backgroundsound", null, typeof(AudioSource), typeof(BGSoundDontDestroy));
-            bg.GetComponent<BGSoundDontDestroy>().EndMenuSound = end.GetComponent<AudioSource>();
+            Build.Music();
 
             Screens(rm, run, gc, timer, "TeamSelectionCanvas", 0);
         }
@@ -92,10 +90,7 @@ namespace Host
             var teams = Build.Canvas("TeamSelectionCanvas", null, false);
             Build.Set(man, teamCanvas, teams);
             Build.Button(teams.transform, "startGame", man, "startGame");
-            var tutorial = Build.Canvas("TutorialCanvas", null, false);
-            Build.Set(man, "TutorialCanvas", tutorial);
-            Build.Text(tutorial.transform, "TutorialMessage", "Tap fast to run. Wait for the gun.");
-            Build.Button(tutorial.transform, "TutorialMassageEnd", man, "TutorialMassageEnd");
+            Build.Set(man, "TutorialCanvas", Build.TutorialCanvas(man, "Tap fast to run. Wait for the gun."));
             var tutorialDone = Build.Canvas("TutorialCompleteCanvas", null, false);
             Build.Set(man, "TutorialCompleteCanvas", tutorialDone);
             Build.Set(man, "TutorialCompleteImage", Build.Inactive(Build.Image(tutorialDone.transform, "TutorialCompleteImage", "NewGameUI/Tutorial/Complete").gameObject).GetComponent<Image>());
@@ -111,24 +106,15 @@ namespace Host
             Build.Set(man, "endPopUp", endPopUp); gc.EndingCanvas = endPopUp;
             var menu = Build.UI("endPopUpMenu", endPopUp.transform).transform;
             Build.Set(man, "endPopUpMenu", menu.gameObject);
-            gc.PopupFlags = new Image[4]; gc.TeamInitials = new Text[4]; gc.PlayerNames = new Text[4];
             // The teams (the player's first), then the places in finish order.
-            for (int i = 0; i < 4; i++)
-            {
-                var team = Build.UI("Team" + i, menu);
-                gc.PopupFlags[i] = Build.Image(team.transform, "Flag" + i);
-                gc.TeamInitials[i] = Build.Text(team.transform, "Initial" + i);
-                gc.PlayerNames[i] = Build.Text(team.transform, "PlayerName" + i);
-            }
+            Build.TeamSlots(gc, menu, name: "PlayerName", slot: "Team");
             Build.EndBoard(menu, "Place", "NewGameUI/New_Base/base", true, out var places, out var names, out var scores);
             Build.Set(man, "Names", names); Build.Set(man, "Scores", scores); Build.Set(man, "endMenuScoreImages", places);
             gc.TitleOfGame = Build.Text(menu, "TitleOfGame");
             Build.EndButtons(gc, menu);
             Build.Button(menu, "ShareOnFb", gc, "ShareOnFb");
             Build.FaceBookButtons(gc, menu, "ShareOnFbLoggedIn");
-            gc.DailyScore = Build.UI("DailyScore", hud);
-            gc.dailyScoreUserName = Build.Text(gc.DailyScore.transform, "dailyScoreUserName");
-            gc.dailyScoreScores = Build.Text(gc.DailyScore.transform, "dailyScoreScores");
+            Build.DailyScore(gc, hud, shown: true);
 
             var foul = Build.Canvas("Foul", null, false);
             Build.Set(man, "Foul", foul);
@@ -137,13 +123,9 @@ namespace Host
             Build.Button(foul.transform, "menu", gc, "menu");
 
             // Practice: the challenge first, then the result with retry (0), menu (1) and share (2).
-            var challenge = Build.Canvas("ChallengeCanvas", null, false);
-            gc.ChallengeCanvas = challenge;
-            gc.ChallengeText = Build.Text(challenge.transform, "ChallengeText");
-            gc.UnitUI = Build.Text(challenge.transform, "UnitUI", "Sec");
-            gc.Total_Power = Build.Text(challenge.transform, "Total_Power");
-            gc.Total_Image = Build.Image(challenge.transform, "Total_Image");
-            Build.Button(challenge.transform, "PracticeChallengeoff", gc, "PracticeChallengeoff");
+            Build.ChallengeCanvas(gc, "Sec");
+            gc.Total_Power = Build.Text(gc.ChallengeCanvas.transform, "Total_Power");
+            gc.Total_Image = Build.Image(gc.ChallengeCanvas.transform, "Total_Image");
             var practice = Build.Canvas("Practice", null, false);
             Build.Set(man, "Practice", practice);
             Build.Set(man, "PracticeHeading", Build.Text(practice.transform, "PracticeHeading"));
@@ -160,16 +142,6 @@ namespace Host
             go.transform.position = new Vector3(0f, 0f, z);
             go.transform.rotation = Quaternion.Euler(0f, 270f, 0f);
             return go;
-        }
-
-        static void Trigger(string name, string tag, float x, float depth)
-        {
-            var go = Build.Obj(name, null, typeof(BoxCollider));
-            go.tag = tag;
-            go.transform.position = new Vector3(x, 0f, 3f);
-            var box = go.GetComponent<BoxCollider>();
-            box.isTrigger = true;
-            box.size = new Vector3(depth, 4f, 10f);
         }
     }
 }

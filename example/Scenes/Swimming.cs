@@ -21,17 +21,15 @@ namespace Host
             man.GetComponent<timerTwo>().timeText = Build.Text(hud, "Time");
 
             // Music kept across loads and faded out at the end, and the end-screen music.
-            var bg = Build.Obj("backgroundsound", null, typeof(AudioSource), typeof(BGSoundDontDestroy));
-            bg.GetComponent<AudioSource>().volume = 1f;
-            bg.GetComponent<BGSoundDontDestroy>().EndMenuSound = Build.Add<AudioSource>("Endsound");
+            Build.Music().volume = 1f;
 
             // Pool: water surface, the start blocks, the end wall for the AI and the hero's finish trigger in front of it.
-            Box("Water", new Vector3(-Length / 2f, -5f, 1.5f * Lane), new Vector3(Length + 100f, 10f, 5f * Lane), false);
-            for (int i = 0; i < 4; i++) Box("Block" + i, new Vector3(0f, 0.5f, i * Lane), new Vector3(2f, 1f, 2f), false);
-            Box("RaceEnd", new Vector3(25f, 0f, 1.5f * Lane), new Vector3(10f, 20f, 5f * Lane), false);
-            var endCheck = Box("RaceEndHero", new Vector3(12f, 0f, 1.5f * Lane), new Vector3(14f, 20f, 5f * Lane), true);
-            Box("SpeedUp", new Vector3(-Length + 125f, 0f, 1.5f * Lane), new Vector3(100f, 20f, 5f * Lane), true).tag = "SpeedUp";
-            Box("AngleSetArea", new Vector3(-Length + 25f, 0f, 1.5f * Lane), new Vector3(50f, 20f, 5f * Lane), true).tag = "AngleSetArea";
+            Build.Box("Water", "Untagged", new Vector3(-Length / 2f, -5f, 1.5f * Lane), new Vector3(Length + 100f, 10f, 5f * Lane), false);
+            for (int i = 0; i < 4; i++) Build.Box("Block" + i, "Untagged", new Vector3(0f, 0.5f, i * Lane), new Vector3(2f, 1f, 2f), false);
+            Build.Box("RaceEnd", "Untagged", new Vector3(25f, 0f, 1.5f * Lane), new Vector3(10f, 20f, 5f * Lane), false);
+            var endCheck = Build.Box("RaceEndHero", "Untagged", new Vector3(12f, 0f, 1.5f * Lane), new Vector3(14f, 20f, 5f * Lane));
+            Build.Box("SpeedUp", "SpeedUp", new Vector3(-Length + 125f, 0f, 1.5f * Lane), new Vector3(100f, 20f, 5f * Lane));
+            Build.Box("AngleSetArea", "AngleSetArea", new Vector3(-Length + 25f, 0f, 1.5f * Lane), new Vector3(50f, 20f, 5f * Lane));
 
             // Camera following the hero, and the end-of-race view.
             var cam = Build.Obj("Main Camera", null, typeof(Camera), typeof(cameraFollow));
@@ -81,9 +79,7 @@ namespace Host
             // Start: the team screen, the countdown image and the rank image.
             sm.SelectedTeamsCanvas = Build.Canvas("SelectedTeams", null, false);
             mgc.TitleOfGame = Build.Text(sm.SelectedTeamsCanvas.transform, "TitleOfGame");
-            mgc.PopupFlags = Enumerable.Range(0, 4).Select(i => Build.Image(sm.SelectedTeamsCanvas.transform, "Flag" + i)).ToArray();
-            mgc.TeamInitials = Enumerable.Range(0, 4).Select(i => Build.Text(sm.SelectedTeamsCanvas.transform, "Initial" + i)).ToArray();
-            mgc.PlayerNames = Enumerable.Range(0, 4).Select(i => Build.Text(sm.SelectedTeamsCanvas.transform, "Name" + i)).ToArray();
+            Build.TeamSlots(mgc, sm.SelectedTeamsCanvas.transform, grouped: true);
             mgc.Total_Image = Build.Image(sm.SelectedTeamsCanvas.transform, "PowerBar");
             mgc.Total_Power = Build.Text(sm.SelectedTeamsCanvas.transform, "Power");
             sm.gameImage = Build.Image(hud, "GameImage").gameObject;
@@ -91,9 +87,7 @@ namespace Host
             sm.raceStartText = Build.Text(hud, "RaceStartText");
             sm.GameRank = Build.Image(hud, "GameRank");
             sm.GameRank.enabled = false;
-            mgc.DailyScore = Build.Inactive(Build.UI("DailyScore", hud));
-            mgc.dailyScoreUserName = Build.Text(mgc.DailyScore.transform, "DailyName");
-            mgc.dailyScoreScores = Build.Text(mgc.DailyScore.transform, "DailyScore");
+            Build.DailyScore(mgc, hud, name: "DailyName", score: "DailyScore");
             mgc.GlowImage = Build.Inactive(Build.Image(hud, "GlowImage").gameObject);
             Build.Button(hud, "pause", sm, "pause");
 
@@ -108,10 +102,7 @@ namespace Host
             sm.endPopUpMenu = Build.UI("EndPopUp", sm.raceEnd.transform);
             var end = sm.endPopUpMenu.transform;
             Build.EndBoard(end, "Place", null, false, out sm.endMenuScoreImages, out sm.Names, out sm.Scores);
-            Build.Button(end, "restart", mgc, "restart");
-            Build.Button(end, "menu", mgc, "menu");
-            mgc.board = Build.Button(end, "ScoreBoard", mgc, "ScoreBoard").gameObject;
-            mgc.next = Build.Inactive(Build.Button(end, "nextButtonPressed", mgc, "nextButtonPressed").gameObject);
+            Build.EndButtons(mgc, end);
             Build.FaceBookButtons(mgc, end);
 
             // False start.
@@ -132,22 +123,10 @@ namespace Host
             sm.Loading = mgc.Loading = Build.Canvas("Loading", null, false);
 
             // Tutorial: the opening message and the completion screen.
-            sm.TutorialCanvas = Build.Canvas("TutorialStart", null, false);
-            Build.Text(sm.TutorialCanvas.transform, "TutorialMessage", "Swimming: dive at the whistle, then swipe down left and right.");
-            Build.Button(sm.TutorialCanvas.transform, "TutorialMassageEnd", sm, "TutorialMassageEnd");
+            sm.TutorialCanvas = Build.TutorialCanvas(sm, "Swimming: dive at the whistle, then swipe down left and right.", "TutorialMessage", "TutorialStart");
             sm.TutorialCompleteCanvas = Build.Canvas("TutorialComplete", null, false);
             sm.TutorialCompleteImage = Build.Inactive(Build.Image(sm.TutorialCompleteCanvas.transform, "TutorialCompleteImage", "TutorialComplete").gameObject).GetComponent<Image>();
             sm.ContinueTutorial = Build.Button(sm.TutorialCompleteCanvas.transform, "ContinueTutorial", mgc, "restart");
-        }
-
-        static GameObject Box(string name, Vector3 pos, Vector3 size, bool trigger)
-        {
-            var go = Build.Obj(name, null, typeof(BoxCollider));
-            go.transform.position = pos;
-            var c = go.GetComponent<BoxCollider>();
-            c.size = size;
-            c.isTrigger = trigger;
-            return go;
         }
 
         /// <summary>A swimmer on its start block in lane i: yawed 90 degrees, with body, head and physics as the scripts use them.</summary>
