@@ -88,8 +88,11 @@ namespace Tests
         {
             using (var game = Begin())
             {
-                game.Do("tap");
-                Jump(game, 0f);
+                // A fast run-up, kept up over the line.
+                game.Do("wait 3");
+                for (int i = 0; i < 50; i++) game.Do("tap", i < 30 ? "wait 0.1" : "wait 0.15");
+                game.Until(() => Hero.functionCalled, 10f);
+                game.Do("wait 2.1");
                 var d = GameDirector.instance;
                 Assert.True(Hero.foul);
                 Assert.Equal(1, d.Turn);
@@ -97,6 +100,9 @@ namespace Tests
                 var show = game.Show();
                 Assert.Contains("NewGameUI/Counting/foul", show);
                 Assert.Contains("\"0\"", show);
+                // No slow motion after the foul: the next turn comes 3 s later.
+                game.Do("wait 4");
+                Assert.Equal(2, game.Output.ToString().Split('\n').Count(l => l == "scene: Long Jump"));
                 Assert.DoesNotContain("exception", game.Output.ToString());
             }
         }
