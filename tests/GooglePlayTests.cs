@@ -92,9 +92,8 @@ namespace Tests
                 game.Do("click scoreCard", "wait 3");
                 Assert.Equal(new[] { "1 Player 99" }, Rows());
                 PlayerPrefs.SetInt("Race", 1);
-                game.Do("click MenuMethod", "click SelectTeam", "wait 1", "click TeamSelectMethod", "wait 1", "click MultiSelect0", "wait 1", "click PlayButton", "wait 1", "click Game0", "click playSelectedGames", "wait 9");
-                for (int i = 0; i < 180; i++) game.Do("tap", "wait 0.1");
-                game.Do("wait 8", "click ScoreBoard", "wait 3");
+                RaceTests.Menu(game.Do("click MenuMethod")).Do("click MultiSelect0", "wait 1", "click PlayButton", "wait 1", "click Game0", "click playSelectedGames", "wait 9");
+                game.Do(RaceTests.Taps(18)).Do("wait 8", "click ScoreBoard", "wait 3");
                 Assert.Equal(new[] { "1 Player " + (long)PlayerPrefs.GetFloat("01Scores") }, Rows());
             }
         }

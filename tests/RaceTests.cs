@@ -9,12 +9,12 @@ namespace Tests
     public class RaceTests
     {
         // The player's rhythm: a tap every 0.1 s for the given seconds.
-        static string[] Taps(float seconds)
+        internal static string[] Taps(float seconds)
         {
             return Enumerable.Range(0, (int)(seconds * 10)).SelectMany(i => new[] { "tap", "wait 0.1" }).ToArray();
         }
 
-        static Game Menu(Game game)
+        internal static Game Menu(Game game)
         {
             return game.Do("click errorMsgPopUpClose", "click SelectTeam", "wait 1", "click TeamSelectMethod", "wait 1");
         }
