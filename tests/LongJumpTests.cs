@@ -44,7 +44,13 @@ namespace Tests
             var h = Hero;
             RunUp(game, h);
             if (angle > 0f) TakeOff(game, h, angle);
-            for (int i = 0; i < 600 && !h.functionCalled; i++) game.Player.Frame();
+            Land(game);
+        }
+
+        /// <summary>The landing (or the foul) and the turn board.</summary>
+        static void Land(Game game)
+        {
+            game.Until(() => Hero.functionCalled, 10f);
             game.Player.Wait(2.1f); // the turn board
         }
 
@@ -91,8 +97,7 @@ namespace Tests
                 // A fast run-up, kept up over the line.
                 game.Do("wait 3");
                 for (int i = 0; i < 50; i++) game.Do("tap", i < 30 ? "wait 0.1" : "wait 0.15");
-                game.Until(() => Hero.functionCalled, 10f);
-                game.Do("wait 2.1");
+                Land(game);
                 var d = GameDirector.instance;
                 Assert.True(Hero.foul);
                 Assert.Equal(1, d.Turn);
