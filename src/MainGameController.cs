@@ -204,9 +204,10 @@ public class MainGameController : MonoBehaviour
     }
 
     /// <summary>
-    /// Raises the stored score of every list entry whose name equals the Play Games user name, but
-    /// only when Score is higher. The list is changed in place. An empty list or no match changes
-    /// nothing.
+    /// Replaces the stored score of every list entry whose name equals the Play Games user name
+    /// when Score is better: lower for the timed events (race, hurdles, swimming, where a row at 0
+    /// holds none yet), higher for the rest. The list is changed in place. An empty list or no
+    /// match changes nothing.
     /// </summary>
     public void SetLeaderBoardList(float Score)
     {
@@ -220,7 +221,6 @@ public class MainGameController : MonoBehaviour
             if (GameDirector.instance.leaderBoard.DataList(gameId)[i].playerName == PlayGamesPlatform.Instance.localUser.userName)
             {
                 float getScore = float.Parse(GameDirector.instance.leaderBoard.DataList(gameId)[i].playerScore);
-                // Times (race, hurdles, swimming) are better lower, and a row at 0 holds none yet.
                 bool lowerIsBetter = gameId == 0 || gameId == 1 || gameId == 4;
                 if (lowerIsBetter ? getScore <= 0 || Score < getScore : getScore < Score)
                 {

@@ -1,12 +1,8 @@
 // Google Play sign-in, connectivity, leaderboards, daily best and achievements, through the host.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using GooglePlayGames;
-using Host;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
