@@ -31,31 +31,22 @@ namespace UnityEngine
         internal Vector3 m_DeltaV, m_Accel, m_DeltaW, m_AngAccel;
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-        public void AddForce(Vector3 force, ForceMode mode)
-        {
-            if (isKinematic) return;
-            float m = mass > 0f ? mass : 1f;
-            switch (mode)
-            {
-                case ForceMode.Force: m_Accel += force / m; break;
-                case ForceMode.Acceleration: m_Accel += force; break;
-                case ForceMode.Impulse: m_DeltaV += force / m; break;
-                default: m_DeltaV += force; break;
-            }
-        }
+        public void AddForce(Vector3 force, ForceMode mode) { Apply(force, mode, ref m_Accel, ref m_DeltaV); }
 
         // The inertia is taken as the mass.
         public void AddTorque(Vector3 torque) { AddTorque(torque, ForceMode.Force); }
-        public void AddTorque(Vector3 torque, ForceMode mode)
+        public void AddTorque(Vector3 torque, ForceMode mode) { Apply(torque, mode, ref m_AngAccel, ref m_DeltaW); }
+
+        private void Apply(Vector3 v, ForceMode mode, ref Vector3 accel, ref Vector3 delta)
         {
             if (isKinematic) return;
             float m = mass > 0f ? mass : 1f;
             switch (mode)
             {
-                case ForceMode.Force: m_AngAccel += torque / m; break;
-                case ForceMode.Acceleration: m_AngAccel += torque; break;
-                case ForceMode.Impulse: m_DeltaW += torque / m; break;
-                default: m_DeltaW += torque; break;
+                case ForceMode.Force: accel += v / m; break;
+                case ForceMode.Acceleration: accel += v; break;
+                case ForceMode.Impulse: delta += v / m; break;
+                default: delta += v; break;
             }
         }
     }
