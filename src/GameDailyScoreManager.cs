@@ -15,10 +15,13 @@ public class GameDailyScoreManager
 	{
 		Debug.Log("Node count is "+node["Games"].Count);
 		DailyScore = new LeaderBoardScoreModle[7];
-		// Keys are read as "0", "1", ... up to the entry count; more than seven entries overflows
-		// the seven-slot array and throws.
-		for (int i = 0; i < node["Games"].Count; i++)
+		// Keys are read as "0" to "6", one per slot; a slot the writer left out (null) stays null.
+		for (int i = 0; i < DailyScore.Length; i++)
 		{
+			if (node["Games"][i.ToString()] == null)
+			{
+				continue;
+			}
 			JSONArray Node = node["Games"][i.ToString()].AsArray;
 			DailyScore[i] = DailyScoreData(Node);
 		}
