@@ -42,8 +42,8 @@ public class LeaderBoard : MonoBehaviour
     public delegate void listLoadedDelegate(bool status, List<LeaderBoardScoreModle> mList);
     public static event Action<List<LeaderBoardScoreModle>,int> ListComplete;
     /// <summary>
-    /// Set false when a top-score load starts and true once its user lookup finishes; other code
-    /// can poll it to know the list is ready. No load is pending at the start.
+    /// Set false when a top-score load starts and true once its user lookup finishes or the load
+    /// fails; other code can poll it to know the list is ready. No load is pending at the start.
     /// </summary>
     public static bool Response = true;
 
@@ -244,6 +244,13 @@ public class LeaderBoard : MonoBehaviour
     void LoadAllData(LeaderboardScoreData data)
     {
         Debug.Log("LoadAllData is called");
+        // A failed load keeps the cached list; it ends the pending load all the same.
+        if (!data.Valid)
+        {
+            Debug.Log("Error retrieving leaderboard");
+            Response = true;
+            return;
+        }
         List<string> userIds = new List<string>();
         foreach (IScore score in data.Scores)
         {
@@ -506,8 +513,8 @@ public class LeaderBoard : MonoBehaviour
                 }
                  Discuss = NewList;
             }
-            // Set only inside the profile callback, so it stays false if the profile lookup never
-            // calls back.
+            // On success it is set only inside the profile callback, so it stays false if the profile
+            // lookup never calls back.
             Response = true;
             Debug.Log("the response of req  = "+Response);
         }

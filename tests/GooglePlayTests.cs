@@ -78,6 +78,24 @@ namespace Tests
         }
 
         [Fact]
+        public void AFailedBoardLoadKeepsTheCachedRows()
+        {
+            using (new Online())
+            using (var game = new Game())
+            {
+                Directory.CreateDirectory(game.Data);
+                OtherPlayer(game, "YOUR_RACE_LEADERBOARD_ID", "p1", "Usain Bolt", 10);
+                game.Start().Do("click googleSignIn", "click scoreCard", "wait 3");
+                // The service fails the next load (here the session has ended).
+                GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
+                GameDirector.instance.leaderBoard.SetScoreBoardWorld(0);
+                game.Do("wait 1");
+                Assert.Equal(new[] { "Usain Bolt", "Player" }, LeaderBoard.Race.Select(r => r.playerName));
+                Assert.True(LeaderBoard.Response);
+            }
+        }
+
+        [Fact]
         public void BoardShownAfterARaceHasTheNewBestTime()
         {
             using (new Online())
