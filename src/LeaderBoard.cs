@@ -283,9 +283,8 @@ public class LeaderBoard : MonoBehaviour
                     // The displayed rank comes from the service, not from position in this list,
                     // so gaps from dropped rows keep correct ranks.
                     Object.PlayerRank = score.rank;
-                    // The own entry is found by comparing display names, so another player with
-                    // the same name would be marked too.
-                    if (user.userName == PlayGamesPlatform.Instance.localUser.userName)
+                    // The own entry is found by the player id, as display names can repeat.
+                    if (score.userID == PlayGamesPlatform.Instance.localUser.id)
                     {
                         Object.User = true;
                     }
@@ -604,7 +603,7 @@ public class LeaderBoard : MonoBehaviour
                     Object.playerName = user.userName;
                     Object.playerScore = score.value.ToString();
                     Object.PlayerRank = score.rank;
-                    if (user.userName == PlayGamesPlatform.Instance.localUser.userName)
+                    if (score.userID == PlayGamesPlatform.Instance.localUser.id)
                     {
                         Object.User = true;
                     }
@@ -688,8 +687,9 @@ public class LeaderBoard : MonoBehaviour
             if (ok)
             {
                 UserObject.playerName = PlayGamesPlatform.Instance.localUser.userName;
-                UserObject.playerScore = lb.localUserScore.value.ToString();
-                UserObject.PlayerRank = lb.localUserScore.rank;
+                // A player with no score on the board gets no own score back: "0" at rank 0 then.
+                UserObject.playerScore = lb.localUserScore != null ? lb.localUserScore.value.ToString() : "0";
+                UserObject.PlayerRank = lb.localUserScore != null ? lb.localUserScore.rank : 0;
                 UserObject.User = true;
             }
             else
