@@ -56,11 +56,11 @@ public class GoogleScores : MonoBehaviour
 	public void printScores()
 	{
 
-		// result is changed here, but textField only copies it in Start, so this message shows
-		// only after the scene starts again.
 		if (!Authenticated) 
 		{
 			result = "You Must Login From Your Google Account.";
+			textField.text = result;
+			textField.enabled = true;
 			Debug.Log("Not authenticated");
 			loginButton.SetActive (true);
 			return;
@@ -187,9 +187,10 @@ public class GoogleScores : MonoBehaviour
 		foreach (IScore score in data.Scores) {
 			userIds.Add(score.userID);
 		}
-		// gameName is set here, after printScores has already copied it into gameTitle, so the
-		// title shown lags one load behind.
+		// gameName arrives only here, after printScores has shown the previous one, so the title is
+		// set again.
 		gameName = data.Title;
+		gameTitle.text = gameName;
 		result = "Leaderboard Title: " + data.Title + 
 			" count : " + data.Scores.Length + "\n";
 		result += data.PlayerScore.userID + "       " + data.PlayerScore.formattedValue;
@@ -207,11 +208,13 @@ public class GoogleScores : MonoBehaviour
                 {
                     Name[i].text = user.userName;
                     Scores[i].text = score.formattedValue;
-                    // Bars are only ever switched on here, so rows from an earlier leaderboard
-                    // that fill fewer rows stay visible with their old text.
                     textBars[i].SetActive(true);
 					i++;
 				}
+			}
+			// Rows an earlier leaderboard filled beyond this one's are switched off.
+			for (; i < textBars.Length; i++) {
+				textBars[i].SetActive(false);
 			}
 			
 			Debug.Log ("^^^^RESULT^^^^^ \n" + result);
@@ -283,9 +286,9 @@ public class GoogleScores : MonoBehaviour
 			printScores ();
 		}
 
-        // buttonCheck makes sure the previous button is switched on once when the player first
-        // leaves leaderboard 0.
-        if (Game_Id >=1 && buttonCheck == true)
+        // The previous button is switched on whenever the player leaves leaderboard 0; buttonCheck
+        // then lets PreGame switch the next button back on.
+        if (Game_Id >=1)
         {
             NextPre[0].SetActive(true);
 			buttonCheck = false;
@@ -300,9 +303,8 @@ public class GoogleScores : MonoBehaviour
 		if (Game_Id < 1) {
 			NextPre [0].SetActive (false);
 		} else {
-			// Stepping back only changes Game_Id; no scores are reloaded here.
 			Game_Id--;
-			
+			printScores ();
 		}
 
 		if (Game_Id >=1 && buttonCheck == false)

@@ -2,7 +2,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using Host;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -92,6 +94,42 @@ namespace Tests
                 game.Do("wait 1");
                 Assert.Equal(new[] { "Usain Bolt", "Player" }, LeaderBoard.Race.Select(r => r.playerName));
                 Assert.True(LeaderBoard.Response);
+            }
+        }
+
+        [Fact]
+        public void OlderBoardScreenStepsThroughBoardsWithTheirOwnTitleAndRows()
+        {
+            using (new Online())
+            using (var game = new Game())
+            {
+                Directory.CreateDirectory(game.Data);
+                OtherPlayer(game, "YOUR_LEADERBOARD_ID_1", "p1", "Usain Bolt", 10);
+                OtherPlayer(game, "YOUR_LEADERBOARD_ID_1", "p2", "Slow", 20);
+                OtherPlayer(game, "YOUR_LEADERBOARD_ID_2", "p3", "Hurdler", 30);
+                game.Start().Do("click googleSignIn");
+                // GoogleScores is in no scene: its screen is built here, five rows and the two arrows.
+                var board = Build.Add<GoogleScores>("GoogleScores");
+                Placeholders.Fill(new[] { board.gameObject });
+                board.textBars = Enumerable.Range(0, 5).Select(i => Build.Inactive(Build.UI("Row" + i, board.transform))).ToArray();
+                board.Name = board.textBars.Select(r => Build.Text(r.transform, "Name")).ToArray();
+                board.Scores = board.textBars.Select(r => Build.Text(r.transform, "Score")).ToArray();
+                board.NextPre = new[] { Build.Obj("Previous", board.transform), Build.Obj("Next", board.transform) };
+                Func<string[]> rows = () => board.textBars.Where(r => r.activeSelf).Select(r => r.GetComponentInChildren<Text>().text).ToArray();
+
+                board.printScores();
+                game.Do("wait 1");
+                Assert.Equal("YOUR_LEADERBOARD_ID_1", board.gameTitle.text);
+                board.nextGame();
+                game.Do("wait 1");
+                Assert.Equal("YOUR_LEADERBOARD_ID_2", board.gameTitle.text);
+                Assert.Equal(new[] { "Hurdler" }, rows());
+                board.PreGame();
+                game.Do("wait 1");
+                Assert.Equal(new[] { "Slow", "Usain Bolt" }, rows());
+                board.PreGame();
+                board.nextGame();
+                Assert.True(board.NextPre[0].activeSelf);
             }
         }
 
