@@ -8,10 +8,11 @@ public class PlayerScores {
     private string NameOfPlayer;
 	
     /// <summary>
-    /// p_info must be allocated before this is called, and counter must stay below its length.
+    /// p_info grows by one slot for each score saved.
     /// </summary>
     public void saveScoreModel(int gId, int pId, string pName, float pScores, float Flag_Positions){
 
+		Array.Resize(ref p_info, counter + 1);
 		p_info[counter] = new ScoreModel (gId, pId,pName,pScores, Flag_Positions);
 	
 		counter++;
@@ -30,9 +31,13 @@ public class PlayerScores {
             nameKey = gid.ToString()+i.ToString()+"Names";
             scoreKey =gid.ToString()+i.ToString()+"Scores";
             prevScore= PlayerPrefs.GetFloat(scoreKey);
-            // The first slot the score beats is overwritten and the method stops. Lower entries
-            // are not shifted down, and a score that beats none of the five is dropped.
+            // The first slot the score beats takes it, and the entries from there on move one
+            // rank down (the fifth drops out). A score that beats none of the five is dropped.
             if(prevScore <= 0 || Score < prevScore) {
+                for(int j=5;j>i;j--) {
+                    PlayerPrefs.SetFloat(gid.ToString()+j.ToString()+"Scores",PlayerPrefs.GetFloat(gid.ToString()+(j-1).ToString()+"Scores"));
+                    PlayerPrefs.SetString(gid.ToString()+j.ToString()+"Names",PlayerPrefs.GetString(gid.ToString()+(j-1).ToString()+"Names"));
+                }
                 PlayerPrefs.SetFloat(scoreKey,Score);
                 PlayerPrefs.SetString(nameKey,Name);
                 return;

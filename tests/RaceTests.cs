@@ -65,6 +65,12 @@ namespace Tests
                 scores.SaveScorePrefs(0, 12f, "B");
                 Assert.Equal(12f, PlayerPrefs.GetFloat("01Scores"));
                 Assert.Equal("B", PlayerPrefs.GetString("01Names"));
+                // A time between two kept ones moves the slower ones down a rank.
+                scores.SaveScorePrefs(0, 13f, "C");
+                Assert.Equal(new[] { "B", "C", "A" }, new[] { 1, 2, 3 }.Select(r => PlayerPrefs.GetString("0" + r + "Names")));
+                Assert.Equal(14f, PlayerPrefs.GetFloat("03Scores"));
+                // The score model of a result is kept too.
+                scores.saveScoreModel(0, 1, "B", 12f, 1f);
             }
         }
 
