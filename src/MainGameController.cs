@@ -512,8 +512,13 @@ public class MainGameController : MonoBehaviour
 	
 	public void ProfileButton()
 	{
+		if (MultiplayerController.Instance.multiCheck == true)
+		{
+			MultiplayerController.Instance.leaveRoom();
+		}
 		PlayerPrefs.SetInt("Profile_Go", 1);
 		Application.LoadLevel("menu");
+		GameDirector.instance.Turn = 0;
 	}
 
     public void nextButtonPressed()

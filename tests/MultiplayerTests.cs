@@ -66,6 +66,16 @@ namespace Tests
                 Assert.StartsWith("room: no room", game.Show("remote show"));
                 Assert.Contains("scene: menu", game.Output.ToString());
             }
+            using (var game = new Game().StartIn("Long Jump"))
+            {
+                PlayerPrefs.SetInt("Long Jump", 1);
+                game.Do("remote match 1", "remote join Ana", "wait 0.5");
+                GameDirector.instance.Turn = 2;
+                Object.FindObjectOfType<MainGameController>().ProfileButton();
+                game.Do("wait 0.5");
+                Assert.StartsWith("room: no room", game.Show("remote show"));
+                Assert.Equal(0, GameDirector.instance.Turn);
+            }
         }
     }
 }
