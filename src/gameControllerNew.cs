@@ -148,7 +148,7 @@ public class gameControllerNew : MonoBehaviour
         {
             SettingMenuButtonsPositions[i] = SettingMenuButtons[i].transform.position;
         }
-        // Never unsubscribed in OnDisable, unlike joiningRoomError.
+        // Removed in OnDestroy, so a menu left and loaded again holds one handler.
         LeaderBoard.ListComplete += HandleListComplete;
         StartCoroutine(GameDirector.instance.checkInternetConnection((isConnected) =>
         {
@@ -246,6 +246,11 @@ public class gameControllerNew : MonoBehaviour
     {
         MultiplayerController.joiningRoomError -= loadMenu;
 
+    }
+
+    void OnDestroy()
+    {
+        LeaderBoard.ListComplete -= HandleListComplete;
     }
 
     /// <summary>
