@@ -33,9 +33,8 @@ public class CustomClickHandlerInScrollArea : MonoBehaviour, IBeginDragHandler, 
             else if (toggle != null)
             {
                 Debug.Log("INDEX IS : " + data.selectedObject.name  + " NAME IS : " + data.pointerPressRaycast.gameObject.name);
-                // A tap can only turn a toggle on, never off, and the listeners are fired by hand.
+                // A tap can only turn a toggle on, never off; turning it on fires the listeners.
                 toggle.isOn = true;
-                toggle.onValueChanged.Invoke(toggle.isOn);
             }
         }
 	}

@@ -7,11 +7,10 @@ public class gameSelectionScrollInputHandler : MonoBehaviour
 		FingerGestures.OnFingerSwipe -= HandleOnSwipe;
 	}
 
-	// Use this for initialization
-	void Start()
+	void OnEnable()
 	{
-		// Subscribed in Start but removed in OnDisable, so re-enabling the object after a disable
-		// leaves the handler unsubscribed.
+		// Subscribed in OnEnable and removed in OnDisable, so re-enabling the object subscribes
+		// it again.
 		FingerGestures.OnFingerSwipe += HandleOnSwipe;
 
 	}

@@ -3,6 +3,7 @@ using System;
 using System.Linq;
 using Host;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -120,6 +121,42 @@ namespace Tests
                 Assert.Equal("Hurdle Race", Engine.SceneName);
                 Assert.Equal(new[] { 1 }, GameDirector.instance.gameSelectionManager.selectedGames.Select(g => g.id));
                 Assert.True(GameDirector.instance.Practice);
+            }
+        }
+
+        [Fact]
+        public void ACardSwipeStillWorksAfterTheScrollIsShownAgain()
+        {
+            using (var game = new Game().StartIn("menu"))
+            {
+                var scroll = Build.Add<gameSelectionScroll>("Scroll");
+                scroll.positions = new[] { Build.Obj("Slot0"), Build.Obj("Slot1") };
+                scroll.positions[1].transform.position = new Vector3(5f, 0f, 0f);
+                scroll.gameCards = new[] { Build.Obj("Card0"), Build.Obj("Card1"), Build.Obj("Card2") };
+                scroll.gameObject.AddComponent<gameSelectionScrollInputHandler>();
+                game.Do("wait 0.1");
+                scroll.gameObject.SetActive(false);
+                scroll.gameObject.SetActive(true);
+                game.Do("swipe left", "wait 1");
+                Assert.Equal(5f, scroll.gameCards[2].transform.position.x, 2);
+            }
+        }
+
+        [Fact]
+        public void AShortDragOnAToggleTurnsItOnOnce()
+        {
+            using (var game = new Game().StartIn("menu"))
+            {
+                var toggle = Build.Add<Toggle>("Card");
+                int fired = 0;
+                toggle.onValueChanged.AddListener(on => fired++);
+                var data = new PointerEventData(EventSystem.current) { pointerPressRaycast = new RaycastResult { gameObject = toggle.gameObject } };
+                data.selectedObject = toggle.gameObject;
+                var drag = toggle.gameObject.AddComponent<CustomClickHandlerInScrollArea>();
+                drag.OnBeginDrag(data);
+                drag.OnEndDrag(data);
+                Assert.True(toggle.isOn);
+                Assert.Equal(1, fired);
             }
         }
 
