@@ -135,6 +135,7 @@ public class Buttons_order_Menu : MonoBehaviour {
                 SelectedGames[buttonId].GetComponent<Image>().overrideSprite = (Sprite)Resources.Load("NewGameUI/Selection_Screen/small_button/" + id, typeof(Sprite));
 
 				SelectedGames[buttonId].SetActive(true);
+				SelectedGames[buttonId].GetComponent<Button>().onClick.RemoveAllListeners();
 				SelectedGames[buttonId].GetComponent<Button>().onClick.AddListener(() => UnRegisterGame(_GameName,buttonId));
 			}
 		// Scroll targets for ids 0 to 6; any other id leaves Barvalue unchanged.

@@ -12,7 +12,7 @@ public class MenuHero : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		// Moves 0.12 units backward every frame, so its speed follows the frame rate.
-		transform.Translate (Vector3.back * 4 * 0.03f);
+		// Moves backward 0.12 units per frame at 60 frames a second (7.2 units a second).
+		transform.Translate (Vector3.back * 4 * 0.03f * Time.deltaTime * 60);
 	}
 }

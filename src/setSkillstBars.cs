@@ -154,8 +154,7 @@ public class setSkillstBars : MonoBehaviour
     public void SkillSetIconCreation(int gameId, GameObject skillset)
     {
         List<GameModel> games = GameDirector.instance.dataModel.games;
-        // Runs once, so the icon is always named after the first game, not the one given by
-        // gameId.
+        // Runs once: one icon, named after the game given by gameId.
         for (int i = 0; i < 1; i++)
         {
 
@@ -164,7 +163,7 @@ public class setSkillstBars : MonoBehaviour
             skillIcon.overrideSprite = (Sprite)Resources.Load("NewGameUI/Profile_Screen/button/" + gameId, typeof(Sprite));
             skillIcon.transform.SetParent(skillset.transform);
             skillIcon.transform.localScale = new Vector3(1, 1, 1);
-            skillIcon.gameObject.name = games[i].name;
+            skillIcon.gameObject.name = GameDirector.instance.dataModel.GetGame(gameId).name;
             skillIcon.GetComponent<RectTransform>().anchoredPosition = new Vector3((-140), 0 - (IconvertivalSpacing * i), 0);
         }
     }
