@@ -44,8 +44,8 @@ public class ServerTimer
     public DateTime GetTime(int gameId)
     {
 
-        // The "00" default marks a game never saved; returning now makes the wait look just
-        // started.
+        // The "00" default marks a game never saved; returning now gives DateDiffrence a gap
+        // under a second, which reads as a finished wait.
         if (PlayerPrefs.GetString("LastPlayedTime_" + gameId, "00") == "00")
         {
             return System.DateTime.Now;
@@ -69,7 +69,8 @@ public class ServerTimer
 
         TimeSpan difference = currDate.Subtract(LastPlayedDate);
 
-        // A gap of a day or more, or of eight hours or more, reads as a finished wait.
+        // A gap of a day or more, of eight hours or more, or under a second (a game never
+        // saved), reads as a finished wait.
         if (difference.Days >= 1)
         {
 
