@@ -347,9 +347,8 @@ public class DiskManagerNew : MonoBehaviour
 		{
 			if (GameDirector.instance.Practice == false) 
 			{
-                // The new record check runs before the foul check, so a fouled throw longer than
-                // ScoreOfTheDay still replaces the daily record.
-                if (Tutorial == false && DistanceCoverd > GetComponent<MainGameController> ().ScoreOfTheDay) 
+                // Only a fair throw longer than ScoreOfTheDay replaces the daily record.
+                if (Tutorial == false && foul == false && DistanceCoverd > GetComponent<MainGameController> ().ScoreOfTheDay) 
                 {
                     NewRecord();
 					gameObject.GetComponent<MainGameController> ().ChangeDailyScore (DistanceCoverd,"Meter",Name);

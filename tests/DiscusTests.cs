@@ -89,6 +89,18 @@ namespace Tests
         }
 
         [Fact]
+        public void FoulFartherThanTheDailyBestLeavesTheDailyBest()
+        {
+            using (var game = Started())
+            {
+                game.Until(() => Hero != null && Hero.FirstLeft, 20f);
+                var daily = LeaderBoard.DailyScore[6];
+                Manager.complete(1, false, true, "Hero", Manager.GetComponent<MainGameController>().ScoreOfTheDay + 10f, false);
+                Assert.Same(daily, LeaderBoard.DailyScore[6]);
+            }
+        }
+
+        [Fact]
         public void PracticeThrowPastTheChallengeRaisesTheSkillAndShowsTheLevelUp()
         {
             using (var game = Started())
