@@ -17,8 +17,8 @@ public class DiskInputHandler : MonoBehaviour
     public float timer;
 
     /// <summary>
-    /// Handlers are added in Start and removed here, so enabling the component again without Start
-    /// running again leaves it with no handlers.
+    /// Handlers are added in OnEnable and removed here, so enabling the component again adds them
+    /// again.
     /// </summary>
     void OnDisable()
     {
@@ -26,7 +26,7 @@ public class DiskInputHandler : MonoBehaviour
         FingerGestures.OnFingerUp -= HandleOnFingerUp;
     }
 
-    void Start()
+    void OnEnable()
     {
         FingerGestures.OnFingerDown += HandleOnFingerDown;
         FingerGestures.OnFingerUp += HandleOnFingerUp;

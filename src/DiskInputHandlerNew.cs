@@ -7,7 +7,7 @@ using UnityEngine;
 public class DiskInputHandlerNew : MonoBehaviour
 {
 
-    void Start()
+    void OnEnable()
     {
         FingerGestures.OnFingerDown += HandleOnFingerDown;
         FingerGestures.OnSwipe += HandleOnSwipe;

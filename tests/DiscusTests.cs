@@ -101,6 +101,19 @@ namespace Tests
         }
 
         [Fact]
+        public void InputDisabledAndEnabledAgainStillTakesTheSwipes()
+        {
+            using (var game = Started())
+            {
+                game.Until(() => Hero != null && Hero.FirstLeft, 20f);
+                var input = Hero.GetComponent<DiskInputHandlerNew>();
+                input.enabled = false;
+                input.enabled = true;
+                Swing(game);
+            }
+        }
+
+        [Fact]
         public void PracticeThrowPastTheChallengeRaisesTheSkillAndShowsTheLevelUp()
         {
             using (var game = Started())
