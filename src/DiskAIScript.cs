@@ -156,8 +156,9 @@ public class DiskAIScript : MonoBehaviour
                 IsAngleFull = true;
             }
             // Pattern 2 fouls on the third rotation with a random delay; Range(1, 3) on floats can
-            // give non-whole values that match no delay case below.
-            if (numAI == 2 && rotateTurn == 3)
+            // give non-whole values that match no delay case below. IsAngleFull is false only on
+            // the step that counted the rotation, so the run starts once.
+            if (numAI == 2 && rotateTurn == 3 && !IsAngleFull)
             {
                 AIFoul = true;
                 foulNum = Random.Range(1, 3);
@@ -165,7 +166,7 @@ public class DiskAIScript : MonoBehaviour
             }
             if (numAI == 1 || numAI == 3)
             {
-                if (rotateTurn == 3)                
+                if (rotateTurn == 3 && !IsAngleFull)
                 {                    
                     StartCoroutine("startRun");
                 }
@@ -195,8 +196,9 @@ public class DiskAIScript : MonoBehaviour
         {
             Disk.AddComponent<Rigidbody>();
         }
-        // Freezing Y and Z leaves the disc free to move along X only.
-        Disk.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezePositionY;
+        // Only the rotation is frozen, as for the hero's disc, so the side and upward throws keep
+        // their direction.
+        Disk.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
         Disk.transform.parent = null;        
         float angle = 0;
         Vector3 axis = Vector3.zero;
