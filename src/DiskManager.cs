@@ -339,12 +339,13 @@ public class DiskManager : MonoBehaviour
     /// Skipping finishes the current opponent's turn right away with a random distance tied to the
     /// player's distance: a weaker opponent gets a value in [playerDistance-1, playerDistance], a
     /// stronger one lands beyond it by up to the difference in strength. For example, with
-    /// max_count 12, maxSpeed 10 and playerDistance 30, the result falls in [30, 32].
+    /// max_count 12, maxSpeed 10 and playerDistance 30, the result falls in [30, 32]. A turn that
+    /// has already completed (c counts the completed turns) is not skipped again.
     /// </summary>
     public void skipTurn()
     {
         skipButtonClicked = true;
-        if (turnId < 4)
+        if (turnId < 4 && c == turnId)
         {
             float dis;
             if (turnId == 1)
