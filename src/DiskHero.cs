@@ -414,9 +414,9 @@ public class DiskHero : MonoBehaviour
         if (Tutorial == 0)
         {
 
-            // In the tutorial, once fill falls in the band (0.893, 1), power input stops
-            // (pauseHint) and the angle hint is shown once.
-            if (progressBar.fillAmount > 0.893f && progressBar.fillAmount < 1f && !pauseThrow)
+            // In the tutorial, once fill passes 0.893 of its full maxSpeed / (maxSpeed + 1), power
+            // input stops (pauseHint) and the angle hint is shown once.
+            if (progressBar.fillAmount > 0.893f * maxSpeed / (maxSpeed + 1) && progressBar.fillAmount < 1f && !pauseThrow)
             {
                 pauseThrow = true;
                 StartCoroutine(ThrowPause());
