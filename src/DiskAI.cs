@@ -48,11 +48,11 @@ public class DiskAI : MonoBehaviour
                 AI1Foul = false;
                 transform.Rotate(Vector3.up, -2f);
 
-                // The -2 degree step lands inside the 90 to 90.9 window at most once per turn, so
-                // this counts full rotations.
+                // The -2 degree step lands inside the 2-degree window from 90 exactly once per
+                // turn, so this counts full rotations.
                 if (transform.eulerAngles.y >= 90)
                 {
-                    if (transform.eulerAngles.y <= 90.9)
+                    if (transform.eulerAngles.y < 92)
                     {
                         rotateTurn += 1;
                         Debug.Log("Rotation complete");
@@ -88,7 +88,7 @@ public class DiskAI : MonoBehaviour
 
                 if (transform.eulerAngles.y >= 90)
                 {
-                    if (transform.eulerAngles.y <= 90.9)
+                    if (transform.eulerAngles.y < 92)
                     {
                         rotateTurn += 1;
                         Debug.Log("Rotation complete");
