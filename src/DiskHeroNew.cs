@@ -77,8 +77,8 @@ public class DiskHeroNew : MonoBehaviour
     Vector3 dir = Vector3.zero;
 
     /// <summary>
-    /// Flashes the glow twice at 0.03 s intervals and then hides the whole bar. After the last
-    /// flash there is no wait, so the glow is visible for one interval per loop.
+    /// Flashes the glow twice at 0.03 s intervals and then hides the whole bar. The glow is
+    /// visible for one interval per loop and hidden for the next.
     /// </summary>
     IEnumerator animationBarGlowMethod()
     {
@@ -87,6 +87,7 @@ public class DiskHeroNew : MonoBehaviour
             AnimationBarGlow.gameObject.SetActive(true);
             yield return new WaitForSeconds(0.03f);
             AnimationBarGlow.gameObject.SetActive(false);
+            yield return new WaitForSeconds(0.03f);
         }
         AnimationBarContainer.gameObject.SetActive(false);
 
