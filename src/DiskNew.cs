@@ -87,9 +87,8 @@ public class DiskNew : MonoBehaviour {
     {
         if (GetComponent<Rigidbody>()&&!FunctionCalled)
         {
-            // The trail's particle count follows forward x speed; a negative speed gives a
-            // negative count.
-            AirTrail.maxParticles = (int)GetComponent<Rigidbody>().velocity.x;
+            // The trail's particle count follows the x speed, whichever way the disc flies.
+            AirTrail.maxParticles = (int)Mathf.Abs(GetComponent<Rigidbody>().velocity.x);
             // velocityCheck makes the trail tilt start only once, at the top of the arc when
             // vertical speed stops rising.
             if (GetComponent<Rigidbody>().velocity.y <= 0&&!velocityCheck)
