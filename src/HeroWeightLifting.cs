@@ -856,6 +856,8 @@ public class HeroWeightLifting : MonoBehaviour {
 
 				StopCoroutine("HoldingWeight");
 
+				StopCoroutine ("TutorialHoldingWeight");
+
 			}
 
 			anim.SetFloat("Struggle", StruggleValue);

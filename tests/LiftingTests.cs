@@ -132,30 +132,50 @@ namespace Tests
             }
         }
 
+        /// <summary>The tutorial from its opening message through the lift to the closing tap of its last prompt (keep balancing).</summary>
+        static void TutorialLift(Game game)
+        {
+            game.Do("wait 0.5", "click TutorialMassageEnd");
+            game.Until(() => Manager.WieghtCanvas.enabled, 1f);
+            game.Do("click Play");
+            game.Until(() => Hero.TutorialTapToContinue.gameObject.activeSelf, 10f);
+            game.Do("tap", "wait 1.5", "tap");
+            game.Until(() => Hero.HeroLiftingBarBool, 2f);
+            while (!(Hero.LeftcanPull && Hero.RightcanPull)) Taps(game, 1, 0.1f);
+            game.Until(() => Hero.TutorialTapToContinue.gameObject.activeSelf, 5f);
+            Assert.Contains("Swipe up after the bars get locked.", game.Show());
+            game.Do("tap");
+            game.Until(() => Hero.SwipeUpObj.activeSelf, 2f);
+            game.Do("swipe up");
+            game.Until(() => Hero.TutorialTapToContinue.gameObject.activeSelf, 5f);
+            game.Do("tap");
+        }
+
         [Fact]
         public void TutorialGuidesALiftThenMarksItDoneAndReloadsTheEvent()
         {
             using (var game = new Game().StartIn("lifting"))
             {
-                game.Do("wait 0.5", "click TutorialMassageEnd");
-                game.Until(() => Manager.WieghtCanvas.enabled, 1f);
-                game.Do("click Play");
-                game.Until(() => Hero.TutorialTapToContinue.gameObject.activeSelf, 10f);
-                game.Do("tap", "wait 1.5", "tap");
-                game.Until(() => Hero.HeroLiftingBarBool, 2f);
-                while (!(Hero.LeftcanPull && Hero.RightcanPull)) Taps(game, 1, 0.1f);
-                game.Until(() => Hero.TutorialTapToContinue.gameObject.activeSelf, 5f);
-                Assert.Contains("Swipe up after the bars get locked.", game.Show());
-                game.Do("tap");
-                game.Until(() => Hero.SwipeUpObj.activeSelf, 2f);
-                game.Do("swipe up");
-                game.Until(() => Hero.TutorialTapToContinue.gameObject.activeSelf, 5f);
-                game.Do("tap");
+                TutorialLift(game);
                 while (!Hero.win && !Hero.losing) Taps(game, 1, 0.2f);
                 Assert.True(Hero.win);
                 game.Until(() => Manager.PlayerSelectedCanvas.enabled, 10f); // reloaded, no longer the tutorial
                 Assert.Equal(1, PlayerPrefs.GetInt("Weight Lifting"));
                 Assert.Equal(0, GameDirector.instance.Turn);
+            }
+        }
+
+        [Fact]
+        public void TutorialLiftTippedOffBalanceIsAFailureNotAWin()
+        {
+            using (var game = new Game().StartIn("lifting"))
+            {
+                TutorialLift(game);
+                game.Until(() => !Hero.gamePause, 3f);
+                // Only the right half is tapped: the bar tips until the balance is lost, before the judges' third light.
+                while (!Hero.win && !Hero.losing) game.Do("tap right", "wait 0.1");
+                game.Do("wait 10");
+                Assert.Equal(0, PlayerPrefs.GetInt("Weight Lifting"));
             }
         }
 
