@@ -60,9 +60,7 @@ public bool gamePause;
 		losing = false;
 		anim = GetComponent<Animator> ();
 		staminaBar.fillAmount = 1f;
-		// Random.Range with int arguments excludes the upper bound, so animation_No is 1 or 2
-		// here.
-		animation_No = Random.Range (1, 3);
+		animation_No = Random.Range (1, 4);
 		if (animation_No == 1) {
 			anim.Play ("Idle ");
 				}

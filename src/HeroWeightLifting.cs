@@ -130,7 +130,7 @@ public class HeroWeightLifting : MonoBehaviour {
 		else{
 			Name = GameDirector.instance.players_Info.PlayerNames (GameDirector.instance.gameSelectionManager.GetNextGame().id , GameDirector.instance.SelectedTeam.id);
 		}
-			animation_No = Random.Range (1,3);
+			animation_No = Random.Range (1,4);
 
 			if (animation_No == 1) {
 				anim.Play ("Idle");
@@ -879,7 +879,7 @@ public class HeroWeightLifting : MonoBehaviour {
 
             }
 
-				if (LeftSteminaBar [0].fillAmount < 0.3f || RightSteminaBar [0].fillAmount < 0.3f && !losing && !win) {
+				if ((LeftSteminaBar [0].fillAmount < 0.3f || RightSteminaBar [0].fillAmount < 0.3f) && !losing && !win) {
 					
 					StartCoroutine(LiftedWeightDropLose(1f));
 

@@ -51,9 +51,7 @@ public class LiftingAI : MonoBehaviour
 
 		rodPosition = rod.transform.position;
 		anim = GetComponent<Animator>();
-		// Random.Range with ints excludes the upper bound, so this yields 1 or 2 and the "Idle 2"
-		// branch is never chosen.
-		animation_No = Random.Range(1, 3);
+		animation_No = Random.Range(1, 4);
 
 		if (animation_No == 1)
 		{

@@ -18,7 +18,7 @@ public class liftStart : MonoBehaviour {
 		// Restores time scale in case an earlier scene left it paused.
 		Time.timeScale = 1f ;
 		anim = GetComponent<Animator> ();
-		idle = Random.Range (1,3);
+		idle = Random.Range (1,4);
 		if (idle == 1) {anim.Play ("Idle ");}
 		else if (idle == 2){anim.Play ("Idle 2");}
 		else if (idle == 3) {anim.Play ("Idle 3");}
