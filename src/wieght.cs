@@ -6,10 +6,10 @@ public class wieght : MonoBehaviour {
 	void Start () {		
 	}
 	
-	// Update is called once per frame
-	void Update () {
-		// Adds 40 times gravity as a force on top of normal gravity; the extra acceleration
-		// shrinks as mass grows.
-		GetComponent<Rigidbody>().AddForce(Physics.gravity * 40);		
+	// FixedUpdate is called once per physics step
+	void FixedUpdate () {
+		// Adds 48 times gravity as a force on top of normal gravity each physics step (as much per
+		// second as 40 per frame at 60 frames a second); the extra acceleration shrinks as mass grows.
+		GetComponent<Rigidbody>().AddForce(Physics.gravity * 48);		
 	}
 }
