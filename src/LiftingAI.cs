@@ -113,23 +113,22 @@ public class LiftingAI : MonoBehaviour
 		}
 
 
-		// max_count is compared exactly, so a fractional value such as 2.5 (from half-counted
-		// losses) or anything above 10 leaves caseCalled at its previous value. Lower max_count
-		// widens the range to include cases 3 and 4 (slower lifts); case 5 (a drop) is only
-		// reachable when max_count is 2, and case 6 never.
-		if (max_count == 2)
+		// A fractional max_count falls in the band of the next whole value, and anything above 4
+		// takes the last band. Lower max_count widens the range to include cases 3 and 4 (slower
+		// lifts); case 5 (a drop) is only reachable when max_count is 2 or less, and case 6 never.
+		if (max_count <= 2)
 		{
 			caseCalled = Random.Range(1, 6);
 		}
-		else if (max_count == 3)
+		else if (max_count <= 3)
 		{
 			caseCalled = Random.Range(1, 5);
 		}
-		else if (max_count == 4)
+		else if (max_count <= 4)
 		{
 			caseCalled = Random.Range(1, 4);
 		}
-		else if (max_count >= 5 && max_count <= 10)
+		else
 
 		{
 			caseCalled = Random.Range(1, 3);
