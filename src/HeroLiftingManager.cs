@@ -179,7 +179,7 @@ public IEnumerator tapShow(){
 
 	
 	// Example: weight 200 gives 10. Against power 5, deduct = 0.05, IncStemina = 0.105, IncPower =
-	// 0.04 and DecSteimina = 0.0035.
+	// 0.04, DecSteimina = 0.0035 and DecPower = 0.035.
 	float TotalLiftingPower = totalSelectedWeight / 20  ;
 	
 	
@@ -191,18 +191,17 @@ public IEnumerator tapShow(){
 	IncStemina = IncStemina + (deduct / 10);
 	IncPower = IncPower - deduct;
 	DecSteimina = DecSteimina + (deduct / 10);
-	DecPower = 0.01f; 
+	DecPower = DecPower + (deduct / 10);
 		
 }
 
 	
 	
 	
-	// IncPower never ends below 0.1, so the base 0.09 is always lifted to 0.1 and the deduct above
-	// has no effect on it.
-	if (IncPower <= 0.1f) {
+	// IncPower never ends below 0.01, so a tap always adds something.
+	if (IncPower <= 0.01f) {
 	
-	IncPower = 0.1f ;
+	IncPower = 0.01f ;
 	}
 		if(IncStemina <= 0.08f) {
 		IncStemina = 0.08f ;
