@@ -460,8 +460,9 @@ public class HeroLongJumpScript : MonoBehaviour {
 			StartCoroutine (AngleSelection ());
 		}
 			
-		// An extra pull of 120 times gravity applies every frame, on the ground and in the air.
-		GetComponent<Rigidbody> ().AddForce(120 * Physics.gravity);
+		// An extra pull of 120 times gravity per 60th of a second of real time, whatever the frame
+		// rate, on the ground and in the air.
+		GetComponent<Rigidbody> ().AddForce(120 * Physics.gravity * (Time.unscaledDeltaTime * 60));
 		anim.SetFloat ("jog", animation_count);
 		if (animation_count < 0) {
 			animation_count = 0;
