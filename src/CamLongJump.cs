@@ -19,6 +19,9 @@ public class CamLongJump : MonoBehaviour
     private void Awake()
     {
         AICount = 0;
+        // y and z keep the camera's scene height and depth, read once, for every later attempt.
+        y = transform.position.y;
+        z = transform.position.z;
         InitialPoint(0);
     }
 
@@ -44,10 +47,6 @@ public class CamLongJump : MonoBehaviour
         CamDistance = RunningCamDistance;
         Manager.GetComponent<LongJumpManager>().gameStart = false;
         CamShift = false;
-        // y and z are read after earlier moves, so after the first call they hold the start pose's
-        // height and depth.
-        y = transform.position.y;
-        z = transform.position.z;
 
         transform.position = StartCameraPos.transform.position;
         transform.rotation = StartCameraPos.transform.rotation;
