@@ -111,26 +111,25 @@ public class LongJumpAI : MonoBehaviour {
 		Angle_Count_AI = Random.Range (20, 60);
 		AI_Speed = Random.Range (min_count, max_count);
 
-		// Exact float comparison: only whole values from 2 to 10 pick a multiplier. Any other
-		// max_count leaves it at 0, which makes the launch velocity zero. Lower skill gets a
-		// larger multiplier, balancing the smaller AI_Speed.
-		if (max_count==2)
+		// A max_count picks the multiplier of the next whole value from 2 to 10 (below 2 the first,
+		// above 10 the last). Lower skill gets a larger multiplier, balancing the smaller AI_Speed.
+		if (max_count<=2)
 		{multiplier = 300;}
-		else if (max_count==3)
+		else if (max_count<=3)
 		{multiplier = 106;}
-		else if (max_count==4)
+		else if (max_count<=4)
 		{multiplier = 88;}
-		else if (max_count==5)
+		else if (max_count<=5)
 		{multiplier = 70;}
-		else if (max_count==6)
+		else if (max_count<=6)
 		{multiplier = 64;}
-		else if (max_count==7)
+		else if (max_count<=7)
 		{multiplier = 53;}
-		else if (max_count==8)
+		else if (max_count<=8)
 		{multiplier = 48;}
-		else if (max_count==9)
+		else if (max_count<=9)
 		{multiplier = 44;}
-		else if (max_count==10)
+		else
 		{multiplier = 42;}
 
 		// The int overload returns 1 to 5. Cases 1 to 4 arm the normal take-off collider.
