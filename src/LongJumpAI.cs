@@ -282,18 +282,18 @@ public class LongJumpAI : MonoBehaviour {
 
 	void OnCollisionEnter (Collision collision)
 	{
-		if (collision.gameObject.tag == "end") {
+		// AIChangeCheck stops repeated contacts with the end from counting and reporting the same
+		// jump twice. It is cleared again at the next take-off.
+		if (collision.gameObject.tag == "end" && !AIChangeCheck) {
 			DistanceEnd = transform.position;
 			DustIntentiated ();
 			anim.SetBool ("ground", true);
-			// AIChangeCheck stops repeated contacts with the end from counting the same jump
-			// twice. It is cleared again at the next take-off.
-			if (Cam.GetComponent<CamLongJump> ().AICount < 2 && !AIChangeCheck) {
+			if (Cam.GetComponent<CamLongJump> ().AICount < 2) {
 
 				Cam.GetComponent<CamLongJump> ().AICount = Cam.GetComponent<CamLongJump>().AICount + 1;
 
-				AIChangeCheck = true;
 			}
+			AIChangeCheck = true;
 
 			distanceCalculate ();
 			Debug.Log ("Covered Distance: " + coverdDistance);
