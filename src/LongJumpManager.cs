@@ -777,9 +777,7 @@ public class LongJumpManager : MonoBehaviour
 					FoulRafree.GetComponent<Animator>().Play("Whistle");
 					gameImage.overrideSprite = (Sprite)Resources.Load("NewGameUI/Counting/foul",typeof(Sprite));
 					gameImage.enabled=true;
-					// Practice here is the Canvas field, so this tests that the reference is
-					// assigned, not the practice mode.
-					if(id == 1 || Practice){
+					if(id == 1 || GameDirector.instance.Practice){
 					 GameAnalytics.NewDesignEvent("GUI:Long Jump:foul", 1f);
 					}
 					if (Tutorial)
