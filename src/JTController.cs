@@ -633,7 +633,8 @@ public class JTController : MonoBehaviour
         iTween.MoveTo(LinesTutorial[1].gameObject, iTween.Hash("x", -(Screen.width + 700f), "time", 0.5f, "ignoretimescale", true));
         iTween.MoveTo(msgsTutorial[0], iTween.Hash("x", Screen.width + 700f, "time", 0.5f, "ignoretimescale", true));
         iTween.MoveTo(msgsTutorial[1], iTween.Hash("x", -(Screen.width + 700f), "time", 0.5f, "ignoretimescale", true));
-        yield return new WaitForSeconds(0.5f);
+        for (float t = 0f; t < 0.5f; t += Time.unscaledDeltaTime)
+            yield return null;
         GetComponent<MainGameController>().restart();
     }
 

@@ -31,6 +31,21 @@ namespace Tests
             game.Do("tap", "wait 9");
         }
 
+        // The tutorial from its opening message to the release, through its two pauses.
+        static void TutorialThrow(Game game)
+        {
+            Assert.Contains("canvas TutorialCanvas", game.Show());
+            game.Do("click TutorialMassageEnd", "wait 1.5");
+            for (int i = 0; i < 30; i++) game.Do("tap", "wait 0.1");
+            game.Do("wait 2");
+            Assert.Contains("If you tap too fast", game.Show());
+            game.Do("tap", "wait 2.5");
+            for (int i = 0; i < 10; i++) game.Do("tap", "wait 0.1");
+            game.Do("wait 3");
+            Assert.Contains("Stop Tapping", game.Show());
+            game.Do("tap", "wait 3.3", "tap");
+        }
+
         [Fact]
         public void ThreeThrowsShowEachDistanceThenRankTheBestAgainstTheRivals()
         {
@@ -115,17 +130,21 @@ namespace Tests
         {
             using (var game = Javelin(false))
             {
-                Assert.Contains("canvas TutorialCanvas", game.Show());
-                game.Do("click TutorialMassageEnd", "wait 1.5");
-                for (int i = 0; i < 30; i++) game.Do("tap", "wait 0.1");
-                game.Do("wait 2");
-                Assert.Contains("If you tap too fast", game.Show());
-                game.Do("tap", "wait 2.5");
-                for (int i = 0; i < 10; i++) game.Do("tap", "wait 0.1");
-                game.Do("wait 3");
-                Assert.Contains("Stop Tapping", game.Show());
-                game.Do("tap", "wait 3.3", "tap", "wait 10");
+                TutorialThrow(game);
+                game.Do("wait 10");
                 Assert.Equal(1, PlayerPrefs.GetInt("Javlin"));
+                Assert.Contains("canvas TeamSelectedCanvas", game.Show());
+            }
+        }
+
+        [Fact]
+        public void ContinueOnTheTutorialBannerRestartsWhilePaused()
+        {
+            using (var game = Javelin(false))
+            {
+                TutorialThrow(game);
+                game.Until(() => Object.FindObjectOfType<JTController>().TutorialCompleteCanvas.enabled, 8);
+                game.Do("click pause", "click ContinueTutorial", "wait 1");
                 Assert.Contains("canvas TeamSelectedCanvas", game.Show());
             }
         }

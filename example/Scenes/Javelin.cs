@@ -119,7 +119,7 @@ namespace Host
             jt.TutorialCanvas = Build.TutorialCanvas(jt, "Tap rapidly to run, then tap to throw", "TutorialMassage");
             jt.TutorialCompleteCanvas = Build.Canvas("TutorialCompleteCanvas", null, false);
             jt.TutorialCompleteImage = Build.Inactive(Build.Image(jt.TutorialCompleteCanvas.transform, "TutorialCompleteImage", "TutorialComplete").gameObject).GetComponent<Image>();
-            jt.ContinueTutorial = Build.Button(jt.TutorialCompleteCanvas.transform, "ContinueTutorial", null, null);
+            jt.ContinueTutorial = Build.Button(jt.TutorialCompleteCanvas.transform, "ContinueTutorial", jt, "StartResetCoroutine");
             jt.LinesTutorial = new[] { Build.Image(jt.TutorialCompleteCanvas.transform, "Line0"), Build.Image(jt.TutorialCompleteCanvas.transform, "Line1") };
             jt.msgsTutorial = new[] { Build.UI("Msg0", jt.TutorialCompleteCanvas.transform), Build.UI("Msg1", jt.TutorialCompleteCanvas.transform) };
         }
