@@ -466,8 +466,8 @@ public class JTController : MonoBehaviour
             if (!GameDirector.instance.Practice)
             {
                 // This path already excludes the tutorial, so the Tutorial test here is always
-                // true. Only distances above the stored daily score trigger the record banner.
-                if (!Tutorial && DistanceCoverd > GetComponent<MainGameController>().ScoreOfTheDay)
+                // true. Only clean throws above the stored daily score trigger the record banner.
+                if (!Tutorial && !foul && DistanceCoverd > GetComponent<MainGameController>().ScoreOfTheDay)
                 {
                     NewRecord();
                     gameObject.GetComponent<MainGameController>().ChangeDailyScore(DistanceCoverd, "Meter", Name);
