@@ -747,9 +747,7 @@ public class JTController : MonoBehaviour
                 {
                     FoulRafree.GetComponent<Animator>().Play("Whistle");
                     gameImage.enabled = true;
-                    // Practice here is the Canvas field, so this tests the canvas reference, not
-                    // GameDirector's practice flag.
-                    if (id == 1 || Practice)
+                    if (id == 1 || GameDirector.instance.Practice)
                     {
                         GameAnalytics.NewDesignEvent("GUI:javlin:foul", 1);
                     }
