@@ -145,8 +145,8 @@ public class JavlinAIScript : MonoBehaviour
 	void Update()
 	{
 		// This ramp runs every frame even before gameStart, so the thrower already has speed up to
-		// about max_count when the race begins.
-		if (animation_count_AI <= max_count)
+		// about min_count when the race begins; the steps below then take it to AI_Speed.
+		if (animation_count_AI <= min_count)
             animation_count_AI = animation_count_AI + (max_count / 15);
 
         if (manager.camFollow == true)
