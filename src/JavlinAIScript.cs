@@ -185,6 +185,9 @@ public class JavlinAIScript : MonoBehaviour
 
 	IEnumerator javlinThrow()
     {
+        // The delay lets the throw animation reach the release point before the javelin leaves the
+        // hand.
+        yield return new WaitForSeconds(0.2f);
         // A foul thrower still throws, but the javelin script stays off so no landing is scored.
         if (foul == false)
         {
@@ -195,10 +198,6 @@ public class JavlinAIScript : MonoBehaviour
             javilin[0].GetComponent<JavScript>().enabled = false;
         }
       
-        // The delay lets the throw animation reach the release point before the javelin leaves the
-        // hand.
-        yield return new WaitForSeconds(0.2f);
-        
         Debug.Log("(ANGLE) y_val: " + Angle_Count_AI);
         // The Rigidbody is created only at release so the javelin does not fall while carried.
         javilin[0].AddComponent<Rigidbody>();
