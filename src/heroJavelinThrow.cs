@@ -52,6 +52,7 @@ public class heroJavelinThrow : MonoBehaviour
     public bool tutorial_extra_Speed;
     public Transform CurrentCamPos;
     public Camera BarCam;
+    IEnumerator camZoom;
 
     public Image ScoreBoardFlag;
     public Text ScoreBoardInitial;
@@ -176,8 +177,8 @@ public class heroJavelinThrow : MonoBehaviour
         // The tutorial resumes with the same sequence as slowMotion: 0.3 time scale, the bar
         // slides out, and the angle and timer panels slide in.
         yield return new WaitForSeconds(0f);
-        StopCoroutine("ChangeCamFieldOfView");
-        StartCoroutine(ChangeCamFieldOfView(cameraEffect, 45f, 5f));
+        StopCoroutine(camZoom);
+        StartCoroutine(camZoom = ChangeCamFieldOfView(cameraEffect, 45f, 5f));
         LeanTween.move(cameraEffect.gameObject, CurrentCamPos, 1f).setEase(LeanTweenType.easeOutQuad);
 
         yield return new WaitForSeconds(1f);
@@ -280,7 +281,7 @@ public class heroJavelinThrow : MonoBehaviour
         TutorialBox.gameObject.SetActive(true);
         LeanTween.scale(TutorialBox.gameObject, new Vector3(1, 1, 1), 0.8f).setEase(LeanTweenType.easeOutElastic);
 
-        StartCoroutine(ChangeCamFieldOfView(cameraEffect, 30f, 2f));
+        StartCoroutine(camZoom = ChangeCamFieldOfView(cameraEffect, 30f, 2f));
         LeanTween.move(cameraEffect.gameObject, BarCam.gameObject.transform, 1f).setEase(LeanTweenType.easeOutQuad);
 
         TutorialText.GetComponent<Text>().text = "If you tap too fast, the bar will turn red and reduce your speed";
@@ -301,7 +302,7 @@ public class heroJavelinThrow : MonoBehaviour
         float nextInt = newVal + 0.1f, prevInt = newVal - 0.1f;
         if (!(_updatedVal >= prevInt && _updatedVal <= nextInt))
         {
-            StartCoroutine(ChangeCamFieldOfView(cam, newVal, _speed));
+            StartCoroutine(camZoom = ChangeCamFieldOfView(cam, newVal, _speed));
         }
     }
 
