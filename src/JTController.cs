@@ -466,8 +466,8 @@ public class JTController : MonoBehaviour
             if (!GameDirector.instance.Practice)
             {
                 // This path already excludes the tutorial, so the Tutorial test here is always
-                // true. Only distances above the stored daily score trigger the record banner.
-                if (!Tutorial && DistanceCoverd > GetComponent<MainGameController>().ScoreOfTheDay)
+                // true. Only clean throws above the stored daily score trigger the record banner.
+                if (!Tutorial && !foul && DistanceCoverd > GetComponent<MainGameController>().ScoreOfTheDay)
                 {
                     NewRecord();
                     gameObject.GetComponent<MainGameController>().ChangeDailyScore(DistanceCoverd, "Meter", Name);
@@ -633,7 +633,8 @@ public class JTController : MonoBehaviour
         iTween.MoveTo(LinesTutorial[1].gameObject, iTween.Hash("x", -(Screen.width + 700f), "time", 0.5f, "ignoretimescale", true));
         iTween.MoveTo(msgsTutorial[0], iTween.Hash("x", Screen.width + 700f, "time", 0.5f, "ignoretimescale", true));
         iTween.MoveTo(msgsTutorial[1], iTween.Hash("x", -(Screen.width + 700f), "time", 0.5f, "ignoretimescale", true));
-        yield return new WaitForSeconds(0.5f);
+        for (float t = 0f; t < 0.5f; t += Time.unscaledDeltaTime)
+            yield return null;
         GetComponent<MainGameController>().restart();
     }
 
@@ -746,9 +747,7 @@ public class JTController : MonoBehaviour
                 {
                     FoulRafree.GetComponent<Animator>().Play("Whistle");
                     gameImage.enabled = true;
-                    // Practice here is the Canvas field, so this tests the canvas reference, not
-                    // GameDirector's practice flag.
-                    if (id == 1 || Practice)
+                    if (id == 1 || GameDirector.instance.Practice)
                     {
                         GameAnalytics.NewDesignEvent("GUI:javlin:foul", 1);
                     }

@@ -145,8 +145,8 @@ public class JavlinAIScript : MonoBehaviour
 	void Update()
 	{
 		// This ramp runs every frame even before gameStart, so the thrower already has speed up to
-		// about max_count when the race begins.
-		if (animation_count_AI <= max_count)
+		// about min_count when the race begins; the steps below then take it to AI_Speed.
+		if (animation_count_AI <= min_count)
             animation_count_AI = animation_count_AI + (max_count / 15);
 
         if (manager.camFollow == true)
@@ -185,6 +185,9 @@ public class JavlinAIScript : MonoBehaviour
 
 	IEnumerator javlinThrow()
     {
+        // The delay lets the throw animation reach the release point before the javelin leaves the
+        // hand.
+        yield return new WaitForSeconds(0.2f);
         // A foul thrower still throws, but the javelin script stays off so no landing is scored.
         if (foul == false)
         {
@@ -195,10 +198,6 @@ public class JavlinAIScript : MonoBehaviour
             javilin[0].GetComponent<JavScript>().enabled = false;
         }
       
-        // The delay lets the throw animation reach the release point before the javelin leaves the
-        // hand.
-        yield return new WaitForSeconds(0.2f);
-        
         Debug.Log("(ANGLE) y_val: " + Angle_Count_AI);
         // The Rigidbody is created only at release so the javelin does not fall while carried.
         javilin[0].AddComponent<Rigidbody>();
