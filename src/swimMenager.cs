@@ -366,7 +366,7 @@ public class swimMenager : MonoBehaviour
 
 	void CelebrationEnd()
 	{	
-		gameImage.SetActive(true);
+		gameImage.SetActive(false);
 	}
 
 	public void endRace(int id, string Name, bool winCheck, GameObject Player)

@@ -17,11 +17,11 @@ namespace Tests
             return game.StartIn("swimming");
         }
 
-        /// <summary>Strokes right and left every 0.1 s (the paddle zone takes the same touches) until the hero finishes.</summary>
-        static SwimmingHero Swim(Game game)
+        /// <summary>Strokes right and left every 0.1 s, or as given (the paddle zone takes the same touches), until the hero finishes.</summary>
+        static SwimmingHero Swim(Game game, string wait = "wait 0.1")
         {
             var hero = Object.FindObjectOfType<SwimmingHero>();
-            for (int i = 0; i < 400 && !hero.EndRace; i++) game.Do("swipe down right", "wait 0.1", "swipe down left", "wait 0.1");
+            for (int i = 0; i < 400 && !hero.EndRace; i++) game.Do("swipe down right", wait, "swipe down left", wait);
             Assert.True(hero.EndRace, game.Output.ToString());
             return hero;
         }
@@ -81,6 +81,21 @@ namespace Tests
                 game.Do("wait 3");
                 Assert.Contains("Stamina Increased!", game.Show());
                 Assert.Equal(skill + 0.3f, director.GameStateManager.GetGameSkill(director.SelectedTeam.id, SwimmingId).skillValue, 3);
+            }
+        }
+
+        [Fact]
+        public void FailedPracticeLeavesNoStartImage()
+        {
+            using (var game = Race())
+            {
+                GameDirector.instance.PracticeCheck(true);
+                game.Do("click pause", "click restart", "wait 1", "click PracticeChallengeoff", "wait 5.5", "tap");
+                Swim(game, "wait 0.22");
+                game.Do("wait 3");
+                var end = game.Show();
+                Assert.Contains("Failed to increase Stamina!", end);
+                Assert.DoesNotContain("Counting/Go", end);
             }
         }
 
