@@ -323,9 +323,11 @@ public class SwimmingHero : MonoBehaviour {
 
         } while (BarValue >= 0);
 
-        // Restarts the swing while the dive has not happened, so the bar keeps sweeping until the
-        // player taps.
-        if (startingJump && !gamePause)
+        // Waits out a tutorial pause, then restarts the swing while the dive has not happened, so
+        // the bar keeps sweeping until the player taps.
+        while (gamePause)
+            yield return null;
+        if (startingJump)
             StartCoroutine(jumpPower());
     }
      

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -110,6 +111,19 @@ namespace Tests
                 Assert.Equal(1, PlayerPrefs.GetInt("swimming"));
                 Assert.Equal(2, game.Output.ToString().Split('\n').Count(l => l.StartsWith("scene: swimming")));
                 Assert.Contains("canvas SelectedTeams", game.Show());
+            }
+        }
+
+        [Fact]
+        public void DiveBarSweepsAgainAfterTheTutorialMessage()
+        {
+            using (var game = new Game().StartIn("swimming"))
+            {
+                game.Do("click TutorialMassageEnd", "wait 3.5", "tap", "wait 1.5");
+                var bar = Object.FindObjectOfType<SwimmingHero>().Box.GetComponent<Scrollbar>();
+                float before = bar.value;
+                game.Do("wait 0.1");
+                Assert.NotEqual(before, bar.value);
             }
         }
 
