@@ -364,8 +364,7 @@ public class SwimmingHero : MonoBehaviour {
                 Tap();
             }
 
-            // This applies gravity scaled by 20 as an extra force; the same force is applied again
-            // further down, so the total per step is twice this amount.
+            // This applies gravity scaled by 20 as an extra force, once per step.
             GetComponent<Rigidbody>().AddForce(20 * Physics.gravity); // custom gravity to 20
 
             // The turn and reverse-turn animations both set animPlaying, and while it is set,
@@ -430,7 +429,6 @@ public class SwimmingHero : MonoBehaviour {
             {
                 animation_count = 0;
             }
-            GetComponent<Rigidbody>().AddForce(20 * Physics.gravity);
             if (camFollow)
             {
                 cameraFollow.cameraPosition.x = transform.position.x + 3.2f;

@@ -53,6 +53,17 @@ namespace Tests
         }
 
         [Fact]
+        public void DiveFliesHalfASecond()
+        {
+            using (var game = Race())
+            {
+                game.Do("wait 8.5", "tap", "wait 0.5");
+                // the water's surface holds the swimmer at y 0.3
+                Assert.True(Object.FindObjectOfType<SwimmingHero>().transform.position.y > 1f);
+            }
+        }
+
+        [Fact]
         public void DiveBeforeTheWhistleIsAFalseStart()
         {
             using (var game = Race())
