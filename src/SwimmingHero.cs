@@ -386,7 +386,7 @@ public class SwimmingHero : MonoBehaviour {
                 animPlaying = true;
                 GetComponent<SwimmingInputHandler>().playingAnim = true;
             }
-            else if (!anim.GetCurrentAnimatorStateInfo(0).IsName("TurnReverse") && animPlaying)
+            else if (!anim.GetCurrentAnimatorStateInfo(0).IsName("TurnReverse") && !anim.GetCurrentAnimatorStateInfo(0).IsName("Turn") && animPlaying)
             {
                 animPlaying = false;
                 GetComponent<SwimmingInputHandler>().playingAnim = false;
