@@ -19,9 +19,9 @@ public class SwimmingInputHandler : MonoBehaviour
         FingerGestures.OnFingerSwipe -= HandleOnFingerSwipe;
     }
     /// <summary>
-    /// Subscribing user touch input events 
+    /// Subscribing user touch input events, on each enable to match the unsubscribe in OnDisable
     /// </summary>
-    void Start()
+    void OnEnable()
     {
         Input.multiTouchEnabled = true;
         FingerGestures.OnFingerDown += HandleOnFingerDown;
