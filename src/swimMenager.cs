@@ -521,7 +521,7 @@ public class swimMenager : MonoBehaviour
 
 	private void alphaUpdateGameImage(float newAlpha)
 	{
-		gameImage.GetComponent<Image>().color = new Color(TutorialCompleteImage.color.r, TutorialCompleteImage.color.g, TutorialCompleteImage.color.b, newAlpha);
+		gameImage.GetComponent<Image>().color = new Color(gameImage.GetComponent<Image>().color.r, gameImage.GetComponent<Image>().color.g, gameImage.GetComponent<Image>().color.b, newAlpha);
 	}
 	
 	public void ScoreBoard()
