@@ -57,7 +57,7 @@ public class SwimmingAI : MonoBehaviour
         }
         else
         {
-            temp.transform.eulerAngles = new Vector3(ParticleTransform.transform.rotation.x, 270f, ParticleTransform.transform.rotation.z);
+            temp.transform.eulerAngles = new Vector3(ParticleTransform.transform.eulerAngles.x, 270f, ParticleTransform.transform.eulerAngles.z);
         }
         temp.GetComponent<ParticleSystem>().maxParticles = 3;
         temp.GetComponent<ParticleSystem>().enableEmission = true;

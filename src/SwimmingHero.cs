@@ -105,9 +105,8 @@ public class SwimmingHero : MonoBehaviour {
         }
         else
         {
-            // rotation.x and rotation.z are quaternion components rather than angles, so those two
-            // axes come out near zero; only the 270 yaw is meaningful.
-            go.transform.eulerAngles = new Vector3(ParticleTransform.transform.rotation.x, 270, ParticleTransform.transform.rotation.z);
+            // The return lap keeps the particle transform's pitch and roll and turns the yaw to 270.
+            go.transform.eulerAngles = new Vector3(ParticleTransform.transform.eulerAngles.x, 270, ParticleTransform.transform.eulerAngles.z);
         }
         // The particle cap follows current speed, rounded to the nearest whole number, so a stroke
         // at speed 2.6 allows 3 particles.
