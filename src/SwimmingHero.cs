@@ -105,9 +105,8 @@ public class SwimmingHero : MonoBehaviour {
         }
         else
         {
-            // rotation.x and rotation.z are quaternion components rather than angles, so those two
-            // axes come out near zero; only the 270 yaw is meaningful.
-            go.transform.eulerAngles = new Vector3(ParticleTransform.transform.rotation.x, 270, ParticleTransform.transform.rotation.z);
+            // The return lap keeps the particle transform's pitch and roll and turns the yaw to 270.
+            go.transform.eulerAngles = new Vector3(ParticleTransform.transform.eulerAngles.x, 270, ParticleTransform.transform.eulerAngles.z);
         }
         // The particle cap follows current speed, rounded to the nearest whole number, so a stroke
         // at speed 2.6 allows 3 particles.
@@ -323,9 +322,11 @@ public class SwimmingHero : MonoBehaviour {
 
         } while (BarValue >= 0);
 
-        // Restarts the swing while the dive has not happened, so the bar keeps sweeping until the
-        // player taps.
-        if (startingJump && !gamePause)
+        // Waits out a tutorial pause, then restarts the swing while the dive has not happened, so
+        // the bar keeps sweeping until the player taps.
+        while (gamePause)
+            yield return null;
+        if (startingJump)
             StartCoroutine(jumpPower());
     }
      
@@ -362,8 +363,7 @@ public class SwimmingHero : MonoBehaviour {
                 Tap();
             }
 
-            // This applies gravity scaled by 20 as an extra force; the same force is applied again
-            // further down, so the total per step is twice this amount.
+            // This applies gravity scaled by 20 as an extra force, once per step.
             GetComponent<Rigidbody>().AddForce(20 * Physics.gravity); // custom gravity to 20
 
             // The turn and reverse-turn animations both set animPlaying, and while it is set,
@@ -385,7 +385,7 @@ public class SwimmingHero : MonoBehaviour {
                 animPlaying = true;
                 GetComponent<SwimmingInputHandler>().playingAnim = true;
             }
-            else if (!anim.GetCurrentAnimatorStateInfo(0).IsName("TurnReverse") && animPlaying)
+            else if (!anim.GetCurrentAnimatorStateInfo(0).IsName("TurnReverse") && !anim.GetCurrentAnimatorStateInfo(0).IsName("Turn") && animPlaying)
             {
                 animPlaying = false;
                 GetComponent<SwimmingInputHandler>().playingAnim = false;
@@ -428,7 +428,6 @@ public class SwimmingHero : MonoBehaviour {
             {
                 animation_count = 0;
             }
-            GetComponent<Rigidbody>().AddForce(20 * Physics.gravity);
             if (camFollow)
             {
                 cameraFollow.cameraPosition.x = transform.position.x + 3.2f;

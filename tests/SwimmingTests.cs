@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -17,11 +18,11 @@ namespace Tests
             return game.StartIn("swimming");
         }
 
-        /// <summary>Strokes right and left every 0.1 s (the paddle zone takes the same touches) until the hero finishes.</summary>
-        static SwimmingHero Swim(Game game)
+        /// <summary>Strokes right and left every 0.1 s, or as given (the paddle zone takes the same touches), until the hero finishes.</summary>
+        static SwimmingHero Swim(Game game, string wait = "wait 0.1")
         {
             var hero = Object.FindObjectOfType<SwimmingHero>();
-            for (int i = 0; i < 400 && !hero.EndRace; i++) game.Do("swipe down right", "wait 0.1", "swipe down left", "wait 0.1");
+            for (int i = 0; i < 400 && !hero.EndRace; i++) game.Do("swipe down right", wait, "swipe down left", wait);
             Assert.True(hero.EndRace, game.Output.ToString());
             return hero;
         }
@@ -48,6 +49,17 @@ namespace Tests
                 var records = GameDirector.instance.AIRecords;
                 Assert.Equal(heroFirst ? 0 : 1, records.AIWinValue(SwimmingId));
                 Assert.Equal(heroFirst ? 1 : 0, records.AILostValue(SwimmingId));
+            }
+        }
+
+        [Fact]
+        public void DiveFliesHalfASecond()
+        {
+            using (var game = Race())
+            {
+                game.Do("wait 8.5", "tap", "wait 0.5");
+                // the water's surface holds the swimmer at y 0.3
+                Assert.True(Object.FindObjectOfType<SwimmingHero>().transform.position.y > 1f);
             }
         }
 
@@ -85,6 +97,21 @@ namespace Tests
         }
 
         [Fact]
+        public void FailedPracticeLeavesNoStartImage()
+        {
+            using (var game = Race())
+            {
+                GameDirector.instance.PracticeCheck(true);
+                game.Do("click pause", "click restart", "wait 1", "click PracticeChallengeoff", "wait 5.5", "tap");
+                Swim(game, "wait 0.22");
+                game.Do("wait 3");
+                var end = game.Show();
+                Assert.Contains("Failed to increase Stamina!", end);
+                Assert.DoesNotContain("Counting/Go", end);
+            }
+        }
+
+        [Fact]
         public void TutorialCompletesAndStartsTheRace()
         {
             using (var game = new Game().StartIn("swimming"))
@@ -95,6 +122,19 @@ namespace Tests
                 Assert.Equal(1, PlayerPrefs.GetInt("swimming"));
                 Assert.Equal(2, game.Output.ToString().Split('\n').Count(l => l.StartsWith("scene: swimming")));
                 Assert.Contains("canvas SelectedTeams", game.Show());
+            }
+        }
+
+        [Fact]
+        public void DiveBarSweepsAgainAfterTheTutorialMessage()
+        {
+            using (var game = new Game().StartIn("swimming"))
+            {
+                game.Do("click TutorialMassageEnd", "wait 3.5", "tap", "wait 1.5");
+                var bar = Object.FindObjectOfType<SwimmingHero>().Box.GetComponent<Scrollbar>();
+                float before = bar.value;
+                game.Do("wait 0.1");
+                Assert.NotEqual(before, bar.value);
             }
         }
 
