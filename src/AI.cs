@@ -114,9 +114,9 @@ public class AI : MonoBehaviour
     {
         if (gameStart)
         {
-            // Moves by the current speed every frame without deltaTime, so the distance covered
-            // depends on frame rate.
-            transform.Translate(Vector3.back * animation_count_AI * 0.06f);
+            // Moves by the current speed, scaled by deltaTime so the distance covered does not
+            // depend on frame rate.
+            transform.Translate(Vector3.back * animation_count_AI * 0.06f * Time.deltaTime * 60);
             // Speed climbs toward max_count_AI, then keeps moving up and down around it by
             // deltaTime each frame.
             if (animation_count_AI < max_count_AI)

@@ -101,9 +101,9 @@ public class AIHurdle : MonoBehaviour
 
 	void Update()
     {
-        // Extra gravity of 5 times normal is added every frame, scaled by frame rate since this
+        // Extra gravity of 5 times normal at 60 frames a second, scaled by deltaTime since this
         // runs in Update.
-        GetComponent<Rigidbody>().AddForce(5 * Physics.gravity); //My custom gravity value : 5
+        GetComponent<Rigidbody>().AddForce(5 * Physics.gravity * Time.deltaTime * 60); //My custom gravity value : 5
 		if(gameStart){
 			if (animation_count_AI < max_count_AI) {
 				// animation_count_AI ramps up by 0.01 per frame toward max_count_AI. Distance uses
@@ -113,8 +113,8 @@ public class AIHurdle : MonoBehaviour
 				animation_count_AI = max_count_AI;
 
 			}
-			// Moves per frame rather than per second, so speed depends on frame rate.
-			transform.Translate(Vector3.back * max_count_AI * 0.06f);
+			// Moves as at 60 frames a second, scaled by deltaTime, so speed does not depend on frame rate.
+			transform.Translate(Vector3.back * max_count_AI * 0.06f * Time.deltaTime * 60);
 		}
     }
 

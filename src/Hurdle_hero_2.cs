@@ -44,7 +44,7 @@ public class Hurdle_hero_2 : MonoBehaviour {
 			jumpHero (0f);
 		}
 		// Extra downward force on top of normal gravity, so jumps come down faster.
-		GetComponent<Rigidbody> ().AddForce (5*Physics.gravity);
+		GetComponent<Rigidbody> ().AddForce (5*Physics.gravity*Time.deltaTime*60);
 
 		if (!anim.GetCurrentAnimatorStateInfo (0).IsName ("crash")) {
 			crash = false;
@@ -61,9 +61,9 @@ public class Hurdle_hero_2 : MonoBehaviour {
 		}
 		// Forward movement is three times faster on the ground than in the air.
 		if (IsGrounded) {
-			transform.Translate (Vector3.back*animation_count*0.06f);
+			transform.Translate (Vector3.back*animation_count*0.06f*Time.deltaTime*60);
 		} else {
-			transform.Translate (Vector3.back*animation_count*0.02f);
+			transform.Translate (Vector3.back*animation_count*0.02f*Time.deltaTime*60);
 		}
 		if (animation_count >= 0.2f) {
 			anim.SetFloat ("jog",animation_count);

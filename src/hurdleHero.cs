@@ -33,12 +33,12 @@ public class hurdleHero : MonoBehaviour {
 		if (camFollow == true) {
 			cameraFollow.cameraPosition.x = transform.position.x + 3.2f;
 		}
-		GetComponent<Rigidbody>().AddForce(5f * Physics.gravity);
+		GetComponent<Rigidbody>().AddForce(5f * Physics.gravity * Time.deltaTime * 60);
 		if (animation_count < 0) {
 			animation_count = 0;
 		}
 		if (gameStart == true) {
-			transform.Translate (Vector3.back * animation_count * 0.05f);
+			transform.Translate (Vector3.back * animation_count * 0.05f * Time.deltaTime * 60);
 		}
 		if (animation_count < Maximum_count && gameStart == true) {
 			animation_count = animation_count + Time.deltaTime;

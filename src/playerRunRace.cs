@@ -285,10 +285,10 @@ public class playerRunRace : MonoBehaviour
             animation_count = 0;
         }
 
-        // The runner moves toward local back by 0.06 units per unit of speed each frame. This step
-        // is tied to frame rate, not scaled by deltaTime.
+        // The runner moves toward local back by 0.06 units per unit of speed at 60 frames a second,
+        // scaled by deltaTime so the distance does not depend on frame rate.
         if (!GamePause)
-            transform.Translate(Vector3.back * animation_count * 0.06f);
+            transform.Translate(Vector3.back * animation_count * 0.06f * Time.deltaTime * 60);
 
         anim.SetFloat("jog", animation_count);
 

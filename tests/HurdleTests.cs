@@ -135,5 +135,40 @@ namespace Tests
                 Assert.True(hero.position.x > x);
             }
         }
+
+        // An older runner, on its own object at the origin, off the track.
+        static T Runner<T>() where T : Component
+        {
+            var go = new GameObject(typeof(T).Name);
+            go.AddComponent<Animator>();
+            go.AddComponent<Rigidbody>();
+            return go.AddComponent<T>();
+        }
+
+        [Fact]
+        public void HurdlersCoverTheSameGroundAtAnyFrameRate()
+        {
+            using (var game = Hurdles())
+            {
+                var one = Runner<hurdleHero>();
+                var two = Runner<Hurdle_hero_2>();
+                two.progressBar = two.gameObject.AddComponent<UnityEngine.UI.Image>();
+                game.Do("wait 9");
+                var ai = GameObject.Find("AI1").GetComponent<AIHurdle>();
+                // at half the time scale a frame is 1/120 s of game time, as on a device drawing 120 frames a second
+                Time.timeScale = 0.5f;
+                two.animation_count = 2f;
+                float z1 = one.transform.position.z, z2 = two.transform.position.z, x = ai.transform.position.x;
+                float v1 = one.GetComponent<Rigidbody>().velocity.y, v2 = two.GetComponent<Rigidbody>().velocity.y;
+                game.Do("wait 0.02");
+                Assert.Equal(-3f * 0.025f, one.transform.position.z - z1, 0.001f);
+                Assert.Equal(-2f * 0.03f, two.transform.position.z - z2, 0.001f);
+                Assert.Equal(ai.max_count_AI * 0.03f, ai.transform.position.x - x, 0.001f);
+                // one second of game time: 5 g of extra gravity, 6 g as it builds at 60 frames a second, and gravity itself
+                game.Do("wait 2");
+                Assert.InRange((one.GetComponent<Rigidbody>().velocity.y - v1) / Physics.gravity.y, 6.5f, 7.5f);
+                Assert.InRange((two.GetComponent<Rigidbody>().velocity.y - v2) / Physics.gravity.y, 6.5f, 7.5f);
+            }
+        }
     }
 }

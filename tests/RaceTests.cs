@@ -161,5 +161,22 @@ namespace Tests
                 Assert.Contains("canvas ScoreBoard", game.Show());
             }
         }
+
+        [Fact]
+        public void RunnersCoverTheSameGroundAtAnyFrameRate()
+        {
+            using (var game = Sprint())
+            {
+                game.Do("wait 9").Do(Taps(2));
+                var hero = GameObject.Find("Hero").GetComponent<playerRunRace>();
+                var ai = GameObject.Find("AI1").GetComponent<AI>();
+                // at half the time scale a frame is 1/120 s of game time, as on a device drawing 120 frames a second
+                Time.timeScale = 0.5f;
+                float x = hero.transform.position.x, speed = hero.animation_count, aiX = ai.transform.position.x, aiSpeed = ai.animation_count_AI;
+                game.Do("wait 0.02");
+                Assert.Equal(speed * 0.03f, hero.transform.position.x - x, 0.001f);
+                Assert.Equal(aiSpeed * 0.03f, ai.transform.position.x - aiX, 0.001f);
+            }
+        }
     }
 }
