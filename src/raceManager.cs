@@ -146,9 +146,7 @@ public class raceManager : MonoBehaviour
 
 		if(PlayerPrefs.GetInt("mute") == 1)
 		{
-			// Muted means volume becomes 1 minus the current volume. This gives 0 only when the
-			// listener volume is 1 at this point.
-			AudioListener.volume = 1 - AudioListener.volume;
+			AudioListener.volume = 0;
 			Debug.Log("game is mute");
 		}
 		else

@@ -178,5 +178,18 @@ namespace Tests
                 Assert.Equal(aiSpeed * 0.03f, ai.transform.position.x - aiX, 0.001f);
             }
         }
+
+        [Fact]
+        public void MuteHoldsWhenTheRaceLoadsAgain()
+        {
+            using (var game = new Game())
+            {
+                PlayerPrefs.SetInt("Race", 1);
+                PlayerPrefs.SetInt("mute", 1);
+                game.StartIn("Race").Do("click pause", "click restart", "wait 1");
+                Assert.Equal(2, game.Output.ToString().Split('\n').Count(l => l.StartsWith("scene: Race")));
+                Assert.Equal(0f, AudioListener.volume);
+            }
+        }
     }
 }
