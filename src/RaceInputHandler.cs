@@ -14,7 +14,7 @@ public class RaceInputHandler : MonoBehaviour {
 		FingerGestures.OnFingerDragMove -= HandleOnFingerDragMove;
 	}
 	
-	void Start () {
+	void OnEnable () {
 		FingerGestures.OnFingerDragMove += HandleOnFingerDragMove;
 	}
 	

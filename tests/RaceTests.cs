@@ -191,5 +191,19 @@ namespace Tests
                 Assert.Equal(0f, AudioListener.volume);
             }
         }
+
+        [Fact]
+        public void SwipeBoostsAfterTheDragHandlerIsEnabledAgain()
+        {
+            using (var game = Sprint())
+            {
+                var input = Object.FindObjectOfType<RaceInputHandler>();
+                game.Do("wait 1");
+                input.enabled = false;
+                input.enabled = true;
+                game.Do("wait 8").Do(Taps(12)).Do("drag 0 50");
+                Assert.True(GameObject.Find("Hero").GetComponent<playerRunRace>().SpeedBost);
+            }
+        }
     }
 }
