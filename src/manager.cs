@@ -40,17 +40,16 @@ public class manager : MonoBehaviour
 		Application.LoadLevel ("Game_1");
 	}
 	/// <summary>
-	/// The hurdle flag is checked before javelin, and each is consumed (set to 0, or javelin to 3)
-	/// when it is seen. Because of that, a later nextButtonPressed in the same scene finds neither
-	/// flag at 1 and loads nothing.
+	/// The hurdle flag is checked before javelin. Each is left at 1 here (writing 1 again changes
+	/// nothing), so that nextButtonPressed still finds it, consumes it and loads the next level.
 	/// </summary>
 	public void nextButtonShow()
 	{
 		if (PlayerPrefs.GetInt ("110m_hurdle_race") == 1) {
-			PlayerPrefs.SetInt ("110m_hurdle_race",0);
+			PlayerPrefs.SetInt ("110m_hurdle_race",1);
 			next.SetActive (true);
 		} else if (PlayerPrefs.GetInt ("javelin_throw") == 1) {
-			PlayerPrefs.SetInt("javelin_throw",3);
+			PlayerPrefs.SetInt("javelin_throw",1);
 			next.SetActive(true);
 		}
 	}

@@ -205,5 +205,24 @@ namespace Tests
                 Assert.True(GameObject.Find("Hero").GetComponent<playerRunRace>().SpeedBost);
             }
         }
+
+        // The older results popup (manager): its next button loads the level its flag names.
+        [Fact]
+        public void OldPopupNextButtonLoadsTheNextLevel()
+        {
+            using (var game = Sprint())
+            {
+                Engine.RegisterScene("Game_2", -1, () => { });
+                var popup = new GameObject("manager").AddComponent<manager>();
+                popup.raceEnd = popup.gameObject.AddComponent<Canvas>();
+                popup.firstName = popup.secondName = popup.thirdName = popup.gameObject.AddComponent<UnityEngine.UI.Text>();
+                popup.next = new GameObject("next");
+                PlayerPrefs.SetInt("110m_hurdle_race", 1);
+                popup.endingPopup("A");
+                popup.nextButtonPressed();
+                game.Do("wait 0.02");
+                Assert.Equal("Game_2", Engine.SceneName);
+            }
+        }
     }
 }
