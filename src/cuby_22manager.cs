@@ -126,7 +126,7 @@ public class cuby_22manager : MonoBehaviour
 		yield return new WaitForSeconds (1f);
 		raceStartText.enabled = false;
 		startCanvas.enabled = false;
-		cuby.GetComponent<cubyLJ> ().enabled = true;
+		cuby.enabled = true;
 	}
 	private void hurdle_draw()
 	{

@@ -170,5 +170,25 @@ namespace Tests
                 Assert.InRange((two.GetComponent<Rigidbody>().velocity.y - v2) / Physics.gravity.y, 6.5f, 7.5f);
             }
         }
+
+        // The older hurdle scene's countdown (cuby_22manager) ends by starting its runner.
+        [Fact]
+        public void OldCountdownStartsTheRunner()
+        {
+            using (var game = Hurdles())
+            {
+                var cuby = new GameObject("cuby").AddComponent<cubyHurdle_2>();
+                cuby.gameObject.AddComponent<Rigidbody>();
+                cuby.enabled = false;
+                var countdown = new GameObject("cuby manager").AddComponent<cuby_22manager>();
+                countdown.cuby = cuby;
+                countdown.hurdle = new GameObject("old hurdle");
+                countdown.startCanvas = countdown.gameObject.AddComponent<Canvas>();
+                countdown.raceStartText = countdown.gameObject.AddComponent<UnityEngine.UI.Text>();
+                countdown.StartCoroutine(countdown.raceStart());
+                game.Do("wait 5");
+                Assert.True(cuby.enabled);
+            }
+        }
     }
 }
