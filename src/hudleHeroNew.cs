@@ -194,7 +194,7 @@ public class hudleHeroNew : MonoBehaviour
 		yield return new WaitForSeconds (0.6f);
 		TutorialBox.gameObject.SetActive (true);
 		LeanTween.scale (TutorialBox.gameObject, new Vector3 (1f, 1f, 1f), 0.8f).setEase (LeanTweenType.easeOutElastic);
-		StartCoroutine (ChangeCamFieldOfView (cameraEffect, 30, 2));
+		StartCoroutine (fieldOfView = ChangeCamFieldOfView (cameraEffect, 30, 2));
 		LeanTween.move (cameraEffect.gameObject, BarCam.gameObject.transform, 1).setEase (LeanTweenType.easeOutQuad);
 		TutorialText.GetComponent < Text > ().text = "If you tap too fast, the bar will turn red and reduce your speed";
 
@@ -212,10 +212,9 @@ public class hudleHeroNew : MonoBehaviour
 		TutorialRefaree.gameObject.SetActive (false);
 		TutorialBox.gameObject.SetActive (false);
 		yield return new WaitForSeconds (0f);
-		// The string form stops only coroutines started by name; the zoom started at 183 used an
-		// IEnumerator, so it may still be running alongside the new one.
-		StopCoroutine ("ChangeCamFieldOfView");
-		StartCoroutine (ChangeCamFieldOfView (cameraEffect, 45, 5));
+		// Stops the earlier zoom, if it still runs, by its live enumerator.
+		StopCoroutine (fieldOfView);
+		StartCoroutine (fieldOfView = ChangeCamFieldOfView (cameraEffect, 45, 5));
 		LeanTween.move (cameraEffect.gameObject, CurrentCamPos, 1).setEase (LeanTweenType.easeOutQuad);
 		yield return new WaitForSeconds (1f);
 		tutorial_extra_Speed = false;
@@ -224,6 +223,8 @@ public class hudleHeroNew : MonoBehaviour
 		anim.speed = 1f;
 		Debug.Log ("animation count: " + animation_count);
 	}
+	// The running zoom: each restart below replaces it.
+	IEnumerator fieldOfView;
 	IEnumerator ChangeCamFieldOfView(Camera cam ,float newVal , float _speed ){  
 		
 		// Steps the field of view toward the target each 0.01 s and recurses until within ±0.1 of
@@ -238,7 +239,7 @@ public class hudleHeroNew : MonoBehaviour
 			
 		} 
 		else {
-			StartCoroutine (ChangeCamFieldOfView (cam,newVal,_speed));
+			StartCoroutine (fieldOfView = ChangeCamFieldOfView (cam,newVal,_speed));
 		}
 
 	}
@@ -290,9 +291,9 @@ public class hudleHeroNew : MonoBehaviour
 
 	IEnumerator tapShow(){
 	
-		yield return new WaitForSeconds (0f);
 		// Cleared first so the next Update does not start a second copy.
 		man.showHintText = false;
+		yield return new WaitForSeconds (0f);
 		tapBool = true;
 		Tap_Image.SetActive (true);
 		hintText.SetActive (true);

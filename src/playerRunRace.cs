@@ -202,7 +202,7 @@ public class playerRunRace : MonoBehaviour
         TutorialBox.gameObject.SetActive(true);
         LeanTween.scale(TutorialBox.gameObject, new Vector3(1, 1, 1), 0.8f).setEase(LeanTweenType.easeOutElastic);
 
-        StartCoroutine(ChangeCamFieldOfView(cameraEffect, 30, 2));
+        StartCoroutine(fieldOfView = ChangeCamFieldOfView(cameraEffect, 30, 2));
 
         TutorialText.GetComponent<Text>().text = "If you tap too fast, the bar will turn red and reduce your speed";
         yield return new WaitForSeconds(2f);
@@ -218,10 +218,9 @@ public class playerRunRace : MonoBehaviour
         TutorialBox.gameObject.SetActive(false);
 
         yield return new WaitForSeconds(0);
-        // StopCoroutine by name does not stop the instance that was started with an IEnumerator,
-        // so an earlier field-of-view change can still be running at this point.
-        StopCoroutine("ChangeCamFieldOfView");
-        StartCoroutine(ChangeCamFieldOfView(cameraEffect, 45, 5));
+        // Stops the earlier field-of-view change, if it still runs, by its live enumerator.
+        StopCoroutine(fieldOfView);
+        StartCoroutine(fieldOfView = ChangeCamFieldOfView(cameraEffect, 45, 5));
 
         yield return new WaitForSeconds(1);
         tutorial_extra_Speed = false;
@@ -229,6 +228,9 @@ public class playerRunRace : MonoBehaviour
         anim.speed = 1;
         Debug.Log("animation count: " + animation_count);
     }
+
+    // The running field-of-view change: each restart below replaces it.
+    private IEnumerator fieldOfView;
 
     private IEnumerator ChangeCamFieldOfView(Camera cam, float newVal, float _speed)
     {
@@ -241,7 +243,7 @@ public class playerRunRace : MonoBehaviour
        float  posVal = newVal + 0.1f;
         float negVal = newVal - 0.1f;
         if(!(_updatedVal >= negVal && _updatedVal <= posVal))
-        StartCoroutine(ChangeCamFieldOfView(cam, newVal, _speed));
+        StartCoroutine(fieldOfView = ChangeCamFieldOfView(cam, newVal, _speed));
     }
 
     void Update()

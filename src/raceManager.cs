@@ -287,7 +287,7 @@ public class raceManager : MonoBehaviour
 		{
 			if (GameDirector.instance.Practice == false && !Tutorial) {
 				GetComponent<MainGameController> ().FaceBookGameTitle = "I achieved a new high score in 100M Race";
-				GetComponent<MainGameController> ().FaceBookGameDescription = "I am first in 100M Race with a finish time of " + score + " in Blocky Athletics";
+				GetComponent<MainGameController> ().FaceBookGameDescription = "I finished in position " + (nameCount + 1) + " in 100M Race with a finish time of " + score + " in Blocky Athletics";
 				// Positions 0 to 2 are podium finishes. The rank sprite is loaded by position
 				// number.
 				if (nameCount < 3) {
