@@ -146,9 +146,7 @@ public class raceManager : MonoBehaviour
 
 		if(PlayerPrefs.GetInt("mute") == 1)
 		{
-			// Muted means volume becomes 1 minus the current volume. This gives 0 only when the
-			// listener volume is 1 at this point.
-			AudioListener.volume = 1 - AudioListener.volume;
+			AudioListener.volume = 0;
 			Debug.Log("game is mute");
 		}
 		else
@@ -289,7 +287,7 @@ public class raceManager : MonoBehaviour
 		{
 			if (GameDirector.instance.Practice == false && !Tutorial) {
 				GetComponent<MainGameController> ().FaceBookGameTitle = "I achieved a new high score in 100M Race";
-				GetComponent<MainGameController> ().FaceBookGameDescription = "I am first in 100M Race with a finish time of " + score + " in Blocky Athletics";
+				GetComponent<MainGameController> ().FaceBookGameDescription = "I finished in position " + (nameCount + 1) + " in 100M Race with a finish time of " + score + " in Blocky Athletics";
 				// Positions 0 to 2 are podium finishes. The rank sprite is loaded by position
 				// number.
 				if (nameCount < 3) {

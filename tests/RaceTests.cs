@@ -167,5 +167,68 @@ namespace Tests
                 Assert.Contains("canvas ScoreBoard", game.Show());
             }
         }
+
+        [Fact]
+        public void RunnersCoverTheSameGroundAtAnyFrameRate()
+        {
+            using (var game = Sprint())
+            {
+                game.Do("wait 9").Do(Taps(2));
+                var hero = GameObject.Find("Hero").GetComponent<playerRunRace>();
+                var ai = GameObject.Find("AI1").GetComponent<AI>();
+                // at half the time scale a frame is 1/120 s of game time, as on a device drawing 120 frames a second
+                Time.timeScale = 0.5f;
+                float x = hero.transform.position.x, speed = hero.animation_count, aiX = ai.transform.position.x, aiSpeed = ai.animation_count_AI;
+                game.Do("wait 0.02");
+                Assert.Equal(speed * 0.03f, hero.transform.position.x - x, 0.001f);
+                Assert.Equal(aiSpeed * 0.03f, ai.transform.position.x - aiX, 0.001f);
+            }
+        }
+
+        [Fact]
+        public void MuteHoldsWhenTheRaceLoadsAgain()
+        {
+            using (var game = new Game())
+            {
+                PlayerPrefs.SetInt("Race", 1);
+                PlayerPrefs.SetInt("mute", 1);
+                game.StartIn("Race").Do("click pause", "click restart", "wait 1");
+                Assert.Equal(2, game.Output.ToString().Split('\n').Count(l => l.StartsWith("scene: Race")));
+                Assert.Equal(0f, AudioListener.volume);
+            }
+        }
+
+        [Fact]
+        public void SwipeBoostsAfterTheDragHandlerIsEnabledAgain()
+        {
+            using (var game = Sprint())
+            {
+                var input = Object.FindObjectOfType<RaceInputHandler>();
+                game.Do("wait 1");
+                input.enabled = false;
+                input.enabled = true;
+                game.Do("wait 8").Do(Taps(12)).Do("drag 0 50");
+                Assert.True(GameObject.Find("Hero").GetComponent<playerRunRace>().SpeedBost);
+            }
+        }
+
+        // The older results popup (manager): its next button loads the level its flag names.
+        [Fact]
+        public void OldPopupNextButtonLoadsTheNextLevel()
+        {
+            using (var game = Sprint())
+            {
+                Engine.RegisterScene("Game_2", -1, () => { });
+                var popup = new GameObject("manager").AddComponent<manager>();
+                popup.raceEnd = popup.gameObject.AddComponent<Canvas>();
+                popup.firstName = popup.secondName = popup.thirdName = popup.gameObject.AddComponent<UnityEngine.UI.Text>();
+                popup.next = new GameObject("next");
+                PlayerPrefs.SetInt("110m_hurdle_race", 1);
+                popup.endingPopup("A");
+                popup.nextButtonPressed();
+                game.Do("wait 0.02");
+                Assert.Equal("Game_2", Engine.SceneName);
+            }
+        }
     }
 }
