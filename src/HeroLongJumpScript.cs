@@ -210,7 +210,7 @@ public class HeroLongJumpScript : MonoBehaviour {
 		yield return new WaitForSeconds (0.6f);
 		TutorialBox.gameObject.SetActive (true);
 		LeanTween.scale (TutorialBox.gameObject, new Vector3 (-1, 1, 1), 0.8f).setEase(LeanTweenType.easeInOutElastic);
-		StartCoroutine (ChangeCamFieldOfView (cameraEffect, 30f, 2f));
+		StartCoroutine (camZoom = ChangeCamFieldOfView (cameraEffect, 30f, 2f));
 		LeanTween.move(cameraEffect.gameObject,BarCam.gameObject.transform, 1f).setEase(LeanTweenType.easeInSine);
 		TutorialText.GetComponent<Text> ().text = "If you tap too fast, the bar will turn red and reduce your speed";
 		yield return new WaitForSeconds (2f);
@@ -231,9 +231,11 @@ public class HeroLongJumpScript : MonoBehaviour {
 		float val2 = newVal - 0.1f;
 
 		if (!(_updatedVal >= val2 && _updatedVal <= val1)) {
-			StartCoroutine (ChangeCamFieldOfView (cam,newVal, _speed));
+			StartCoroutine (camZoom = ChangeCamFieldOfView (cam,newVal, _speed));
 		}
 	}
+	// The running zoom: each restart replaces it.
+	IEnumerator camZoom;
 
 
 
@@ -246,10 +248,10 @@ public class HeroLongJumpScript : MonoBehaviour {
 		TutorialBox.gameObject.SetActive (false);
 
 		yield return new WaitForSeconds (0f);
-		// Stopping by name does not end these copies, because they were started from IEnumerator
-		// values.
-		StopCoroutine ("ChangeCamFieldOfView");
-		StartCoroutine (ChangeCamFieldOfView (cameraEffect, 45f, 5f));
+		// Stops the earlier zoom, if one runs, by its live enumerator (none has run when the angle
+		// prompt is the first to close).
+		if (camZoom != null) StopCoroutine (camZoom);
+		StartCoroutine (camZoom = ChangeCamFieldOfView (cameraEffect, 45f, 5f));
 		LeanTween.move(cameraEffect.gameObject,CurrentCamPos, 1f).setEase(LeanTweenType.easeInSine);
 		yield return new WaitForSeconds(1f);
 		tutorial_extra_Speed = false;

@@ -296,7 +296,7 @@ public class HeroWeightLifting : MonoBehaviour {
 
 	/// <summary>
 	/// callingEnd makes the next CloseTutorialMsg start the shorter TutorialHoldingWeight judge
-	/// sequence.
+	/// sequence, unless the balance was lost while this message was up.
 	/// </summary>
 	public IEnumerator TutorialKeepingTapAfterLift(){
 
@@ -368,7 +368,7 @@ public class HeroWeightLifting : MonoBehaviour {
 			tapNotShow = false;
 		}
 
-		if (callingEnd) {
+		if (callingEnd && !losing) {
 			
 				StartCoroutine ("TutorialHoldingWeight");
 		}

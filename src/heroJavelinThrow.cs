@@ -177,7 +177,8 @@ public class heroJavelinThrow : MonoBehaviour
         // The tutorial resumes with the same sequence as slowMotion: 0.3 time scale, the bar
         // slides out, and the angle and timer panels slide in.
         yield return new WaitForSeconds(0f);
-        StopCoroutine(camZoom);
+        // No zoom has run yet when the angle prompt is the first one to close.
+        if (camZoom != null) StopCoroutine(camZoom);
         StartCoroutine(camZoom = ChangeCamFieldOfView(cameraEffect, 45f, 5f));
         LeanTween.move(cameraEffect.gameObject, CurrentCamPos, 1f).setEase(LeanTweenType.easeOutQuad);
 

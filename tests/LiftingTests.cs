@@ -132,8 +132,10 @@ namespace Tests
             }
         }
 
-        /// <summary>The tutorial from its opening message through the lift to the closing tap of its last prompt (keep balancing).</summary>
-        static void TutorialLift(Game game)
+        /// <summary>The tutorial from its opening message through the lift to the closing tap of its last prompt (keep balancing).
+        /// Lopsided: the left half is tapped twice as often, so its bar locks first and lower, the lift is uneven and the balance is lost
+        /// while that prompt closes (tapped 0.3 s after it shows).</summary>
+        static void TutorialLift(Game game, bool lopsided = false)
         {
             game.Do("wait 0.5", "click TutorialMassageEnd");
             game.Until(() => Manager.WieghtCanvas.enabled, 1f);
@@ -141,13 +143,14 @@ namespace Tests
             game.Until(() => Hero.TutorialTapToContinue.gameObject.activeSelf, 10f);
             game.Do("tap", "wait 1.5", "tap");
             game.Until(() => Hero.HeroLiftingBarBool, 2f);
-            while (!(Hero.LeftcanPull && Hero.RightcanPull)) Taps(game, 1, 0.1f);
+            while (!(Hero.LeftcanPull && Hero.RightcanPull)) { if (lopsided) game.Do("tap left", "wait 0.1"); Taps(game, 1, 0.1f); }
             game.Until(() => Hero.TutorialTapToContinue.gameObject.activeSelf, 5f);
             Assert.Contains("Swipe up after the bars get locked.", game.Show());
             game.Do("tap");
             game.Until(() => Hero.SwipeUpObj.activeSelf, 2f);
             game.Do("swipe up");
             game.Until(() => Hero.TutorialTapToContinue.gameObject.activeSelf, 5f);
+            if (lopsided) game.Do("wait 0.3");
             game.Do("tap");
         }
 
@@ -165,16 +168,18 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void TutorialLiftTippedOffBalanceIsAFailureNotAWin()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void TutorialLiftTippedOffBalanceIsAFailureNotAWin(bool lopsided)
         {
             using (var game = new Game().StartIn("lifting"))
             {
-                TutorialLift(game);
+                TutorialLift(game, lopsided);
                 game.Until(() => !Hero.gamePause, 3f);
                 // Only the right half is tapped: the bar tips until the balance is lost, before the judges' third light.
                 while (!Hero.win && !Hero.losing) game.Do("tap right", "wait 0.1");
-                game.Do("wait 10");
+                for (int i = 0; i < 100; i++) { game.Do("wait 0.1"); Assert.False(Hero.win); } // no judge's win after the drop
                 Assert.Equal(0, PlayerPrefs.GetInt("Weight Lifting"));
             }
         }
