@@ -48,7 +48,7 @@ public class SwimmingAI : MonoBehaviour
     private void SwimmingSplashes()
     {
         Debug.Log("Running Slow");
-        GameObject temp = Instantiate(SwimmingParticles, ParticleTransform.position, Quaternion.identity) as GameObject;
+        GameObject temp = Instantiate(SwimmingParticles, ParticleTransform.position, Quaternion.identity);
         temp.transform.SetParent(this.gameObject.transform, true);
         temp.transform.position = new Vector3(this.gameObject.transform.position.x, ParticleTransform.position.y, ParticleTransform.position.z);
         if (!rotate)
@@ -81,7 +81,7 @@ public class SwimmingAI : MonoBehaviour
 
         // Losses are halved before use, so they pull the speed range half as hard as wins do.
         AILossGames = GameDirector.instance.AIRecords.AILostValue(GameDirector.instance.gameSelectionManager.GetNextGame().id) / 2;
-        AIwonGames = (float)GameDirector.instance.AIRecords.AIWinValue(GameDirector.instance.gameSelectionManager.GetNextGame().id);
+        AIwonGames = GameDirector.instance.AIRecords.AIWinValue(GameDirector.instance.gameSelectionManager.GetNextGame().id);
         maxRange = GameDirector.instance.GameStateManager.GetGameSkill(GameDirector.instance.SelectedTeam.id, GameDirector.instance.gameSelectionManager.GetNextGame().id).skillValue;
         minRange = GameDirector.instance.GameStateManager.GetGameSkill(GameDirector.instance.SelectedTeam.id, GameDirector.instance.gameSelectionManager.GetNextGame().id).skillValue - 1;
 

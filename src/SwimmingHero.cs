@@ -96,7 +96,7 @@ public class SwimmingHero : MonoBehaviour {
         Debug.Log("Running Slow");
         // Each call spawns a new particle object parented to the hero, and nothing here destroys
         // it.
-        GameObject go = (GameObject)Instantiate(SwimmingParticles, ParticleTransform.position, Quaternion.identity);
+        GameObject go = Instantiate(SwimmingParticles, ParticleTransform.position, Quaternion.identity);
         go.transform.SetParent(this.gameObject.transform, true);
         go.transform.position = new Vector3(this.gameObject.transform.position.x, ParticleTransform.position.y, ParticleTransform.position.z);
         if (!rotate)
