@@ -40,7 +40,7 @@ public class swimMenager : MonoBehaviour
 	/// Finishing order, from 0. It indexes Names, Scores and endMenuScoreImages and rises once per
 	/// finisher.
 	/// </summary>
-	int c = 0;
+	int finishers = 0;
 	public GameObject crowd;
 
 	public Text[] Names, Scores;
@@ -279,7 +279,7 @@ public class swimMenager : MonoBehaviour
 				GetComponent<MainGameController>().FaceBookGameTitle = "I swam two laps in " + Score + " in Blocky Athletics";	GetComponent<MainGameController>().FaceBookGameDescription = "Did you know, Swimming was part of the first modern Olympic games in 1896 in Athens. Find more facts like this in Blocky athletics.";
 			}
 			
-			if (c < 3)
+			if (finishers < 3)
 			{
 				if (Tutorial == false && GameDirector.instance.Practice == false)
 				{
@@ -287,7 +287,7 @@ public class swimMenager : MonoBehaviour
 					GameRank.enabled = true;
 					// The rank sprite is named by finishing index, so finishing second loads
 					// "NewGameUI/Counting/1".
-					GameRank.overrideSprite = (Sprite)Resources.Load("NewGameUI/Counting/" + c, typeof(Sprite));
+					GameRank.overrideSprite = (Sprite)Resources.Load("NewGameUI/Counting/" + finishers, typeof(Sprite));
 				}
 			}
 			else
@@ -298,15 +298,15 @@ public class swimMenager : MonoBehaviour
 				}
 			}
 
-			endMenuScoreImages [c].GetComponent<Image>().overrideSprite = (Sprite) Resources.Load("NewGameUI/New_Base/player_Score", typeof(Sprite));
+			endMenuScoreImages [finishers].GetComponent<Image>().overrideSprite = (Sprite) Resources.Load("NewGameUI/New_Base/player_Score", typeof(Sprite));
 
 
 
 
 		}
-		// c reaches 3 only at the fourth and last finisher, so the timer runs until everyone is
+		// finishers reaches 3 only at the fourth and last finisher, so the timer runs until everyone is
 		// in.
-		if (c == 3)
+		if (finishers == 3)
 		{
 			GetComponent<timerTwo>().startTime = false;
 			
@@ -318,26 +318,26 @@ public class swimMenager : MonoBehaviour
 		if (Name.Length > maxLength)
 		{
 			Name = Name.Substring(0,maxLength);
-			Names [c].text = Name + "...";
+			Names [finishers].text = Name + "...";
 		}
 		else
 		{
-			Names [c].text = Name;
+			Names [finishers].text = Name;
 		}
 		// Time is shown to two decimals, so 31.4159 shows as "31.42".
-		Scores [c].text = Math.Round(Score, 2).ToString();
-		StartCoroutine(CallingAnimations(Player, c, PlayerId));
-		c++;
+		Scores [finishers].text = Math.Round(Score, 2).ToString();
+		StartCoroutine(CallingAnimations(Player, finishers, PlayerId));
+		finishers++;
 	}
 
 	/// <summary>
-	/// Turn is the finishing index: 0 to 2 win, 3 loses. PlayerId 1 to 4 maps to array index 0 to
+	/// place is the finishing index: 0 to 2 win, 3 loses. PlayerId 1 to 4 maps to array index 0 to
 	/// 3.
 	/// </summary>
-	IEnumerator CallingAnimations(GameObject Player, int Turn, int PlayerId)
+	IEnumerator CallingAnimations(GameObject Player, int place, int PlayerId)
 	{
 		yield return new WaitForSeconds(1f);
-		if (Turn < 3)
+		if (place < 3)
 		{
 			Player.GetComponent<Animator>().Play("Winning");
 		}
@@ -411,12 +411,12 @@ public class swimMenager : MonoBehaviour
 		}
 		// Only the first finisher updates the AI records for that game id: the hero first (a true
 		// winCheck) counts as an AI loss, an AI first as an AI win.
-		if (c == 1 && winCheck)
+		if (finishers == 1 && winCheck)
 		{
 			GameDirector.instance.AIRecords.AILostHistory(GameDirector.instance.gameSelectionManager.GetNextGame().id, 1);
 			GameDirector.instance.AIRecords.AIWinReset(GameDirector.instance.gameSelectionManager.GetNextGame().id);
 		}
-		else if (c == 1)
+		else if (finishers == 1)
 		{
 			GameDirector.instance.AIRecords.AIWinHistory(GameDirector.instance.gameSelectionManager.GetNextGame().id, 1);
 			GameDirector.instance.AIRecords.AILostReset(GameDirector.instance.gameSelectionManager.GetNextGame().id);
