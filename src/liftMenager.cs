@@ -280,8 +280,8 @@ public class liftMenager : MonoBehaviour
         float plateWeight = returnPlateWeight / 2;
 
         // Both copies use the same prefab because the bar is loaded the same on both sides.
-        GameObject tempObj = (GameObject)Instantiate(WeightPrefebs[weightNo(plateWeight)], Vector3.zero, Quaternion.identity);
-        GameObject tempObj1 = (GameObject)Instantiate(WeightPrefebs[weightNo(plateWeight)], Vector3.zero, Quaternion.identity);
+        GameObject tempObj = Instantiate(WeightPrefebs[weightNo(plateWeight)], Vector3.zero, Quaternion.identity);
+        GameObject tempObj1 = Instantiate(WeightPrefebs[weightNo(plateWeight)], Vector3.zero, Quaternion.identity);
 
         tempObj.transform.SetParent(weightParent.transform, true);
         tempObj1.transform.SetParent(weightParent.transform, true);
