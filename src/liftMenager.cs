@@ -855,7 +855,6 @@ public class liftMenager : MonoBehaviour
             }
             else
             {
-                float intialChallengeTime = GetComponent<MainGameController>().ChallengeTime;
                 if (!win)
                 {
                     double TurnPlayerScore = 0;
