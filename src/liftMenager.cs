@@ -479,16 +479,16 @@ public class liftMenager : MonoBehaviour
     /// </summary>
     void GetHeroScores()
     {
-        double heightScore = 0;
+        double bestScore = 0;
         for (int i = 0; i < 3; i++)
         {
-            if (GameDirector.instance.HeroTurnInfo[i].PlayerScore > heightScore)
+            if (GameDirector.instance.HeroTurnInfo[i].PlayerScore > bestScore)
             {
-                heightScore = GameDirector.instance.HeroTurnInfo[i].PlayerScore;
+                bestScore = GameDirector.instance.HeroTurnInfo[i].PlayerScore;
             }
         }
 
-        p_info[count_scoreArray] = new ScoreModel(GameDirector.instance.gameSelectionManager.GetNextGame().id,1, GameDirector.instance.HeroTurnInfo[0].PlayerName, heightScore, 0);
+        p_info[count_scoreArray] = new ScoreModel(GameDirector.instance.gameSelectionManager.GetNextGame().id,1, GameDirector.instance.HeroTurnInfo[0].PlayerName, bestScore, 0);
         count_scoreArray++;
     }
     /// <summary>
