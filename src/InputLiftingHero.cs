@@ -33,8 +33,7 @@ public class InputLiftingHero : MonoBehaviour {
 		{
 			// is the index up ?
 			if (direction == FingerGestures.SwipeDirection.Up && !Lifted) {	
-			bool IsLifting = Hero.GetComponent<HeroWeightLifting> ().canPull;
-			if (IsLifting && Hero.GetComponent<HeroWeightLifting>().SwipeUpObj.activeSelf) {
+			if (Hero.GetComponent<HeroWeightLifting> ().canPull && Hero.GetComponent<HeroWeightLifting>().SwipeUpObj.activeSelf) {
 					Lifted = true;
 					Hero.GetComponent<HeroWeightLifting> ().Lift ();
 				}
