@@ -280,8 +280,8 @@ public class liftMenager : MonoBehaviour
         float plateWeight = returnPlateWeight / 2;
 
         // Both copies use the same prefab because the bar is loaded the same on both sides.
-        GameObject tempObj = (GameObject)Instantiate(WeightPrefebs[weightNo(plateWeight)], Vector3.zero, Quaternion.identity);
-        GameObject tempObj1 = (GameObject)Instantiate(WeightPrefebs[weightNo(plateWeight)], Vector3.zero, Quaternion.identity);
+        GameObject tempObj = Instantiate(WeightPrefebs[weightNo(plateWeight)], Vector3.zero, Quaternion.identity);
+        GameObject tempObj1 = Instantiate(WeightPrefebs[weightNo(plateWeight)], Vector3.zero, Quaternion.identity);
 
         tempObj.transform.SetParent(weightParent.transform, true);
         tempObj1.transform.SetParent(weightParent.transform, true);
@@ -479,16 +479,16 @@ public class liftMenager : MonoBehaviour
     /// </summary>
     void GetHeroScores()
     {
-        double heightScore = 0;
+        double bestScore = 0;
         for (int i = 0; i < 3; i++)
         {
-            if (GameDirector.instance.HeroTurnInfo[i].PlayerScore > heightScore)
+            if (GameDirector.instance.HeroTurnInfo[i].PlayerScore > bestScore)
             {
-                heightScore = GameDirector.instance.HeroTurnInfo[i].PlayerScore;
+                bestScore = GameDirector.instance.HeroTurnInfo[i].PlayerScore;
             }
         }
 
-        p_info[count_scoreArray] = new ScoreModel(GameDirector.instance.gameSelectionManager.GetNextGame().id,1, GameDirector.instance.HeroTurnInfo[0].PlayerName, heightScore, 0);
+        p_info[count_scoreArray] = new ScoreModel(GameDirector.instance.gameSelectionManager.GetNextGame().id,1, GameDirector.instance.HeroTurnInfo[0].PlayerName, bestScore, 0);
         count_scoreArray++;
     }
     /// <summary>
@@ -855,7 +855,6 @@ public class liftMenager : MonoBehaviour
             }
             else
             {
-                float intialChallengeTime = GetComponent<MainGameController>().ChallengeTime;
                 if (!win)
                 {
                     double TurnPlayerScore = 0;
