@@ -217,13 +217,13 @@ public class JTController : MonoBehaviour
     private void setName()
     {
         // For example, a name of nine characters shows its first six followed by "...".
-        int a = 6;                          //Maximum number of name characters shown before the name is cut off
+        int maxNameLength = 6;              //Maximum number of name characters shown before the name is cut off
         for (int i = 0; i < Names.Length; i++)
         {
             //if socre of top value is like 67.222 then round off it to 1 char after point so the new value will be 67.2
             // convert double to float so i dont get error while UI setting
-            double a1 = System.Math.Round(p_info[i].PlayerScore, 1);
-            float value = (float)a1;
+            double roundedScore = System.Math.Round(p_info[i].PlayerScore, 1);
+            float value = (float)roundedScore;
 
             // PlayerId 1 marks the hero both in GetHeroScores and in SetScores when c is 0. The
             // hero's row gets the highlight sprite and drives leaderboard posting and share text.
@@ -237,27 +237,27 @@ public class JTController : MonoBehaviour
 
                 if (GameDirector.instance.Practice){
                     GetComponent<MainGameController>().FaceBookGameTitle = "New level achieved";
-                    GetComponent<MainGameController>().FaceBookGameDescription = "I completed " + GetComponent<MainGameController>().HeroLevel + " with a new high score of " + a1;
+                    GetComponent<MainGameController>().FaceBookGameDescription = "I completed " + GetComponent<MainGameController>().HeroLevel + " with a new high score of " + roundedScore;
                 }
                 else
                 {
-                    GetComponent<MainGameController>().FaceBookGameTitle = "I achieved a distance of  " + a1 + "M in Javelin Throw in Blocky Athletics";
+                    GetComponent<MainGameController>().FaceBookGameTitle = "I achieved a distance of  " + roundedScore + "M in Javelin Throw in Blocky Athletics";
                     GetComponent<MainGameController>().FaceBookGameDescription = "Did you know the first javelin throw was part of pentathlon of the Ancient Olympic Games in 708BC. Find more facts like this in Blocky Athletics";
                 }
 
                 endMenuScoreImages[i].GetComponent<Image>().overrideSprite = (Sprite)Resources.Load("NewGameUI/New_Base/player_Score", typeof(Sprite));
             }
 
-            if (p_info[i].PlayerName.Length > a)
+            if (p_info[i].PlayerName.Length > maxNameLength)
             {
-                string g = p_info[i].PlayerName.Substring(0, a); // setting the name to UI
-                Names[i].text = g + "...";
+                string shortName = p_info[i].PlayerName.Substring(0, maxNameLength); // setting the name to UI
+                Names[i].text = shortName + "...";
             }
             else
             {
                 Names[i].text = p_info[i].PlayerName;
             }
-            Scores[i].text = a1.ToString();
+            Scores[i].text = roundedScore.ToString();
         }
     }
 
@@ -316,63 +316,63 @@ public class JTController : MonoBehaviour
     {
         // The hero's power is cast to int, so for example 3.9 selects case 3. Values outside 0 to
         // 10 match no case and leave the rival's score at 0.
-        int aa = (int)GetComponent<MainGameController>().user_converted_power;
-        string b = GameDirector.instance.players_Info.PlayerNames(GameDirector.instance.gameSelectionManager.GetNextGame().id, PlayerId);
-        float temp = 0f;
+        int heroLevel = (int)GetComponent<MainGameController>().user_converted_power;
+        string rivalName = GameDirector.instance.players_Info.PlayerNames(GameDirector.instance.gameSelectionManager.GetNextGame().id, PlayerId);
+        float rivalScore = 0f;
 
-        switch (aa)
+        switch (heroLevel)
         {
             case 0:
                 // Each level moves a 15-metre window up by 5, for example level 4 gives 50 to 65
                 // m. Rival scores are random, not thrown.
-                temp = UnityEngine.Random.Range(30f, 45f);
-                Debug.Log("Level of hero " + aa);
+                rivalScore = UnityEngine.Random.Range(30f, 45f);
+                Debug.Log("Level of hero " + heroLevel);
                 break;
             case 1:
-                temp = UnityEngine.Random.Range(35f, 50f);
-                Debug.Log("Level of hero " + aa);
+                rivalScore = UnityEngine.Random.Range(35f, 50f);
+                Debug.Log("Level of hero " + heroLevel);
                 break;
             case 2:
-                temp = UnityEngine.Random.Range(40f, 55f);
-                Debug.Log("Level of hero " + aa);
+                rivalScore = UnityEngine.Random.Range(40f, 55f);
+                Debug.Log("Level of hero " + heroLevel);
                 break;
             case 3:
-                temp = UnityEngine.Random.Range(45f, 60f);
-                Debug.Log("Level of hero " + aa);
+                rivalScore = UnityEngine.Random.Range(45f, 60f);
+                Debug.Log("Level of hero " + heroLevel);
                 break;
             case 4:
-                temp = UnityEngine.Random.Range(50f, 65f);
-                Debug.Log("Level of hero " + aa);
+                rivalScore = UnityEngine.Random.Range(50f, 65f);
+                Debug.Log("Level of hero " + heroLevel);
                 break;
             case 5:
-                temp = UnityEngine.Random.Range(55f, 70f);
-                Debug.Log("Level of hero " + aa);
+                rivalScore = UnityEngine.Random.Range(55f, 70f);
+                Debug.Log("Level of hero " + heroLevel);
                 break;
             case 6:
-                temp = UnityEngine.Random.Range(60f, 75f);
-                Debug.Log("Level of hero " + aa);
+                rivalScore = UnityEngine.Random.Range(60f, 75f);
+                Debug.Log("Level of hero " + heroLevel);
                 break;
             case 7:
-                temp = UnityEngine.Random.Range(65f, 80f);
-                Debug.Log("Level of hero " + aa);
+                rivalScore = UnityEngine.Random.Range(65f, 80f);
+                Debug.Log("Level of hero " + heroLevel);
                 break;
             case 8:
-                temp = UnityEngine.Random.Range(70f, 85f);
-                Debug.Log("Level of hero " + aa);
+                rivalScore = UnityEngine.Random.Range(70f, 85f);
+                Debug.Log("Level of hero " + heroLevel);
                 break;
             case 9:
-                temp = UnityEngine.Random.Range(75f, 90f);
-                Debug.Log("Level of hero " + aa);
+                rivalScore = UnityEngine.Random.Range(75f, 90f);
+                Debug.Log("Level of hero " + heroLevel);
                 break;
             case 10:
-                temp = UnityEngine.Random.Range(80f, 95f);
-                Debug.Log("Level of hero " + aa);
+                rivalScore = UnityEngine.Random.Range(80f, 95f);
+                Debug.Log("Level of hero " + heroLevel);
                 break;
         }
         // c fills p_info in call order. GameComplete adds the hero first and then three rivals, so
         // p_info's four slots hold exactly one event. A second GameComplete in the same scene
         // would index past the array.
-        p_info[c] = new ScoreModel(GameDirector.instance.gameSelectionManager.GetNextGame().id, c + 1, b, temp, JavelinPosition.transform.position.x);
+        p_info[c] = new ScoreModel(GameDirector.instance.gameSelectionManager.GetNextGame().id, c + 1, rivalName, rivalScore, JavelinPosition.transform.position.x);
         c++;
     }
 
