@@ -527,11 +527,11 @@ public class JTController : MonoBehaviour
             }
             else
             {
-                float Time = GetComponent<MainGameController>().ChallengeTime;
+                float challenge = GetComponent<MainGameController>().ChallengeTime;
                 // In practice a throw below ChallengeTime counts as a normal turn, and the third
                 // such turn fails the round. Reaching it on any turn wins straight away, and that
                 // turn is not recorded.
-                if (DistanceCoverd < Time)
+                if (DistanceCoverd < challenge)
                 {
                     if (foul)
                     {
@@ -860,7 +860,7 @@ public class JTController : MonoBehaviour
     {
         
         // Skipped rival scores are based on the hero's javelin distance.
-        float MeasureToCare = javelins[0].GetComponent<JavScript>().heroDistance;
+        float heroDistance = javelins[0].GetComponent<JavScript>().heroDistance;
         gameStart = false;
         skipButtonClicked = true;
         if (turnId < 4)
@@ -872,7 +872,7 @@ public class JTController : MonoBehaviour
                 {
                     // A rival slower than the hero lands within 1 m below the hero's distance. For
                     // example, 60 gives 59 to 60.
-                    tempScore = UnityEngine.Random.Range(MeasureToCare - 1, MeasureToCare);
+                    tempScore = UnityEngine.Random.Range(heroDistance - 1, heroDistance);
                     // Passing the next id makes completePopUpShow advance turnId, as if the rival
                     // had thrown.
                     complete(2, true, false, players[1].GetComponent<JavlinAIScript>().AI_Name, tempScore, false);
@@ -881,7 +881,7 @@ public class JTController : MonoBehaviour
                 {
                     // A faster rival lands above the hero by up to the speed gap. For example, 60
                     // m with a gap of 3 gives 60 to 63.
-                    tempScore = UnityEngine.Random.Range(MeasureToCare, MeasureToCare + ((players[1].GetComponent<JavlinAIScript>().max_count-players[0].GetComponent<heroJavelinThrow>().maxSpeed) ));
+                    tempScore = UnityEngine.Random.Range(heroDistance, heroDistance + ((players[1].GetComponent<JavlinAIScript>().max_count-players[0].GetComponent<heroJavelinThrow>().maxSpeed) ));
                     complete(2, true, false, players[1].GetComponent<JavlinAIScript>().AI_Name, tempScore, false);
                 }
             }
@@ -892,12 +892,12 @@ public class JTController : MonoBehaviour
                 // the higher one.
                 if (players[2].GetComponent<JavlinAIScript>().max_count <= players[0].GetComponent<heroJavelinThrow>().maxSpeed)
                 {
-                    tempScore = UnityEngine.Random.Range(MeasureToCare - 1, MeasureToCare);
+                    tempScore = UnityEngine.Random.Range(heroDistance - 1, heroDistance);
                     complete(3, true, false, players[2].GetComponent<JavlinAIScript>().AI_Name, tempScore, false);
                 }
                 else if (players[2].GetComponent<JavlinAIScript>().max_count >= players[0].GetComponent<heroJavelinThrow>().maxSpeed)
                 {
-                    tempScore = UnityEngine.Random.Range(MeasureToCare, MeasureToCare + ((players[2].GetComponent<JavlinAIScript>().max_count-players[0].GetComponent<heroJavelinThrow>().maxSpeed) ));
+                    tempScore = UnityEngine.Random.Range(heroDistance, heroDistance + ((players[2].GetComponent<JavlinAIScript>().max_count-players[0].GetComponent<heroJavelinThrow>().maxSpeed) ));
                     complete(3, true, false, players[2].GetComponent<JavlinAIScript>().AI_Name, tempScore, false);
                 }
             }
@@ -906,12 +906,12 @@ public class JTController : MonoBehaviour
                 players[3].GetComponent<JavlinAIScript>().enabled = false;
                 if (players[3].GetComponent<JavlinAIScript>().max_count <= players[0].GetComponent<heroJavelinThrow>().maxSpeed)
                 {
-                    tempScore = UnityEngine.Random.Range(MeasureToCare - 1, MeasureToCare);
+                    tempScore = UnityEngine.Random.Range(heroDistance - 1, heroDistance);
                     complete(4, true, false, players[3].GetComponent<JavlinAIScript>().AI_Name, tempScore, false);
                 }
                 else if (players[3].GetComponent<JavlinAIScript>().max_count >= players[0].GetComponent<heroJavelinThrow>().maxSpeed)
                 {
-                    tempScore = UnityEngine.Random.Range(MeasureToCare, MeasureToCare + ((players[3].GetComponent<JavlinAIScript>().max_count-players[0].GetComponent<heroJavelinThrow>().maxSpeed) ));
+                    tempScore = UnityEngine.Random.Range(heroDistance, heroDistance + ((players[3].GetComponent<JavlinAIScript>().max_count-players[0].GetComponent<heroJavelinThrow>().maxSpeed) ));
                     complete(4, true, false, players[3].GetComponent<JavlinAIScript>().AI_Name, tempScore, false);
                 }
             }
