@@ -26,7 +26,7 @@ public class JTController : MonoBehaviour
     public Text CompleteCanvasHead;
 
     public int turnId;
-    int c = 0;
+    int nextSlot = 0;
 
     ScoreModel[] p_info = new ScoreModel[4];
     float[] tempArray;
@@ -225,7 +225,7 @@ public class JTController : MonoBehaviour
             double roundedScore = System.Math.Round(p_info[i].PlayerScore, 1);
             float value = (float)roundedScore;
 
-            // PlayerId 1 marks the hero both in GetHeroScores and in SetScores when c is 0. The
+            // PlayerId 1 marks the hero both in GetHeroScores and in SetScores when nextSlot is 0. The
             // hero's row gets the highlight sprite and drives leaderboard posting and share text.
             if (p_info[i].PlayerId == 1) // Trying to find the score of player 1 if true then
             {
@@ -369,11 +369,11 @@ public class JTController : MonoBehaviour
                 Debug.Log("Level of hero " + heroLevel);
                 break;
         }
-        // c fills p_info in call order. GameComplete adds the hero first and then three rivals, so
+        // nextSlot fills p_info in call order. GameComplete adds the hero first and then three rivals, so
         // p_info's four slots hold exactly one event. A second GameComplete in the same scene
         // would index past the array.
-        p_info[c] = new ScoreModel(GameDirector.instance.gameSelectionManager.GetNextGame().id, c + 1, rivalName, rivalScore, JavelinPosition.transform.position.x);
-        c++;
+        p_info[nextSlot] = new ScoreModel(GameDirector.instance.gameSelectionManager.GetNextGame().id, nextSlot + 1, rivalName, rivalScore, JavelinPosition.transform.position.x);
+        nextSlot++;
     }
 
     void GetHeroScores()
@@ -389,8 +389,8 @@ public class JTController : MonoBehaviour
         }
         // The hero's board entry is the best of the three stored turns. Fouls count at whatever
         // score was stored for them.
-        p_info[c] = new ScoreModel(GameDirector.instance.gameSelectionManager.GetNextGame().id, 1, GameDirector.instance.HeroTurnInfo[0].PlayerName, score, JavelinPosition.transform.position.x);
-        c++;
+        p_info[nextSlot] = new ScoreModel(GameDirector.instance.gameSelectionManager.GetNextGame().id, 1, GameDirector.instance.HeroTurnInfo[0].PlayerName, score, JavelinPosition.transform.position.x);
+        nextSlot++;
     }
 
     IEnumerator ResetingGame()
