@@ -300,8 +300,8 @@ public class heroJavelinThrow : MonoBehaviour
         cam.fieldOfView = _updatedVal;
         yield return new WaitForSeconds(0.01f);
 
-        float nextInt = newVal + 0.1f, prevInt = newVal - 0.1f;
-        if (!(_updatedVal >= prevInt && _updatedVal <= nextInt))
+        float upperBound = newVal + 0.1f, lowerBound = newVal - 0.1f;
+        if (!(_updatedVal >= lowerBound && _updatedVal <= upperBound))
         {
             StartCoroutine(camZoom = ChangeCamFieldOfView(cam, newVal, _speed));
         }
