@@ -106,10 +106,10 @@ public class JavScript : MonoBehaviour
 
     private void distanceCalculate()
 	{
-		// Only the x travel counts; with start x 0 and end x -670, max is -670 and coverdDistance
+		// Only the x travel counts; with start x 0 and end x -670, travelX is -670 and coverdDistance
 		// is -10 * (-670 / 335) = 20.
-		float max = DistanceEnd.x - DistanceStart.x; 
-		coverdDistance = -10 * (max / 335);
+		float travelX = DistanceEnd.x - DistanceStart.x; 
+		coverdDistance = -10 * (travelX / 335);
 	}
 
     private void OnTriggerEnter(Collider other)
