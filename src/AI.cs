@@ -38,7 +38,7 @@ public class AI : MonoBehaviour
     public void RunSlow()
     {
         Debug.Log("Running Slow");
-        GameObject Particle = (GameObject)Instantiate(dustPrticle, ParticleTransform.position, Quaternion.identity);
+        GameObject Particle = Instantiate(dustPrticle, ParticleTransform.position, Quaternion.identity);
         Particle.transform.SetParent(gameObject.transform, true);
         Particle.transform.position = ParticleTransform.position;
         Particle.transform.rotation = ParticleTransform.transform.rotation;
@@ -55,7 +55,7 @@ public class AI : MonoBehaviour
         RaceEnd = false;
 
         //Animation component
-        anim = (Animator)GetComponent<Animator>();
+        anim = GetComponent<Animator>();
 
         AILossGames = GameDirector.instance.AIRecords.AILostValue(GameDirector.instance.gameSelectionManager.GetNextGame().id);
         AIwonGames = GameDirector.instance.AIRecords.AIWinValue(GameDirector.instance.gameSelectionManager.GetNextGame().id);

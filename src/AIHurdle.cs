@@ -30,7 +30,7 @@ public class AIHurdle : MonoBehaviour
 	public void RunSlow()
 	{
 		Debug.Log ("Running Slow");
-		GameObject instance = Instantiate (dustPrticle, ParticleTransform.position, Quaternion.identity) as GameObject;
+		GameObject instance = Instantiate (dustPrticle, ParticleTransform.position, Quaternion.identity);
 		// The dust is parented to the runner so it follows the jog. More particles are used the
 		// faster the current speed, rounded.
 		instance.transform.SetParent (this.gameObject.transform, true);

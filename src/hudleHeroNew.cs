@@ -94,7 +94,7 @@ public class hudleHeroNew : MonoBehaviour
 	
 		FootSound.Play ();
 
-		GameObject tempParticle = (GameObject)Instantiate (dustPrticle, ParticleTransform.position, Quaternion.identity);
+		GameObject tempParticle = Instantiate (dustPrticle, ParticleTransform.position, Quaternion.identity);
 		tempParticle.transform.SetParent (this.gameObject.transform, true);
 		tempParticle.transform.position = ParticleTransform.position;
 		tempParticle.transform.rotation = ParticleTransform.transform.rotation;

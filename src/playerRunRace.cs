@@ -60,7 +60,7 @@ public class playerRunRace : MonoBehaviour
     {
         FootSound.Play();
         GameObject _dust;
-        _dust = Instantiate(dustPrticle, ParticleTransform.position, Quaternion.identity) as GameObject;
+        _dust = Instantiate(dustPrticle, ParticleTransform.position, Quaternion.identity);
         _dust.transform.SetParent(gameObject.transform);
 
         _dust.transform.position = ParticleTransform.position;
