@@ -36,8 +36,7 @@ public class AIHurdle : MonoBehaviour
 		instance.transform.SetParent (this.gameObject.transform, true);
 		instance.transform.position = ParticleTransform.position;
 		instance.transform.rotation = ParticleTransform.transform.rotation;
-		int maxParticles=(int)System.Math.Round (animation_count_AI);
-		instance.GetComponent<ParticleSystem> ().maxParticles = maxParticles;
+		instance.GetComponent<ParticleSystem> ().maxParticles = (int)System.Math.Round (animation_count_AI);
 		instance.GetComponent<ParticleSystem> ().enableEmission = true;
 	}
 

@@ -296,9 +296,8 @@ public class HurdleManeger : MonoBehaviour {
 		if (nameCount == 3) {
 			GetComponent<timerTwo> ().startTime = false;
 		}
-		float guiTime = gameObject.GetComponent<timerTwo> ().guitime;
 		// Finish time rounded to two decimals, for example 13.4567 becomes 13.46.
-		float result = (float)Math.Round (guiTime, 2);
+		float result = (float)Math.Round (gameObject.GetComponent<timerTwo> ().guitime, 2);
 		// PlayerID 1 is the player's own runner; other IDs only fill the results table below.
 		if (PlayerID == 1) {
 			if (!GameDirector.instance.Practice&&!Tutorial) {

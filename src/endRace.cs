@@ -19,7 +19,6 @@ public class endRace : MonoBehaviour {
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
-        string name = other.name;
-        man.endingPopup(name);
+        man.endingPopup(other.name);
     }
 }

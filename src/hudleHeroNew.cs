@@ -100,8 +100,7 @@ public class hudleHeroNew : MonoBehaviour
 		tempParticle.transform.rotation = ParticleTransform.transform.rotation;
 		// Particle count follows current speed, rounded, e.g. animation_count 2.6 gives 3
 		// particles.
-		int tempVal = (int)(Math.Round(this.animation_count,0));
-		tempParticle.GetComponent<ParticleSystem>().maxParticles = tempVal;
+		tempParticle.GetComponent<ParticleSystem>().maxParticles = (int)Math.Round(this.animation_count,0);
 		tempParticle.GetComponent<ParticleSystem>().enableEmission = true; 
 	}
 	// particle end

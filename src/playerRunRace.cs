@@ -59,17 +59,14 @@ public class playerRunRace : MonoBehaviour
     public void RunSlow()
     {
         FootSound.Play();
-        GameObject _dust;
-        _dust = Instantiate(dustPrticle, ParticleTransform.position, Quaternion.identity);
+        GameObject _dust = Instantiate(dustPrticle, ParticleTransform.position, Quaternion.identity);
         _dust.transform.SetParent(gameObject.transform);
 
         _dust.transform.position = ParticleTransform.position;
 
         _dust.transform.rotation = ParticleTransform.transform.rotation;
 
-        int _animCount = (int)System.Math.Round(animation_count, 0);
-
-        _dust.GetComponent<ParticleSystem>().maxParticles = _animCount;
+        _dust.GetComponent<ParticleSystem>().maxParticles = (int)System.Math.Round(animation_count, 0);
         _dust.GetComponent<ParticleSystem>().enableEmission = true;
     }
     void Start()

@@ -278,10 +278,9 @@ public class raceManager : MonoBehaviour
 		// The fourth finisher stops the race clock. Every runner reads the same clock, so the time
 		// is the clock value on arrival.
 		if(nameCount == 3) GetComponent<timerTwo>().startTime = false;
-		float theTime = gameObject.GetComponent<timerTwo>().guitime;
 		// Times are rounded to 2 decimals, for example 12.3456 becomes 12.35. This rounded value
 		// is used in saves and display.
-		float score = (float)System.Math.Round(theTime, 2);
+		float score = (float)System.Math.Round(gameObject.GetComponent<timerTwo>().guitime, 2);
 		
 		if(PlayerID == 1)
 		{
