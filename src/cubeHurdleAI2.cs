@@ -54,10 +54,10 @@ public class cubeHurdleAI2 : MonoBehaviour
 	void OnCollisionEnter (Collision collision) {
 		if (collision.gameObject.tag == "hurdle") {
 			Speed_count = 1f;
-			StartCoroutine (waitForLevelChange (collision.gameObject));		
+			StartCoroutine (destroyHurdleLater (collision.gameObject));		
 		}
 	}
-	IEnumerator waitForLevelChange(GameObject hurdle){
+	IEnumerator destroyHurdleLater(GameObject hurdle){
 		yield return new WaitForSeconds (0.5f);
 		Debug.Log ("method called");
 		Destroy (hurdle);

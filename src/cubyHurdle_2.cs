@@ -55,10 +55,10 @@ public class cubyHurdle_2 : MonoBehaviour
 		}
 		if(collision.gameObject.tag == "hurdle"){
 			animation_count = 2f;
-			StartCoroutine (waitForLevelChange (collision.gameObject));		
+			StartCoroutine (destroyHurdleLater (collision.gameObject));		
 		}
 	}
-	IEnumerator waitForLevelChange(GameObject hurdle){
+	IEnumerator destroyHurdleLater(GameObject hurdle){
 		yield return new WaitForSeconds (0.5f);
 		Debug.Log ("method called");
 		Destroy (hurdle);

@@ -103,12 +103,12 @@ public class cubyhurdle : MonoBehaviour {
         {
             // WaitForSeconds uses scaled time, so removing the hurdle stalls while Time.timeScale
             // is 0.
-            StartCoroutine(waitForLevelChange(collision.gameObject));
+            StartCoroutine(destroyHurdleLater(collision.gameObject));
            
         }
             
     }
-    IEnumerator waitForLevelChange(GameObject hurdle)
+    IEnumerator destroyHurdleLater(GameObject hurdle)
     {
         yield return new WaitForSeconds(1);
         Destroy(hurdle);
