@@ -147,8 +147,8 @@ public class HurdleManeger : MonoBehaviour {
 				Players [i].SetActive (false);
 			}
 		}
-		// Hurdles start past x = 710 and Update adds one row per frame until x reaches 870.26:
-		// rows at 730, 750, ..., 870, eight rows in all.
+		// Hurdles start past x = 710 and Update adds one row per frame while x is below 870.26:
+		// rows at 730, 750, ..., 890, nine rows in all.
 		nextPosition = 710f;
 		// The finish ribbon is found by the scene object name "ribben", so renaming that object
 		// breaks raceEnd.

@@ -452,8 +452,8 @@ public class hudleHeroNew : MonoBehaviour
 				JumpSound.Play ();
 				anim.Play ("jump");
 				IsGrounded = false;
-				// Forward impulse shrinks as speed rises; speed exactly 2.5 matches no branch and
-				// gets no impulse, and the last branch is never reached.
+				// Forward impulse shrinks as speed rises; speed exactly 2.5 reaches only the last
+				// branch, and gets an impulse only when it is above maxSpeed.
 				if (animation_count < 2f) {
 					GetComponent<Rigidbody> ().AddForce (new Vector2 (3f, 18f), ForceMode.Impulse);
 				} else if (animation_count < 2.5f) {
