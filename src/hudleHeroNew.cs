@@ -94,14 +94,13 @@ public class hudleHeroNew : MonoBehaviour
 	
 		FootSound.Play ();
 
-		GameObject tempParticle = (GameObject)Instantiate (dustPrticle, ParticleTransform.position, Quaternion.identity);
+		GameObject tempParticle = Instantiate (dustPrticle, ParticleTransform.position, Quaternion.identity);
 		tempParticle.transform.SetParent (this.gameObject.transform, true);
 		tempParticle.transform.position = ParticleTransform.position;
 		tempParticle.transform.rotation = ParticleTransform.transform.rotation;
 		// Particle count follows current speed, rounded, e.g. animation_count 2.6 gives 3
 		// particles.
-		int tempVal = (int)(Math.Round(this.animation_count,0));
-		tempParticle.GetComponent<ParticleSystem>().maxParticles = tempVal;
+		tempParticle.GetComponent<ParticleSystem>().maxParticles = (int)Math.Round(this.animation_count,0);
 		tempParticle.GetComponent<ParticleSystem>().enableEmission = true; 
 	}
 	// particle end
@@ -453,8 +452,8 @@ public class hudleHeroNew : MonoBehaviour
 				JumpSound.Play ();
 				anim.Play ("jump");
 				IsGrounded = false;
-				// Forward impulse shrinks as speed rises; speed exactly 2.5 matches no branch and
-				// gets no impulse, and the last branch is never reached.
+				// Forward impulse shrinks as speed rises; speed exactly 2.5 reaches only the last
+				// branch, and gets an impulse only when it is above maxSpeed.
 				if (animation_count < 2f) {
 					GetComponent<Rigidbody> ().AddForce (new Vector2 (3f, 18f), ForceMode.Impulse);
 				} else if (animation_count < 2.5f) {
