@@ -57,7 +57,7 @@ public class LongJumpManager : MonoBehaviour
 	public AudioSource Cheer;
 	public AudioSource Sad;
 
-	int c=0;
+	int scoreCount=0;
 	ScoreModel[] p_info = new ScoreModel[4];
 	float[] tempArray;
 
@@ -243,8 +243,8 @@ public class LongJumpManager : MonoBehaviour
 		for (int i = 0; i < Names.Length; i++)
 		{
 		
-			double d = System.Math.Round (p_info[i].PlayerScore, 1);
-			float score = (float)d;
+			double roundedScore = System.Math.Round (p_info[i].PlayerScore, 1);
+			float score = (float)roundedScore;
 			if (p_info[i].PlayerId == 1)
 			{
 				if (GameDirector.instance.Practice == false && Tutorial == false)
@@ -259,10 +259,10 @@ public class LongJumpManager : MonoBehaviour
 				if (GameDirector.instance.Practice)
 				{
 					GetComponent<MainGameController>().FaceBookGameTitle = "New level achieved";
-					GetComponent<MainGameController>().FaceBookGameDescription = ("I completed "+GetComponent<MainGameController>().HeroLevel+" with a new high score of "+d);
+					GetComponent<MainGameController>().FaceBookGameDescription = ("I completed "+GetComponent<MainGameController>().HeroLevel+" with a new high score of "+roundedScore);
 				}else
 				{
-					GetComponent<MainGameController>().FaceBookGameTitle = "I covered the distance of "+ d+"M in Long Jump in Blocky Athletics";
+					GetComponent<MainGameController>().FaceBookGameTitle = "I covered the distance of "+ roundedScore+"M in Long Jump in Blocky Athletics";
 					GetComponent<MainGameController>().FaceBookGameDescription = "Did you know, the pentathlon was introduced at Olympia in 708 BC, in the same year as wrestling. It combined the following events: discus-throwing, the long jump, javelin-throwing, running and wrestling. Find more facts like this in Blocky athletics.";
 
 				}
@@ -275,15 +275,15 @@ public class LongJumpManager : MonoBehaviour
 			// "Alexander" becomes "Alexan...".
 			if (p_info[i].PlayerName.Length > length)
 			{
-				string str1 = p_info[i].PlayerName.Substring (0, length);
-				Names[i].text = str1 + "...";
+				string shortName = p_info[i].PlayerName.Substring (0, length);
+				Names[i].text = shortName + "...";
 			}
 			else
 			{
 				Names[i].text = p_info[i].PlayerName;
 			}
 
-			Scores[i].text = d.ToString ();
+			Scores[i].text = roundedScore.ToString ();
 		}
 	}
 
@@ -331,11 +331,11 @@ public class LongJumpManager : MonoBehaviour
 
 		// The hero is always entered with PlayerId 1, which setName uses to find the hero's row
 		// after sorting.
-		p_info[c] = new ScoreModel (GameDirector.instance.gameSelectionManager.GetNextGame().id, 1, GameDirector.instance.HeroTurnInfo[0].PlayerName, playerScore, players[0].transform.position.x);
-		// c is never reset in this class, so p_info holds exactly one hero entry and three
+		p_info[scoreCount] = new ScoreModel (GameDirector.instance.gameSelectionManager.GetNextGame().id, 1, GameDirector.instance.HeroTurnInfo[0].PlayerName, playerScore, players[0].transform.position.x);
+		// scoreCount is never reset in this class, so p_info holds exactly one hero entry and three
 		// opponent entries only if this runs once per scene load. A second pass would index past
 		// the 4 slots.
-		c++;
+		scoreCount++;
 	}
 
 	//setting scores on the basis of hero power
@@ -399,11 +399,11 @@ public class LongJumpManager : MonoBehaviour
 			break;
 		}
 
-		// Opponent ids come from c+1, so after the hero takes slot 0 as id 1 the three opponents
+		// Opponent ids come from scoreCount+1, so after the hero takes slot 0 as id 1 the three opponents
 		// get ids 2, 3 and 4 in call order. The x position recorded is the hero's, not the
 		// opponent's.
-		p_info[c] = new ScoreModel (GameDirector.instance.gameSelectionManager.GetNextGame().id, c+1, playerName, playerscore, players[0].transform.position.x); // x distance is the player position arched in 3D world
-		c++;
+		p_info[scoreCount] = new ScoreModel (GameDirector.instance.gameSelectionManager.GetNextGame().id, scoreCount+1, playerName, playerscore, players[0].transform.position.x); // x distance is the player position arched in 3D world
+		scoreCount++;
 	}
 	
 	//Restarting game for the next turn
@@ -610,8 +610,8 @@ public class LongJumpManager : MonoBehaviour
 			{
 				// In practice, jumping at least ChallengeTime wins at once and skips the turn
 				// bookkeeping. A shorter jump uses up one of the three tries.
-				float waytOfThrowToLeveUp = GetComponent<MainGameController>().ChallengeTime;
-				if (DistanceCoverd < waytOfThrowToLeveUp)
+				float distanceToLevelUp = GetComponent<MainGameController>().ChallengeTime;
+				if (DistanceCoverd < distanceToLevelUp)
 				{
 
 					//if foul check
