@@ -227,10 +227,10 @@ public class HeroLongJumpScript : MonoBehaviour {
 		cam.fieldOfView = _updatedVal;
 		yield return new WaitForSeconds (0.01f);
 
-		float val1 = newVal + 0.1f;
-		float val2 = newVal - 0.1f;
+		float upperBound = newVal + 0.1f;
+		float lowerBound = newVal - 0.1f;
 
-		if (!(_updatedVal >= val2 && _updatedVal <= val1)) {
+		if (!(_updatedVal >= lowerBound && _updatedVal <= upperBound)) {
 			StartCoroutine (camZoom = ChangeCamFieldOfView (cam,newVal, _speed));
 		}
 	}
@@ -552,9 +552,9 @@ public class HeroLongJumpScript : MonoBehaviour {
 		// scale of 1.2 removes 0.311.
 		if(progressBar.GetComponent<Transform> ().localScale.x > (maxSpeed/(maxSpeed+1)))
 		{
-			float test=progressBar.GetComponent<Transform> ().localScale.x-(maxSpeed/(maxSpeed+1));
-			Debug.Log ("Speed is " + test);
-			animation_count -=test;
+			float overspeed=progressBar.GetComponent<Transform> ().localScale.x-(maxSpeed/(maxSpeed+1));
+			Debug.Log ("Speed is " + overspeed);
+			animation_count -=overspeed;
 		}
 		manager.gameObject.GetComponent<InputLongJump> ().enabled = false;
 		startJump = true;
