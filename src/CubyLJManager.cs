@@ -61,11 +61,11 @@ public cubyLJ cuby ;
 	/// Freezes time after showing the distance. Scenes loaded afterwards do not reset it here,
 	/// although liftStart sets it back to 1.
 	/// </summary>
-	public void endingPopup (float name) {
+	public void endingPopup (float distance) {
 	raceEnd.enabled = true;
 	 nextButtonShow();
 	
-	firstName.text = "Distance is: "+ name ;
+	firstName.text = "Distance is: "+ distance ;
 	 
 	 Time.timeScale = 0 ;
 	}//public void ending popup completed
