@@ -818,7 +818,7 @@ public class HeroLongJumpScript : MonoBehaviour {
 		BodyFall.Play ();
 		// This reassigns the Dust field to the new clone, so later landings copy the clone rather
 		// than the original.
-		Dust = Instantiate(Dust, transform.position, Quaternion.identity) as GameObject;
+		Dust = Instantiate(Dust, transform.position, Quaternion.identity);
 		Dust.transform.rotation = DustTransform.rotation;
 	}
 }

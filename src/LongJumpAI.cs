@@ -276,7 +276,7 @@ public class LongJumpAI : MonoBehaviour {
 	public void DustIntentiated(){
 		// The field is replaced by the new instance, so later calls clone that copy rather than
 		// the prefab.
-		Dust = Instantiate (Dust,transform.position, Quaternion.identity) as GameObject;
+		Dust = Instantiate (Dust,transform.position, Quaternion.identity);
 		Dust.transform.rotation = DustTransform.rotation;
 	}
 
