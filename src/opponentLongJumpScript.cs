@@ -61,9 +61,7 @@ public class opponentLongJumpScript : MonoBehaviour {
         if (SetTeamCheck == false)
         {
             // The cast truncates toward zero, so 2.9 becomes team 2.
-            int convertReceiveTeamId = (int)teamId;
-
-            SetTeam(convertReceiveTeamId);
+            SetTeam((int)teamId);
 
             SetTeamCheck = true;
         }
