@@ -277,22 +277,22 @@ public class LeaderBoard : MonoBehaviour
                 if (user != null)
                 {
                     rank++;
-                    LeaderBoardScoreModle Object = new LeaderBoardScoreModle();
-                    Object.playerName = user.userName;
-                    Object.playerScore = score.value.ToString();
+                    LeaderBoardScoreModle row = new LeaderBoardScoreModle();
+                    row.playerName = user.userName;
+                    row.playerScore = score.value.ToString();
                     // The displayed rank comes from the service, not from position in this list,
                     // so gaps from dropped rows keep correct ranks.
-                    Object.PlayerRank = score.rank;
+                    row.PlayerRank = score.rank;
                     // The own entry is found by the player id, as display names can repeat.
                     if (score.userID == PlayGamesPlatform.Instance.localUser.id)
                     {
-                        Object.User = true;
+                        row.User = true;
                     }
                     else
                     {
-                        Object.User = false;
+                        row.User = false;
                     }
-                    NewList.Add(Object);
+                    NewList.Add(row);
                 }
             }
             // The board id selects which event list, unit and user slot to fill; the units here
@@ -311,13 +311,13 @@ public class LeaderBoard : MonoBehaviour
                     {
                         Debug.Log(NewList[i].playerName + " Hero found and check is " + NewList[i].User);
                         isUserFound = true;
-                        LeaderBoardScoreModle Object = new LeaderBoardScoreModle();
-                        Object.playerName = NewList[i].playerName;
-                        Object.PlayerRank =  NewList[i].PlayerRank;
-                        Object.playerScore = NewList[i].playerScore; 
-                        Object.Unit = NewList[i].Unit;
-                        Object.User = NewList[i].User;
-                        UserRecord[0] = Object;
+                        LeaderBoardScoreModle userRow = new LeaderBoardScoreModle();
+                        userRow.playerName = NewList[i].playerName;
+                        userRow.PlayerRank =  NewList[i].PlayerRank;
+                        userRow.playerScore = NewList[i].playerScore; 
+                        userRow.Unit = NewList[i].Unit;
+                        userRow.User = NewList[i].User;
+                        UserRecord[0] = userRow;
                     }
                 }
                 // When the player is not in the top rows, a separate query appends their own entry
@@ -345,13 +345,13 @@ public class LeaderBoard : MonoBehaviour
                     {
                         Debug.Log(NewList[i].playerName + " Hero found and check is " + NewList[i].User);
                         isUserFound = true;
-                        LeaderBoardScoreModle Object = new LeaderBoardScoreModle();
-                        Object.playerName = NewList[i].playerName;
-                        Object.PlayerRank = NewList[i].PlayerRank;
-                        Object.playerScore = NewList[i].playerScore;
-                        Object.Unit = NewList[i].Unit;
-                        Object.User = NewList[i].User;
-                        UserRecord[1] = Object;
+                        LeaderBoardScoreModle userRow = new LeaderBoardScoreModle();
+                        userRow.playerName = NewList[i].playerName;
+                        userRow.PlayerRank = NewList[i].PlayerRank;
+                        userRow.playerScore = NewList[i].playerScore;
+                        userRow.Unit = NewList[i].Unit;
+                        userRow.User = NewList[i].User;
+                        UserRecord[1] = userRow;
                     }
                 }
                 if (!isUserFound)
@@ -376,13 +376,13 @@ public class LeaderBoard : MonoBehaviour
                     {
                         Debug.Log(NewList[i].playerName + " Hero found and check is " + NewList[i].User);
                         isUserFound = true;
-                        LeaderBoardScoreModle Object = new LeaderBoardScoreModle();
-                        Object.playerName = NewList[i].playerName;
-                        Object.PlayerRank = NewList[i].PlayerRank;
-                        Object.playerScore = NewList[i].playerScore;
-                        Object.Unit = NewList[i].Unit;
-                        Object.User = NewList[i].User;
-                        UserRecord[2] = Object;
+                        LeaderBoardScoreModle userRow = new LeaderBoardScoreModle();
+                        userRow.playerName = NewList[i].playerName;
+                        userRow.PlayerRank = NewList[i].PlayerRank;
+                        userRow.playerScore = NewList[i].playerScore;
+                        userRow.Unit = NewList[i].Unit;
+                        userRow.User = NewList[i].User;
+                        UserRecord[2] = userRow;
                     }
                 }
                 if (!isUserFound)
@@ -406,13 +406,13 @@ public class LeaderBoard : MonoBehaviour
                     {
                         Debug.Log(NewList[i].playerName + " Hero found and check is " + NewList[i].User);
                         isUserFound = true;
-                        LeaderBoardScoreModle Object = new LeaderBoardScoreModle();
-                        Object.playerName = NewList[i].playerName;
-                        Object.PlayerRank = NewList[i].PlayerRank;
-                        Object.playerScore = NewList[i].playerScore;
-                        Object.Unit = NewList[i].Unit;
-                        Object.User = NewList[i].User;
-                        UserRecord[3] = Object;
+                        LeaderBoardScoreModle userRow = new LeaderBoardScoreModle();
+                        userRow.playerName = NewList[i].playerName;
+                        userRow.PlayerRank = NewList[i].PlayerRank;
+                        userRow.playerScore = NewList[i].playerScore;
+                        userRow.Unit = NewList[i].Unit;
+                        userRow.User = NewList[i].User;
+                        UserRecord[3] = userRow;
                     }
                 }
                 if (!isUserFound)
@@ -436,13 +436,13 @@ public class LeaderBoard : MonoBehaviour
                     {
                         Debug.Log(NewList[i].playerName + " Hero found and check is " + NewList[i].User);
                         isUserFound = true;
-                        LeaderBoardScoreModle Object = new LeaderBoardScoreModle();
-                        Object.playerName = NewList[i].playerName;
-                        Object.PlayerRank = NewList[i].PlayerRank;
-                        Object.playerScore = NewList[i].playerScore;
-                        Object.Unit = NewList[i].Unit;
-                        Object.User = NewList[i].User;
-                        UserRecord[4] = Object;
+                        LeaderBoardScoreModle userRow = new LeaderBoardScoreModle();
+                        userRow.playerName = NewList[i].playerName;
+                        userRow.PlayerRank = NewList[i].PlayerRank;
+                        userRow.playerScore = NewList[i].playerScore;
+                        userRow.Unit = NewList[i].Unit;
+                        userRow.User = NewList[i].User;
+                        UserRecord[4] = userRow;
                     }
                 }
                 if (!isUserFound)
@@ -467,13 +467,13 @@ public class LeaderBoard : MonoBehaviour
                     {
                         Debug.Log(NewList[i].playerName + " Hero found and check is " + NewList[i].User);
                         isUserFound = true;
-                        LeaderBoardScoreModle Object = new LeaderBoardScoreModle();
-                        Object.playerName = NewList[i].playerName;
-                        Object.PlayerRank = NewList[i].PlayerRank;
-                        Object.playerScore = NewList[i].playerScore;
-                        Object.Unit = NewList[i].Unit;
-                        Object.User = NewList[i].User;
-                        UserRecord[5] = Object;
+                        LeaderBoardScoreModle userRow = new LeaderBoardScoreModle();
+                        userRow.playerName = NewList[i].playerName;
+                        userRow.PlayerRank = NewList[i].PlayerRank;
+                        userRow.playerScore = NewList[i].playerScore;
+                        userRow.Unit = NewList[i].Unit;
+                        userRow.User = NewList[i].User;
+                        UserRecord[5] = userRow;
                     }
                 }
                 if (!isUserFound)
@@ -497,13 +497,13 @@ public class LeaderBoard : MonoBehaviour
                     {
                         Debug.Log(NewList[i].playerName + " Hero found and check is " + NewList[i].User);
                         isUserFound = true;
-                        LeaderBoardScoreModle Object = new LeaderBoardScoreModle();
-                        Object.playerName = NewList[i].playerName;
-                        Object.PlayerRank = NewList[i].PlayerRank;
-                        Object.playerScore = NewList[i].playerScore;
-                        Object.Unit = NewList[i].Unit;
-                        Object.User = NewList[i].User;
-                        UserRecord[6] = Object;
+                        LeaderBoardScoreModle userRow = new LeaderBoardScoreModle();
+                        userRow.playerName = NewList[i].playerName;
+                        userRow.PlayerRank = NewList[i].PlayerRank;
+                        userRow.playerScore = NewList[i].playerScore;
+                        userRow.Unit = NewList[i].Unit;
+                        userRow.User = NewList[i].User;
+                        UserRecord[6] = userRow;
                     }
                 }
                 if (!isUserFound)
@@ -589,8 +589,8 @@ public class LeaderBoard : MonoBehaviour
         }
         // One object is shared per request; with one row requested it holds the single daily
         // leader, and keeps the score "0" (no record, as the event scenes read it) if none was found.
-        LeaderBoardScoreModle Object = new LeaderBoardScoreModle();
-        Object.playerScore = "0";
+        LeaderBoardScoreModle dailyRow = new LeaderBoardScoreModle();
+        dailyRow.playerScore = "0";
         Social.LoadUsers(userIds.ToArray(), (users) =>
         {
             int rank = 1;
@@ -600,61 +600,61 @@ public class LeaderBoard : MonoBehaviour
                 if (user != null)
                 {
                     rank++;
-                    Object.playerName = user.userName;
-                    Object.playerScore = score.value.ToString();
-                    Object.PlayerRank = score.rank;
+                    dailyRow.playerName = user.userName;
+                    dailyRow.playerScore = score.value.ToString();
+                    dailyRow.PlayerRank = score.rank;
                     if (score.userID == PlayGamesPlatform.Instance.localUser.id)
                     {
-                        Object.User = true;
+                        dailyRow.User = true;
                     }
                     else
                     {
-                        Object.User = false;
+                        dailyRow.User = false;
                     }
                 }
             }
             // The entry is stored even when no score was returned, with an empty name and score "0".
             if (data.Id == RACE_ID)
             {
-                Debug.Log("New List Count 0 = " + Object.playerName);
-                Object.Unit = "Sec";
-                DailyScore[0] = Object;
+                Debug.Log("New List Count 0 = " + dailyRow.playerName);
+                dailyRow.Unit = "Sec";
+                DailyScore[0] = dailyRow;
             }
             else if (data.Id == HURDLE_RACE_ID)
             {
-                Debug.Log("New List Count 1 = " + Object.playerName);
-                Object.Unit = "Sec";
-                DailyScore[1] = Object;
+                Debug.Log("New List Count 1 = " + dailyRow.playerName);
+                dailyRow.Unit = "Sec";
+                DailyScore[1] = dailyRow;
             }
             else if (data.Id == LONG_JUMP_ID)
             {
-                Debug.Log("New List Count 2 = " + Object.playerName);
-                Object.Unit = "Meter";
-                DailyScore[2] = Object;
+                Debug.Log("New List Count 2 = " + dailyRow.playerName);
+                dailyRow.Unit = "Meter";
+                DailyScore[2] = dailyRow;
             }
             else if (data.Id == JAVELIN_THROW_ID)
             {
-                Debug.Log("New List Count 3 = " + Object.playerName);
-                Object.Unit = "Meter";
-                DailyScore[3] = Object;
+                Debug.Log("New List Count 3 = " + dailyRow.playerName);
+                dailyRow.Unit = "Meter";
+                DailyScore[3] = dailyRow;
             }
             else if (data.Id == SWIMMING_ID)
             {
-                Debug.Log("New List Count 4 = " + Object.playerName);
-                Object.Unit = "Sec";
-                DailyScore[4] = Object;
+                Debug.Log("New List Count 4 = " + dailyRow.playerName);
+                dailyRow.Unit = "Sec";
+                DailyScore[4] = dailyRow;
             }
             else if (data.Id == LIFTING_ID)
             {
-                Debug.Log("New List Count 5 = " + Object.playerName);
-                Object.Unit = "Kg";
-                DailyScore[5] = Object;
+                Debug.Log("New List Count 5 = " + dailyRow.playerName);
+                dailyRow.Unit = "Kg";
+                DailyScore[5] = dailyRow;
             }
             else if (data.Id == DISCUSS_ID)
             {
-                Debug.Log("New List Count 6 = " + Object.playerName);
-                Object.Unit = "Meter";
-                DailyScore[6] = Object;
+                Debug.Log("New List Count 6 = " + dailyRow.playerName);
+                dailyRow.Unit = "Meter";
+                DailyScore[6] = dailyRow;
             }
         }
   );
