@@ -22,36 +22,36 @@ public class GameDailyScoreManager
 			{
 				continue;
 			}
-			JSONArray Node = node["Games"][i.ToString()].AsArray;
-			DailyScore[i] = DailyScoreData(Node);
+			JSONArray entry = node["Games"][i.ToString()].AsArray;
+			DailyScore[i] = DailyScoreData(entry);
 		}
 	}
 	/// <summary>
 	/// Expects the array as [name, score, rank, unit]; a non-integer rank makes int.Parse throw.
 	/// </summary>
-	public LeaderBoardScoreModle DailyScoreData(JSONArray ScoreModel)
+	public LeaderBoardScoreModle DailyScoreData(JSONArray entry)
 	{
 		LeaderBoardScoreModle score = new LeaderBoardScoreModle();
-		string name = (string)ScoreModel[0];
-		string Score = (string)ScoreModel[1];
-		string rank = ScoreModel[2];
-		string Unit = (string)ScoreModel[3];
+		string name = (string)entry[0];
+		string playerScore = (string)entry[1];
+		string rank = entry[2];
+		string unit = (string)entry[3];
 		score.playerName = name;
-		score.playerScore = Score;
+		score.playerScore = playerScore;
 		score.PlayerRank = int.Parse(rank);
-		score.Unit = Unit;
+		score.Unit = unit;
 		return score;
 	}
 
 	public JSONClass ToJsonClass()
 	{
 		JSONClass node = new JSONClass();
-		JSONClass GamesB = new JSONClass ();
-		node.Add ("Games",GamesB);
+		JSONClass games = new JSONClass ();
+		node.Add ("Games",games);
 		// Null slots are skipped, and each kept slot is keyed by its index.
 		for (int i = 0; i < LeaderBoard.DailyScore.Length; i++) {
 			if (LeaderBoard.DailyScore [i] != null) {
-				GamesB.Add (i.ToString(), NodeReturn (i));
+				games.Add (i.ToString(), NodeReturn (i));
 			}
 		}
 
