@@ -162,17 +162,17 @@ public class MainGameController : MonoBehaviour
                 {
                     if (Tutorial == false)
                     {
-                        string dailyscoreGetname = LeaderBoard.DailyScore[GameDirector.instance.gameSelectionManager.GetNextGame().id].playerName;
+                        string dailyName = LeaderBoard.DailyScore[GameDirector.instance.gameSelectionManager.GetNextGame().id].playerName;
                         // The daily name uses a tighter limit: a name over 8 characters becomes 8
                         // characters plus "...".
-                        if (dailyscoreGetname.Length > 8)
+                        if (dailyName.Length > 8)
                         {
-                            dailyscoreGetname = dailyscoreGetname.Substring(0, 8);
-                            dailyScoreUserName.text = dailyscoreGetname + "...";
+                            dailyName = dailyName.Substring(0, 8);
+                            dailyScoreUserName.text = dailyName + "...";
                         }
                         else
                         {
-                            dailyScoreUserName.text = dailyscoreGetname;
+                            dailyScoreUserName.text = dailyName;
                         }
                         DailyScore.SetActive(true);
                         // The unit is wrapped in a rich-text colour tag, so this Text needs rich
@@ -220,9 +220,9 @@ public class MainGameController : MonoBehaviour
         {
             if (GameDirector.instance.leaderBoard.DataList(gameId)[i].playerName == PlayGamesPlatform.Instance.localUser.userName)
             {
-                float getScore = float.Parse(GameDirector.instance.leaderBoard.DataList(gameId)[i].playerScore);
+                float listedScore = float.Parse(GameDirector.instance.leaderBoard.DataList(gameId)[i].playerScore);
                 bool lowerIsBetter = gameId == 0 || gameId == 1 || gameId == 4;
-                if (lowerIsBetter ? getScore <= 0 || Score < getScore : getScore < Score)
+                if (lowerIsBetter ? listedScore <= 0 || Score < listedScore : listedScore < Score)
                 {
                     GameDirector.instance.leaderBoard.DataList(gameId)[i].playerScore = Score.ToString();
                     Debug.Log("List has been change " + GameDirector.instance.leaderBoard.DataList(gameId)[i].playerScore);
@@ -241,11 +241,11 @@ public class MainGameController : MonoBehaviour
         // Rounded to two decimals before being stored as text, so 9.876 becomes "9.88". The entry
         // for this game is then replaced unconditionally, even by a lower score.
         Score = (float)Math.Round(Score, 2);
-        LeaderBoardScoreModle leaderBoard = new LeaderBoardScoreModle();
-        leaderBoard.playerName = Name;
-        leaderBoard.playerScore = Score.ToString();
-        leaderBoard.Unit = unit;
-        LeaderBoard.DailyScore[GameDirector.instance.gameSelectionManager.GetNextGame().id] = leaderBoard;
+        LeaderBoardScoreModle dailyRow = new LeaderBoardScoreModle();
+        dailyRow.playerName = Name;
+        dailyRow.playerScore = Score.ToString();
+        dailyRow.Unit = unit;
+        LeaderBoard.DailyScore[GameDirector.instance.gameSelectionManager.GetNextGame().id] = dailyRow;
     }
 
     // Facebook functions auto script function call
@@ -494,14 +494,14 @@ public class MainGameController : MonoBehaviour
 
     public void nextButtonShow()
     {
-        int currentSelectedTeamCount = GameDirector.instance.gameSelectionManager.selectedGames.Count;
+        int selectedGameCount = GameDirector.instance.gameSelectionManager.selectedGames.Count;
         int currentIndexSelected = GameDirector.instance.gameSelectionManager.currentIndex;
         // Shows the next button only when at least one selected game follows the current one. With
         // 3 selected, index 1 shows it and index 2 does not. Showing it also turns practice off.
-        if ((currentSelectedTeamCount - currentIndexSelected) > 1)
+        if ((selectedGameCount - currentIndexSelected) > 1)
         {
-            var team = GameDirector.instance.gameSelectionManager.GetNextGame();
-            if (team != null)
+            var game = GameDirector.instance.gameSelectionManager.GetNextGame();
+            if (game != null)
             {
                 GameDirector.instance.PracticeCheck(false);
 				next.SetActive(true);
@@ -605,10 +605,10 @@ public class MainGameController : MonoBehaviour
         // every reachable level, up to 10 at full power.
         HeroLevel = (int)user_converted_power;
         ChallengeTime = GameDirector.instance.gameSelectionManager.GetNextGame().practiceGame[HeroLevel].challenge;
-        float test = (float)Math.Round(ChallengeTime, 0);
+        float roundedChallenge = (float)Math.Round(ChallengeTime, 0);
         // True when the fraction rounds down: 12.3 / 12 > 1, so the unit shifts 10 units right.
         // 12.7 rounds to 13 and gives no shift.
-        if (ChallengeTime / test > 1)
+        if (ChallengeTime / roundedChallenge > 1)
         {
             UnitUI.transform.position = new Vector3(UnitUI.transform.position.x + 10, UnitUI.transform.position.y, UnitUI.transform.position.z);
         }
