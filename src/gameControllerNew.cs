@@ -428,11 +428,11 @@ public class gameControllerNew : MonoBehaviour
     /// </summary>
     public bool PracticeState(int GameId)
     {
-        string[] array = GameDirector.instance.ServerTimer.DateDiffrence(GameDirector.instance.ServerTimer.GetTime(GameId)).Split('/');
+        string[] parts = GameDirector.instance.ServerTimer.DateDiffrence(GameDirector.instance.ServerTimer.GetTime(GameId)).Split('/');
 
-        int hr = int.Parse(array[0]);
-        int min = int.Parse(array[1]);
-        int sec = int.Parse(array[2]);
+        int hr = int.Parse(parts[0]);
+        int min = int.Parse(parts[1]);
+        int sec = int.Parse(parts[2]);
 
         if (hr <= 8 && hr + min + sec > 0)
         {
@@ -794,8 +794,8 @@ public class gameControllerNew : MonoBehaviour
                 // is flipped. The pinned user panel shows only while the player's own row is
                 // scrolled out of view below, and never for ranks 1 to 4, which are always on
                 // screen.
-                float NormalVal = 1 - PlayerScorePositon;
-                if (LeaderBoardScroll.value >= NormalVal && PlayerRank > 4)
+                float ownRowScroll = 1 - PlayerScorePositon;
+                if (LeaderBoardScroll.value >= ownRowScroll && PlayerRank > 4)
                 {
                     UserScorePanel.SetActive(true);
                 }
@@ -1058,24 +1058,24 @@ public class gameControllerNew : MonoBehaviour
     /// Also subscribed to LeaderBoard.ListComplete in Start. UserRecord must hold an entry for
     /// GameId before this runs.
     /// </summary>
-    void HandleListComplete(List<LeaderBoardScoreModle> obj, int GameId) //here getting list that actully the data
+    void HandleListComplete(List<LeaderBoardScoreModle> rows, int GameId) //here getting list that actully the data
     {
         PlayerRank = LeaderBoard.UserRecord[GameId].PlayerRank;
         if (GlobalLeaderBoard)
         {
-            CalculatePosition(LeaderBoard.UserRecord[GameId].PlayerRank, obj);
+            CalculatePosition(LeaderBoard.UserRecord[GameId].PlayerRank, rows);
             UserScorePanel.GetComponent<LeaderBoardButtonScript>().PopulateData(LeaderBoard.UserRecord[GameId].PlayerRank.ToString(),
                 LeaderBoard.UserRecord[GameId].playerName,
                     LeaderBoard.UserRecord[GameId].playerScore,
                         LeaderBoard.UserRecord[GameId].Unit, true);
         }
-        for (int i = 0; i < obj.Count; i++)
+        for (int i = 0; i < rows.Count; i++)
         {
             GameObject score = Instantiate(ScoreElement);
             score.transform.SetParent(LeaderBoardScoreTransform);
             score.transform.localScale = Vector3.one;
-            score.GetComponent<LeaderBoardButtonScript>().PopulateData(obj[i].PlayerRank.ToString(), obj[i].playerName,
-                obj[i].playerScore, obj[i].Unit, obj[i].User);
+            score.GetComponent<LeaderBoardButtonScript>().PopulateData(rows[i].PlayerRank.ToString(), rows[i].playerName,
+                rows[i].playerScore, rows[i].Unit, rows[i].User);
 
         }
         LeaderBoardLoadingComplete();
@@ -1096,12 +1096,12 @@ public class gameControllerNew : MonoBehaviour
     /// / 20) = 0.5. With exactly 4 rows the divisor is zero and the float result is infinity, not
     /// an exception.
     /// </summary>
-    public void CalculatePosition(int PlayerPositon, List<LeaderBoardScoreModle> obj)
+    public void CalculatePosition(int PlayerPositon, List<LeaderBoardScoreModle> rows)
     {
-        float configVal = obj.Count - 4;
-        float LocalPosition = 1 / configVal;
-        float ConfigVal2 = PlayerPositon - 4;
-        PlayerScorePositon = ConfigVal2 * LocalPosition;
+        float scrolledRows = rows.Count - 4;
+        float rowStep = 1 / scrolledRows;
+        float rowsDown = PlayerPositon - 4;
+        PlayerScorePositon = rowsDown * rowStep;
     }
 
     //Score Card
