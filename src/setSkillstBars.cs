@@ -67,8 +67,8 @@ public class setSkillstBars : MonoBehaviour
         {
             for (int i = 0; i < this.gameObject.transform.childCount; i++)
             {
-                GameObject ObfromList = this.gameObject.transform.GetChild(i).gameObject;
-                ObfromList.SetActive(false);
+                GameObject child = this.gameObject.transform.GetChild(i).gameObject;
+                child.SetActive(false);
             }
         }
 
@@ -123,7 +123,7 @@ public class setSkillstBars : MonoBehaviour
 
         else
         {
-            float ModBarSpeed = (SkillBar % 1);
+            float barFraction = (SkillBar % 1);
             // Keeps the whole number of bars; the fraction was saved above.
             SkillBar = (int)SkillBar / 1;
 
@@ -137,7 +137,7 @@ public class setSkillstBars : MonoBehaviour
                 BarFull.transform.localScale = new Vector3(1, 1, 1);
             }
 
-            if (ModBarSpeed > 0)
+            if (barFraction > 0)
             {
                 Image BarDecimals = Instantiate(BarImage);
 
@@ -145,7 +145,7 @@ public class setSkillstBars : MonoBehaviour
                 // The partial bar goes right after the last full one, at index i.
                 BarDecimals.GetComponent<RectTransform>().anchoredPosition = new Vector3(15 + (Spacing * i), 2, 0);
                 BarDecimals.transform.localScale = new Vector3(1, 1, 1);
-                BarDecimals.fillAmount = ModBarSpeed;
+                BarDecimals.fillAmount = barFraction;
             }
         }
 
