@@ -130,13 +130,13 @@ public class Buttons_order_Menu : MonoBehaviour {
 			if (GameDirector.instance.gameSelectionManager.selectedGames.Count > count)
 			{
 				int buttonId = GameDirector.instance.gameSelectionManager.selectedGames.Count - 1;
-				int _GameName = id;
+				int selectedId = id;
 
                 SelectedGames[buttonId].GetComponent<Image>().overrideSprite = (Sprite)Resources.Load("NewGameUI/Selection_Screen/small_button/" + id, typeof(Sprite));
 
 				SelectedGames[buttonId].SetActive(true);
 				SelectedGames[buttonId].GetComponent<Button>().onClick.RemoveAllListeners();
-				SelectedGames[buttonId].GetComponent<Button>().onClick.AddListener(() => UnRegisterGame(_GameName,buttonId));
+				SelectedGames[buttonId].GetComponent<Button>().onClick.AddListener(() => UnRegisterGame(selectedId,buttonId));
 			}
 		// Scroll targets for ids 0 to 6; any other id leaves Barvalue unchanged.
 		if (id == 0)
@@ -186,11 +186,11 @@ public class Buttons_order_Menu : MonoBehaviour {
 		}
 		for (int i = 0; i < count; i++)
 		{
-			int _GameName = GameDirector.instance.gameSelectionManager.selectedGames[i].id;
+			int selectedId = GameDirector.instance.gameSelectionManager.selectedGames[i].id;
 			int buttonIndex = i;
 
-			SelectedGames[i].GetComponent<Image>().overrideSprite = (Sprite)Resources.Load("NewGameUI/Selection_Screen/small_button/" + _GameName, typeof(Sprite));
-			SelectedGames[i].GetComponent<Button>().onClick.AddListener(() => UnRegisterGame(_GameName,buttonIndex));
+			SelectedGames[i].GetComponent<Image>().overrideSprite = (Sprite)Resources.Load("NewGameUI/Selection_Screen/small_button/" + selectedId, typeof(Sprite));
+			SelectedGames[i].GetComponent<Button>().onClick.AddListener(() => UnRegisterGame(selectedId,buttonIndex));
 			SelectedGames[i].SetActive(true);
 		}
 	}
