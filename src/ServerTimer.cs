@@ -53,10 +53,8 @@ public class ServerTimer
         }
         else
         {
-            DateTime oldDate;
-            long temp = Convert.ToInt64(PlayerPrefs.GetString("LastPlayedTime_" + gameId));
-            oldDate = DateTime.FromBinary(temp);
-            return oldDate;
+            long savedTime = Convert.ToInt64(PlayerPrefs.GetString("LastPlayedTime_" + gameId));
+            return DateTime.FromBinary(savedTime);
         }
 
 
