@@ -32,10 +32,10 @@ public class GameDailyScoreManager
 	public LeaderBoardScoreModle DailyScoreData(JSONArray entry)
 	{
 		LeaderBoardScoreModle score = new LeaderBoardScoreModle();
-		string name = (string)entry[0];
-		string playerScore = (string)entry[1];
+		string name = entry[0];
+		string playerScore = entry[1];
 		string rank = entry[2];
-		string unit = (string)entry[3];
+		string unit = entry[3];
 		score.playerName = name;
 		score.playerScore = playerScore;
 		score.PlayerRank = int.Parse(rank);

@@ -16,7 +16,7 @@ public class GameModel
     public GameModel(JSONNode obj)
     {
         _id = obj["id"].AsInt;
-        _name = (string)obj["name"];
+        _name = obj["name"];
 
         _subgames = new List<SubGameModel>();
         foreach (JSONNode subgame in obj["subgames"].AsArray)

@@ -12,8 +12,8 @@ public class SubGameModel {
 	{
 		// A missing "id" reads as 0 through AsInt.
 		_id = obj["id"].AsInt;
-		_name = (string)obj["name"];
-		_sceneName = (string)obj["sceneName"];
+		_name = obj["name"];
+		_sceneName = obj["sceneName"];
 
 
 	}

@@ -12,8 +12,8 @@ public class TeamModel {
 	public TeamModel(JSONNode obj)
 	{
 		_id = obj["id"].AsInt;
-		_name = (string)obj["name"];
-		_initial = (string)obj["initial"];
+		_name = obj["name"];
+		_initial = obj["initial"];
 
 
 	}
