@@ -10,14 +10,14 @@ public class OpponentController : MonoBehaviour {
 	public string Name;
 	public int PlayerId;
 	private float opponentSpeed;
-	private Vector3 currentPossintion;
+	private Vector3 targetPosition;
 	public string speedOfHero;
 	private Animator anim;
 	public Material selectedTeamMaterial;
 	public bool ReadyPlayer;
 	void Start () {
 		SetTeamCheck = false;
-		currentPossintion = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
+		targetPosition = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
 		anim = GetComponent<Animator>();
 	}
 	public void SetSenderId(string Id) {
@@ -36,9 +36,9 @@ public class OpponentController : MonoBehaviour {
 		Name=playerName;
 	}
 	//posX,posZ,movement,teamIndex,showingReady
-	public void SetPlayerInformation(float posX,float posZ,float speed,float teamId,float ReadyCount) {
-		Debug.Log ("the ready count = "+ReadyCount);
-		if (ReadyCount >= 0.5f) {
+	public void SetPlayerInformation(float posX,float posZ,float speed,float teamId,float ready) {
+		Debug.Log ("the ready count = "+ready);
+		if (ready >= 0.5f) {
 			ReadyPlayer=true;
 			Debug.Log("ReadyPlayer true = "+ReadyPlayer);
 		}
@@ -53,15 +53,15 @@ public class OpponentController : MonoBehaviour {
 			SetTeamCheck = true;
 		}
 		// Only x comes from the network. Y and z keep the lane set at spawn.
-		currentPossintion = new Vector3 (posX, transform.position.y, transform.position.z);
+		targetPosition = new Vector3 (posX, transform.position.y, transform.position.z);
 		Debug.Log("possiton of other player x "+posX+" speed  is "+speed);
 		opponentSpeed=speed;
 	}
 	/// <summary>
 	/// The team's name must match a material under Resources/TeamMaterials/Materials.
 	/// </summary>
-	private void SetTeam(int Team_Id ){
-		string colorName=GameDirector.instance.dataModel.GetTeam(Team_Id).name;
+	private void SetTeam(int teamId ){
+		string colorName=GameDirector.instance.dataModel.GetTeam(teamId).name;
 		selectedTeamMaterial = (Material)Resources.Load ("TeamMaterials/Materials/"+colorName, typeof(Material));
 		GetComponentInChildren<Renderer> ().material = selectedTeamMaterial;
 	}
@@ -69,8 +69,8 @@ public class OpponentController : MonoBehaviour {
 		anim.SetFloat("jog", opponentSpeed);
 		// Speed acts as the largest step per physics tick. At speed 0.5, the runner moves at most
 		// 0.5 units each FixedUpdate toward the received x. It stays still at speed 0.2 or below.
-		if(transform.position.x != currentPossintion.x && opponentSpeed > 0.2f) {
-			transform.position = Vector3.MoveTowards(transform.position, currentPossintion,opponentSpeed);
+		if(transform.position.x != targetPosition.x && opponentSpeed > 0.2f) {
+			transform.position = Vector3.MoveTowards(transform.position, targetPosition,opponentSpeed);
 			speedOfHero = "x position = " + transform.position.x;
 		   
 		}
