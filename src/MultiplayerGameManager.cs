@@ -18,14 +18,14 @@ public class MultiplayerGameManager : MonoBehaviour {
 	/// <summary>
 	/// This is the lane spacing along z between opponents.
 	/// </summary>
-	float _startingPointYOffset=2f;
+	float _startingPointZOffset=2f;
 	/// <summary>
 	/// Takes the controller from the "GooglePlayService" object, which must exist in the scene. The
 	/// static Instance decides single or multiplayer.
 	/// </summary>
 	void Start( ) {
 		multiplayerController = GameObject.Find ("GooglePlayService").GetComponent<MultiplayerController>();
-		_startingPointYOffset = 2f;
+		_startingPointZOffset = 2f;
 		if (MultiplayerController.Instance.multiCheck) {
 			SetupMultiplayerGame ();
 			Debug.Log ("SetupMultiplayerGame is Called ");
@@ -46,11 +46,11 @@ public class MultiplayerGameManager : MonoBehaviour {
 	/// Spawns two opponents in lanes 1 and 2 with their own run script disabled. They get no sender
 	/// id, so no network data reaches them.
 	/// </summary>
-	void checkFunction() {
+	void SpawnTwoOpponents() {
 		int counter =0;
 		for (int i = 0; i < 2; i++) {
 			counter++;
-			Vector3 loc = new Vector3(_startingPoint.x , _startingPoint.y, _startingPoint.z+counter*_startingPointYOffset);
+			Vector3 loc = new Vector3(_startingPoint.x , _startingPoint.y, _startingPoint.z+counter*_startingPointZOffset);
 			Debug.Log ("Setting up opponent for game ");
 			GameObject opponentLine=Instantiate(opponentPrefab,loc,Quaternion.Euler(0, 270, 0)) as GameObject;
 			opponentLine.GetComponent <playerRunRace> ().enabled = false;
@@ -64,7 +64,7 @@ public class MultiplayerGameManager : MonoBehaviour {
 	/// </summary>
 	public void SetupMultiplayerGame() {  
 		
-		int count = 2;
+		int opponentId = 2;
 		_myParticipantId = MultiplayerController.Instance.GetMyParticipantId();
 		List<Participant> allPlayers = MultiplayerController.Instance.GetAllPlayers();
 		multiplayerController.readyPlayerList = new List<string> ();
@@ -83,13 +83,13 @@ public class MultiplayerGameManager : MonoBehaviour {
 			string playerId = allPlayers[i].ParticipantId;
 			Debug.Log("Setting up player for " + playerId);
 			
-			// The local participant is skipped, so counter and count grow only for remote players.
+			// The local participant is skipped, so counter and opponentId grow only for remote players.
 			if (string.Equals(playerId, _myParticipantId)) {
 				Debug.Log("Setting up hero for game ");
 				continue;
 			}
 			counter++;
-			Vector3 loc = new Vector3(_startingPoint.x , _startingPoint.y, _startingPoint.z+counter*_startingPointYOffset);
+			Vector3 loc = new Vector3(_startingPoint.x , _startingPoint.y, _startingPoint.z+counter*_startingPointZOffset);
 			Debug.Log ("Setting up opponent for game ");
 			GameObject opponentLine=Instantiate(opponentPrefab,loc,Quaternion.Euler(0, 270, 0)) as GameObject;
 			opponentLine.AddComponent <OpponentController> ();
@@ -100,9 +100,9 @@ public class MultiplayerGameManager : MonoBehaviour {
 			// this opponent.
 			controller.SetSenderId(playerId);
 			controller.SetName(name);
-			controller.SetId(count);
+			controller.SetId(opponentId);
 			multiplayerController.opponents.Add (controller);
-			count++;
+			opponentId++;
 			Debug.Log("count added to opponent "+ multiplayerController.opponents.Count );
 		}
 	

@@ -37,7 +37,7 @@ public class MutliplayerGameManagerTrunBase : MonoBehaviour {
 	/// </summary>
 	void SetupMultiplayerGame() {  
 		
-		int count = 2;
+		int opponentId = 2;
 		_myParticipantId = MultiplayerController.Instance.GetMyParticipantId();
 		List<Participant> allPlayers = MultiplayerController.Instance.GetAllPlayers();
 		multiplayerController.readyPlayerList = new List<string> ();
@@ -63,9 +63,9 @@ public class MutliplayerGameManagerTrunBase : MonoBehaviour {
 			string name = allPlayers[i].DisplayName;
 			opponent.SetSenderId(playerId);
 			opponent.SetName(name);
-			opponent.SetId(count);
+			opponent.SetId(opponentId);
 			multiplayerController.opponentsLongJump.Add (opponent);
-			count++;
+			opponentId++;
 			Debug.Log("count added to opponent "+ multiplayerController.opponentsLongJump.Count );
 		}
 	}
