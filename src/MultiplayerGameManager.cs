@@ -52,7 +52,7 @@ public class MultiplayerGameManager : MonoBehaviour {
 			counter++;
 			Vector3 loc = new Vector3(_startingPoint.x , _startingPoint.y, _startingPoint.z+counter*_startingPointZOffset);
 			Debug.Log ("Setting up opponent for game ");
-			GameObject opponentLine=Instantiate(opponentPrefab,loc,Quaternion.Euler(0, 270, 0)) as GameObject;
+			GameObject opponentLine=Instantiate(opponentPrefab,loc,Quaternion.Euler(0, 270, 0));
 			opponentLine.GetComponent <playerRunRace> ().enabled = false;
 			opponentLine.AddComponent <OpponentController> ();
 		}
@@ -91,7 +91,7 @@ public class MultiplayerGameManager : MonoBehaviour {
 			counter++;
 			Vector3 loc = new Vector3(_startingPoint.x , _startingPoint.y, _startingPoint.z+counter*_startingPointZOffset);
 			Debug.Log ("Setting up opponent for game ");
-			GameObject opponentLine=Instantiate(opponentPrefab,loc,Quaternion.Euler(0, 270, 0)) as GameObject;
+			GameObject opponentLine=Instantiate(opponentPrefab,loc,Quaternion.Euler(0, 270, 0));
 			opponentLine.AddComponent <OpponentController> ();
 			OpponentController controller = opponentLine.GetComponent <OpponentController> ();
 		

@@ -55,7 +55,7 @@ public class MutliplayerGameManagerTrunBase : MonoBehaviour {
 			
 			Vector3 loc = new Vector3(_startingPoint.x , _startingPoint.y, _startingPoint.z);
 			Debug.Log ("Setting up opponent for game ");
-			GameObject opponentObj=Instantiate(opponentPrefab,loc,Quaternion.Euler(0, 270, 0)) as GameObject;
+			GameObject opponentObj=Instantiate(opponentPrefab,loc,Quaternion.Euler(0, 270, 0));
 			// The opponent is spawned inactive, so it stays hidden until it is activated.
 			opponentObj.SetActive (false);
 			opponentLongJumpScript opponent = opponentObj.GetComponent <opponentLongJumpScript> ();
