@@ -95,11 +95,10 @@ public class MultiplayerGameManager : MonoBehaviour {
 			opponentLine.AddComponent <OpponentController> ();
 			OpponentController controller = opponentLine.GetComponent <OpponentController> ();
 		
-			string name = allPlayers[i].DisplayName;
 			// The sender id must match the participant id, so that received data can be routed to
 			// this opponent.
 			controller.SetSenderId(playerId);
-			controller.SetName(name);
+			controller.SetName(allPlayers[i].DisplayName);
 			controller.SetId(opponentId);
 			multiplayerController.opponents.Add (controller);
 			opponentId++;

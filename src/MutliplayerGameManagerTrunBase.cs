@@ -60,9 +60,8 @@ public class MutliplayerGameManagerTrunBase : MonoBehaviour {
 			opponentObj.SetActive (false);
 			opponentLongJumpScript opponent = opponentObj.GetComponent <opponentLongJumpScript> ();
 			
-			string name = allPlayers[i].DisplayName;
 			opponent.SetSenderId(playerId);
-			opponent.SetName(name);
+			opponent.SetName(allPlayers[i].DisplayName);
 			opponent.SetId(opponentId);
 			multiplayerController.opponentsLongJump.Add (opponent);
 			opponentId++;

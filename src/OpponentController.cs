@@ -48,8 +48,7 @@ public class OpponentController : MonoBehaviour {
 		}
 		// The team is applied only on the first update. Later team values are ignored.
 		if (!SetTeamCheck) {
-			int team = (int) teamId;
-			SetTeam(team);
+			SetTeam((int) teamId);
 			SetTeamCheck = true;
 		}
 		// Only x comes from the network. Y and z keep the lane set at spawn.
