@@ -6,14 +6,14 @@ public class Spash_IF : MonoBehaviour {
 
 	public GameObject[] IF_Childs;
 
-	List<int> myList = new List<int>();
+	List<int> hiddenIndexes = new List<int>();
 
 	// Use this for initialization
 	void Start () {
 
 		for (int a = 0; a< IF_Childs.Length ; a++) 
 		{
-			myList.Add(a);
+			hiddenIndexes.Add(a);
 		}
 		StartCoroutine(FlashIF());
 	}
@@ -21,16 +21,16 @@ public class Spash_IF : MonoBehaviour {
 	IEnumerator FlashIF()
 	{
 		// Drawing without replacement lights each child exactly once, in random order.
-		int temp = myList[Random.Range(0,myList.Count)];
+		int childIndex = hiddenIndexes[Random.Range(0,hiddenIndexes.Count)];
 		
-		IF_Childs[temp].SetActive(true);
+		IF_Childs[childIndex].SetActive(true);
 		
-		myList.RemoveAt(myList.IndexOf(temp));
+		hiddenIndexes.RemoveAt(hiddenIndexes.IndexOf(childIndex));
 
 		// With n children the reveal takes about n × 0.05 seconds before the 0.5 second pause.
 		yield return new WaitForSeconds(0.05f);
 
-		if(myList.Count != 0)
+		if(hiddenIndexes.Count != 0)
 		{
 		StartCoroutine(FlashIF());
 		}else{
