@@ -17,7 +17,7 @@ public class TypeText : MonoBehaviour {
 
     private Text txt;
 
-    private int temp = 0;
+    private int nextIndex = 0;
 
     private string str;
 
@@ -50,7 +50,7 @@ public class TypeText : MonoBehaviour {
 
     {
 
-        while (temp < chars.Length)
+        while (nextIndex < chars.Length)
 
         {
 
@@ -58,16 +58,16 @@ public class TypeText : MonoBehaviour {
 
            str = "";
 
-            // Rebuilds the prefix from the start each step, so character temp shows after temp + 1
-            // delays.
-            for (int i = 0; i <= temp; i++)
+            // Rebuilds the prefix from the start each step, so the character at nextIndex shows after
+            // nextIndex + 1 delays.
+            for (int i = 0; i <= nextIndex; i++)
 
             {
 
                 str += chars[i].ToString();
 
             }
-            temp += 1;
+            nextIndex += 1;
             txt.text = str;
 
         }
