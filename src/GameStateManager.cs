@@ -123,7 +123,7 @@ public class GameStateManager
         int teamId = GameDirector.instance.SelectedTeam.id;
         GameSkillModel gameSkillModel = GetGameSkill(teamId, gameId);
 
-        float searchTarget = gameSkillModel.skillValue + deltaIncrease;
+        float newSkillValue = gameSkillModel.skillValue + deltaIncrease;
 
         // Get the limits
         float minSkill = GameDirector.instance.dataModel.GetGame(gameId).defaultValue;
@@ -131,7 +131,7 @@ public class GameStateManager
 
         // The result stays within defaultValue..maxValue. For example, skill 4 plus delta 3 with
         // limits 1..5 gives 5, and a negative delta never goes below 1.
-        gameSkillModel.skillValue = Mathf.Clamp(searchTarget, minSkill, maxSkill);
+        gameSkillModel.skillValue = Mathf.Clamp(newSkillValue, minSkill, maxSkill);
 
     }
 }
