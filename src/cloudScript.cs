@@ -26,9 +26,9 @@ public class cloudScript : MonoBehaviour {
 			{
 			// Movement is per frame, not scaled by deltaTime, so drift speed depends on frame
 			// rate.
-			transform.Translate (Vector3.left * 10 * 0.03f);;
+			transform.Translate (Vector3.left * 10 * 0.03f);
 			}else{
-				transform.Translate (Vector3.left * 50f * 0.03f);;
+				transform.Translate (Vector3.left * 50f * 0.03f);
 			}
 			
 			// Both resets share the same x threshold; only objects flagged cloude or cloude2 wrap
@@ -53,9 +53,9 @@ public class cloudScript : MonoBehaviour {
 		{
 			if (cloude == true)
 			{
-				transform.Translate (Vector3.left * 20 * 0.03f);;
+				transform.Translate (Vector3.left * 20 * 0.03f);
 			}else{
-				transform.Translate (Vector3.left * 20f * 0.03f);;
+				transform.Translate (Vector3.left * 20f * 0.03f);
 			}
 			
 			// In this mode only cloude2 objects wrap around; cloude objects keep drifting.
