@@ -37,7 +37,7 @@ public class MutliplayerGameManagerTrunBase : MonoBehaviour {
 	/// </summary>
 	void SetupMultiplayerGame() {  
 		
-		int count = 2;
+		int opponentId = 2;
 		_myParticipantId = MultiplayerController.Instance.GetMyParticipantId();
 		List<Participant> allPlayers = MultiplayerController.Instance.GetAllPlayers();
 		multiplayerController.readyPlayerList = new List<string> ();
@@ -55,17 +55,16 @@ public class MutliplayerGameManagerTrunBase : MonoBehaviour {
 			
 			Vector3 loc = new Vector3(_startingPoint.x , _startingPoint.y, _startingPoint.z);
 			Debug.Log ("Setting up opponent for game ");
-			GameObject opponentObj=Instantiate(opponentPrefab,loc,Quaternion.Euler(0, 270, 0)) as GameObject;
+			GameObject opponentObj=Instantiate(opponentPrefab,loc,Quaternion.Euler(0, 270, 0));
 			// The opponent is spawned inactive, so it stays hidden until it is activated.
 			opponentObj.SetActive (false);
 			opponentLongJumpScript opponent = opponentObj.GetComponent <opponentLongJumpScript> ();
 			
-			string name = allPlayers[i].DisplayName;
 			opponent.SetSenderId(playerId);
-			opponent.SetName(name);
-			opponent.SetId(count);
+			opponent.SetName(allPlayers[i].DisplayName);
+			opponent.SetId(opponentId);
 			multiplayerController.opponentsLongJump.Add (opponent);
-			count++;
+			opponentId++;
 			Debug.Log("count added to opponent "+ multiplayerController.opponentsLongJump.Count );
 		}
 	}
