@@ -220,9 +220,7 @@ public class DiskHeroNew : MonoBehaviour
     public float AnimaionBarValue(float SelectedTime, float maxTime)
     {
         float a = SelectedTime * 100 / maxTime;
-        float b = a * 1f / 100f;
-        b = b;
-        return b;
+        return a / 100f;
     }
     /// <summary>
     /// Adds the fraction SelectedTime/maxTime of one third of maxSpeed. With maxSpeed 6, time 0.5
@@ -373,8 +371,7 @@ public class DiskHeroNew : MonoBehaviour
     float SetAnimationCount(float CurrentTime, string animationName)
     {
         float Length_Clip = animation_Length(animationName);
-        float Set_Anmation_Count = Length_Clip - CurrentTime;
-        return Set_Anmation_Count;
+        return Length_Clip - CurrentTime;
     }
 
     float CurrentTime(string ClipName)
