@@ -219,8 +219,8 @@ public class DiskHeroNew : MonoBehaviour
     /// </summary>
     public float AnimaionBarValue(float SelectedTime, float maxTime)
     {
-        float a = SelectedTime * 100 / maxTime;
-        return a / 100f;
+        float percent = SelectedTime * 100 / maxTime;
+        return percent / 100f;
     }
     /// <summary>
     /// Adds the fraction SelectedTime/maxTime of one third of maxSpeed. With maxSpeed 6, time 0.5
@@ -228,9 +228,9 @@ public class DiskHeroNew : MonoBehaviour
     /// </summary>
     void addingValue(float SelectedTime, float maxTime)
     {
-        float a = SelectedTime * 100 / maxTime;
-        float b = a * ((maxSpeed / 3f)) / 100f;
-        animation_count += b;
+        float percent = SelectedTime * 100 / maxTime;
+        float added = percent * ((maxSpeed / 3f)) / 100f;
+        animation_count += added;
     }
     public void Tap()
     {
