@@ -595,8 +595,7 @@ public class DiskManagerNew : MonoBehaviour
 		{
 			// Scores are rounded to one decimal place here, for example 52.347 shows as 52.3,
 			// while turn scores elsewhere round to two.
-			double tempF = p_info [i].PlayerScore;
-			double result =  Math.Round(tempF,1);
+			double result =  Math.Round(p_info [i].PlayerScore,1);
 			float foo = (float)result;
 			// PlayerId 1 is the hero. Only that row reports to the leaderboard, sets the share
 			// text and gets the highlighted background.
@@ -623,8 +622,7 @@ public class DiskManagerNew : MonoBehaviour
 			// as "Alexan...".
 			if (p_info [i].PlayerName.Length > stringSize) {
 				
-				string temp = p_info [i].PlayerName.Substring (0, stringSize);
-				Names [i].text = temp + "...";
+				Names [i].text = p_info [i].PlayerName.Substring (0, stringSize) + "...";
 			} else {
 				Names [i].text = p_info [i].PlayerName;
 			}
