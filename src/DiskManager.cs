@@ -49,7 +49,7 @@ public class DiskManager : MonoBehaviour
     public Camera mainCam;
     public Transform camPos;
     public Text[] EndingText;
-    private int c;
+    private int scoreCount;
 
     float[] tempArray;
     private static Action<bool> uw;
@@ -204,9 +204,9 @@ public class DiskManager : MonoBehaviour
             ScoreSaveOnLeaderBoard(Score);
         }
 
-        // The slot comes from the call count c, not from id.
-        p_info[c] = new ScoreModel(GameDirector.instance.gameSelectionManager.GetNextGame().id, id, Name, Score, Players[0].transform.position.x);
-        c++;
+        // The slot comes from the call count scoreCount, not from id.
+        p_info[scoreCount] = new ScoreModel(GameDirector.instance.gameSelectionManager.GetNextGame().id, id, Name, Score, Players[0].transform.position.x);
+        scoreCount++;
         if (win)
         {
             if (Tutorial == 0)
@@ -340,12 +340,12 @@ public class DiskManager : MonoBehaviour
     /// player's distance: a weaker opponent gets a value in [playerDistance-1, playerDistance], a
     /// stronger one lands beyond it by up to the difference in strength. For example, with
     /// max_count 12, maxSpeed 10 and playerDistance 30, the result falls in [30, 32]. A turn that
-    /// has already completed (c counts the completed turns) is not skipped again.
+    /// has already completed (scoreCount counts the completed turns) is not skipped again.
     /// </summary>
     public void skipTurn()
     {
         skipButtonClicked = true;
-        if (turnId < 4 && c == turnId)
+        if (turnId < 4 && scoreCount == turnId)
         {
             float dis;
             if (turnId == 1)

@@ -62,7 +62,7 @@ public class DiskManagerNew : MonoBehaviour
 	public event Action AngleBarStart;
 	public bool gameStop=true;
 
-	private int c;
+	private int scoreCount;
 	float[] tempArray;
 	
 	static System.Action<bool> uy;
@@ -596,14 +596,14 @@ public class DiskManagerNew : MonoBehaviour
 			// Scores are rounded to one decimal place here, for example 52.347 shows as 52.3,
 			// while turn scores elsewhere round to two.
 			double result =  Math.Round(p_info [i].PlayerScore,1);
-			float foo = (float)result;
+			float leaderboardScore = (float)result;
 			// PlayerId 1 is the hero. Only that row reports to the leaderboard, sets the share
 			// text and gets the highlighted background.
 			if (p_info [i].PlayerId == 1) 
 			{
 				if (GameDirector.instance.Practice == false && Tutorial == false)
 				{
-					GameDirector.instance.ScoreSaveOnLeaderBoard (foo,"YOUR_LEADERBOARD_ID_A",GameDirector.instance.gameSelectionManager.GetNextGame().id);
+					GameDirector.instance.ScoreSaveOnLeaderBoard (leaderboardScore,"YOUR_LEADERBOARD_ID_A",GameDirector.instance.gameSelectionManager.GetNextGame().id);
 				}
 				if (GameDirector.instance.Practice == false) 
 				{
@@ -736,11 +736,11 @@ public class DiskManagerNew : MonoBehaviour
 			Debug.Log ("Level of hero "+userPower);
 			break;
 		}
-		// c is the next free p_info slot. GetHeroScores fills slot 0, and three rivals fill slots
-		// 1 to 3, so p_info's length of 4 allows this only once per scene. Rival ids are c+1,
+		// scoreCount is the next free p_info slot. GetHeroScores fills slot 0, and three rivals fill slots
+		// 1 to 3, so p_info's length of 4 allows this only once per scene. Rival ids are scoreCount+1,
 		// which makes them 2 to 4 and keeps them distinct from the hero's id of 1.
-		p_info [c] = new ScoreModel (GameDirector.instance.gameSelectionManager.GetNextGame().id, c + 1, PlayerName,PlayerScore ,DiscPosition.transform.position.x);
-		c++;
+		p_info [scoreCount] = new ScoreModel (GameDirector.instance.gameSelectionManager.GetNextGame().id, scoreCount + 1, PlayerName,PlayerScore ,DiscPosition.transform.position.x);
+		scoreCount++;
 	}
 	/// <summary>
 	/// The hero's ranking score is their best of the three stored turns. A turn scores at least 0,
@@ -748,16 +748,16 @@ public class DiskManagerNew : MonoBehaviour
 	/// </summary>
 	private void GetHeroScores()
 	{
-		double heroseesion = 0;
+		double heroBest = 0;
 		for (int i = 0; i < 3; i++) 
 		{
-			if (GameDirector.instance.HeroTurnInfo [i].PlayerScore > heroseesion) 
+			if (GameDirector.instance.HeroTurnInfo [i].PlayerScore > heroBest) 
 			{
-				heroseesion = GameDirector.instance.HeroTurnInfo [i].PlayerScore;
+				heroBest = GameDirector.instance.HeroTurnInfo [i].PlayerScore;
 			}
 		}
-		p_info [c] = new ScoreModel (GameDirector.instance.gameSelectionManager.GetNextGame().id , 1, GameDirector.instance.HeroTurnInfo[0].PlayerName, heroseesion, DiscPosition.transform.position.x);
-		c++;
+		p_info [scoreCount] = new ScoreModel (GameDirector.instance.gameSelectionManager.GetNextGame().id , 1, GameDirector.instance.HeroTurnInfo[0].PlayerName, heroBest, DiscPosition.transform.position.x);
+		scoreCount++;
 	}
 	private IEnumerator ResetingGame()
 	{
@@ -765,7 +765,7 @@ public class DiskManagerNew : MonoBehaviour
 		SceneManager.LoadScene(GameDirector.instance.gameSelectionManager.GetNextGame().subgames[0].sceneName) ;
 	}
 	/// <summary>
-	/// The order matters: the hero is added before the rivals so that c starts at 0, and sorting
+	/// The order matters: the hero is added before the rivals so that scoreCount starts at 0, and sorting
 	/// and naming happen only after all four entries exist.
 	/// </summary>
 	private IEnumerator GameComplete()
