@@ -229,16 +229,16 @@ public class DiskManager : MonoBehaviour
             }
         }
         // After a skip the popup appears at once. Otherwise it waits one second.
-        float f;
+        float waitTime;
         if (skipButtonClicked)
         {
-            f = 0;
+            waitTime = 0;
         }
         else
         {
-            f = 1;
+            waitTime = 1;
         }
-        StartCoroutine(completePopUpShow(id, win, foul, f));
+        StartCoroutine(completePopUpShow(id, win, foul, waitTime));
     }
 
     public IEnumerator completePopUpShow(int id, bool win, bool foul, float waitTime)
