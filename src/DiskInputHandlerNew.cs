@@ -52,7 +52,7 @@ public class DiskInputHandlerNew : MonoBehaviour
     {
         // The hero's flags are read once, before any Tap() call can change them.
         bool isGameStop = GetComponent<DiskHeroNew>().man.gameStop;
-        bool IfSecondTime = GetComponent<DiskHeroNew>().SecondtRight;
+        bool IfSecondTimeRight = GetComponent<DiskHeroNew>().SecondtRight;
         bool IfFirstTimeLeft = GetComponent<DiskHeroNew>().FirstLeft;
         bool IfSecondTimeLeft = GetComponent<DiskHeroNew>().SecondtLeft;
         bool CantSwipeLeft = GetComponent<DiskHeroNew>().CantSwipeLeft;
@@ -68,7 +68,7 @@ public class DiskInputHandlerNew : MonoBehaviour
         }
 
         // A right swipe ignores gameStop and depends only on the SecondtRight flag.
-        if (direction == FingerGestures.SwipeDirection.Right && IfSecondTime)
+        if (direction == FingerGestures.SwipeDirection.Right && IfSecondTimeRight)
         {
             GetComponent<DiskHeroNew>().Tap();
         }
