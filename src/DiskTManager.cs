@@ -72,11 +72,11 @@ public class DiskTManager : MonoBehaviour
     }
 
 
-    public void endingPopup(float name)
+    public void endingPopup(float distance)
     {
 		raceEnd.enabled = true;
         nextButtonShow();
-        firstName.text = "Distance is: " + name;
+        firstName.text = "Distance is: " + distance;
 		// Pauses the game behind the popup; scenes loaded from here depend on Start setting it
 		// back to 1.
 		Time.timeScale = 0;
