@@ -264,11 +264,11 @@ public class disk : MonoBehaviour {
     {
         // Uses the difference of absolute x values, so the throw is taken as moving away from x =
         // 0. Example: start -10, end -345 gives 335, which scales to 10.
-        float sum = Mathf.Abs(DistanceEnd.x) - Mathf.Abs(DistanceStart.x);
+        float difference = Mathf.Abs(DistanceEnd.x) - Mathf.Abs(DistanceStart.x);
         Debug.Log("starting distance Count x: " + DistanceStart.x);
         Debug.Log("ending distance Count x: " + DistanceEnd.x);
-        Debug.Log("Coverd distance Count x: " + sum);
-        coverdDistance = 10 * (sum / 335);
+        Debug.Log("Coverd distance Count x: " + difference);
+        coverdDistance = 10 * (difference / 335);
         Debug.Log("Actual Coverd distance Count : " + coverdDistance);
     }
 

@@ -102,10 +102,10 @@ public class DiskNew : MonoBehaviour {
     }
     void distanceCalculate()
     {
-        float sum = DistanceEnd.x - DistanceStart.x;
+        float difference = DistanceEnd.x - DistanceStart.x;
         // Distance grows as x falls from the start marker. Example: start 0, end -335 gives -10 *
         // (-335 / 335) * 100 = 1000.
-        DistanceCover = -10 * (sum / 335f);
+        DistanceCover = -10 * (difference / 335f);
         DistanceCover = DistanceCover * 100;
     }
 
