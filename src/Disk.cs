@@ -75,10 +75,10 @@ public class disk : MonoBehaviour {
                 // is set the disc is the player's, id 1 and Players[0].
                 if (AI1)
                 {
-                    int x = Cam.GetComponent<DiscusCam>().AICount;
+                    int aiCount = Cam.GetComponent<DiscusCam>().AICount;
                     // AICount on DiscusCam rises by one per AI disc and stops at 2. AIChangeCheck
                     // makes sure each disc adds to it only once.
-                    if (x < 2 && AIChangeCheck == false)
+                    if (aiCount < 2 && AIChangeCheck == false)
                     {
                         if (AI1 || AI2 || AI3)
                         {
@@ -92,8 +92,8 @@ public class disk : MonoBehaviour {
                 }
                 else if (AI2)
                 {
-                    int x = Cam.GetComponent<DiscusCam>().AICount;
-                    if (x < 2 && AIChangeCheck == false)
+                    int aiCount = Cam.GetComponent<DiscusCam>().AICount;
+                    if (aiCount < 2 && AIChangeCheck == false)
                     {
                         if (AI1 || AI2 || AI3)
                         {
@@ -108,8 +108,8 @@ public class disk : MonoBehaviour {
                 else if (AI3)
                 {
 
-                    int x = Cam.GetComponent<DiscusCam>().AICount;
-                    if (x < 2 && AIChangeCheck == false)
+                    int aiCount = Cam.GetComponent<DiscusCam>().AICount;
+                    if (aiCount < 2 && AIChangeCheck == false)
                     {
                         if (AI1 || AI2 || AI3)
                         {
@@ -143,12 +143,12 @@ public class disk : MonoBehaviour {
 
                 if (AI1)
                 {
-                    int x = Cam.GetComponent<DiscusCam>().AICount;
-                    if (x < 2 && AIChangeCheck == false)
+                    int aiCount = Cam.GetComponent<DiscusCam>().AICount;
+                    if (aiCount < 2 && AIChangeCheck == false)
                     {
                         if (AI1 || AI2 || AI3)
                         {
-                            Cam.GetComponent<DiscusCam>().AICount = x + 1;
+                            Cam.GetComponent<DiscusCam>().AICount = aiCount + 1;
 
                             AIChangeCheck = true;
                         }
@@ -158,8 +158,8 @@ public class disk : MonoBehaviour {
                 }
                 else if (AI2)
                 {
-                    int x = Cam.GetComponent<DiscusCam>().AICount;
-                    if (x < 2 && AIChangeCheck == false)
+                    int aiCount = Cam.GetComponent<DiscusCam>().AICount;
+                    if (aiCount < 2 && AIChangeCheck == false)
                     {
                         if (AI1 || AI2 || AI3)
                         {
@@ -171,8 +171,8 @@ public class disk : MonoBehaviour {
                     man.complete(3, false, true, man.Players[2].GetComponent<DiskAIScript>().name, false, coverdDistance);
                 }
                 else if (AI3)
-                { int x = Cam.GetComponent<DiscusCam>().AICount;
-                    if (x < 2 && AIChangeCheck == false)
+                { int aiCount = Cam.GetComponent<DiscusCam>().AICount;
+                    if (aiCount < 2 && AIChangeCheck == false)
                     {
                         if (AI1 || AI2 || AI3)
                         {
@@ -207,8 +207,8 @@ public class disk : MonoBehaviour {
 
                 if (AI1)
                 {
-                    int x = Cam.GetComponent<DiscusCam>().AICount;
-                    if (x < 2 && AIChangeCheck == false)
+                    int aiCount = Cam.GetComponent<DiscusCam>().AICount;
+                    if (aiCount < 2 && AIChangeCheck == false)
                     {
                         if (AI1 || AI2 || AI3)
                         {
@@ -221,8 +221,8 @@ public class disk : MonoBehaviour {
                 }
                 else if (AI2)
                 {
-                    int x = Cam.GetComponent<DiscusCam>().AICount;
-                    if (x < 2 && AIChangeCheck == false)
+                    int aiCount = Cam.GetComponent<DiscusCam>().AICount;
+                    if (aiCount < 2 && AIChangeCheck == false)
                     {
                         if (AI1 || AI2 || AI3)
                         {
@@ -235,8 +235,8 @@ public class disk : MonoBehaviour {
                 }
                 else if (AI3)
                 {
-                    int x = Cam.GetComponent<DiscusCam>().AICount;
-                    if (x < 2 && AIChangeCheck == false)
+                    int aiCount = Cam.GetComponent<DiscusCam>().AICount;
+                    if (aiCount < 2 && AIChangeCheck == false)
                     {
                         if (AI1 || AI2 || AI3)
                         {
