@@ -143,10 +143,10 @@ public class DiskAIScript : MonoBehaviour
         if (gameStart == true && DiscThrow == false)
         {
             transform.Rotate(Vector3.up, -4);
-            float AngleChange = transform.eulerAngles.y;            
+            float yaw = transform.eulerAngles.y;            
             // IsAngleFull flips to true on most frames, so a rotation is counted when the angle
             // passes 355 after a frame below it.
-            if (AngleChange >= 355 && IsAngleFull == true)
+            if (yaw >= 355 && IsAngleFull == true)
             {
                 IsAngleFull = false;
                 rotateTurn++;                             
