@@ -155,8 +155,8 @@ public class DiskAIScript : MonoBehaviour
             {
                 IsAngleFull = true;
             }
-            // Pattern 2 fouls on the third rotation with a random delay; Range(1, 3) on floats can
-            // give non-whole values that match no delay case below. IsAngleFull is false only on
+            // Pattern 2 fouls on the third rotation with a random delay; Range(1, 3) takes ints and
+            // gives 1 or 2, so the 2.5 s case below is never drawn. IsAngleFull is false only on
             // the step that counted the rotation, so the run starts once.
             if (numAI == 2 && rotateTurn == 3 && !IsAngleFull)
             {
