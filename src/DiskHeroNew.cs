@@ -219,10 +219,8 @@ public class DiskHeroNew : MonoBehaviour
     /// </summary>
     public float AnimaionBarValue(float SelectedTime, float maxTime)
     {
-        float a = SelectedTime * 100 / maxTime;
-        float b = a * 1f / 100f;
-        b = b;
-        return b;
+        float percent = SelectedTime * 100 / maxTime;
+        return percent / 100f;
     }
     /// <summary>
     /// Adds the fraction SelectedTime/maxTime of one third of maxSpeed. With maxSpeed 6, time 0.5
@@ -230,9 +228,9 @@ public class DiskHeroNew : MonoBehaviour
     /// </summary>
     void addingValue(float SelectedTime, float maxTime)
     {
-        float a = SelectedTime * 100 / maxTime;
-        float b = a * ((maxSpeed / 3f)) / 100f;
-        animation_count += b;
+        float percent = SelectedTime * 100 / maxTime;
+        float added = percent * ((maxSpeed / 3f)) / 100f;
+        animation_count += added;
     }
     public void Tap()
     {
@@ -373,8 +371,7 @@ public class DiskHeroNew : MonoBehaviour
     float SetAnimationCount(float CurrentTime, string animationName)
     {
         float Length_Clip = animation_Length(animationName);
-        float Set_Anmation_Count = Length_Clip - CurrentTime;
-        return Set_Anmation_Count;
+        return Length_Clip - CurrentTime;
     }
 
     float CurrentTime(string ClipName)
