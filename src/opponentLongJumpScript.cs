@@ -70,9 +70,9 @@ public class opponentLongJumpScript : MonoBehaviour {
     /// <summary>
     /// The material file name must match the team name under Resources/TeamMaterials/Materials.
     /// </summary>
-    private void SetTeam(int Team_Id)
+    private void SetTeam(int teamId)
     {
-        string TeamName = GameDirector.instance.dataModel.GetTeam(Team_Id).name;
+        string TeamName = GameDirector.instance.dataModel.GetTeam(teamId).name;
 
         selectedTeamMaterial = (Material)Resources.Load("TeamMaterials/Materials/" + TeamName, typeof(Material));
         // Only the first Renderer found in children is recoloured.
